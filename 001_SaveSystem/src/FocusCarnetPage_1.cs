@@ -1,0 +1,57 @@
+using UnityEngine;
+using UnityEngine.Rendering;
+
+/// <summary>
+/// A clickable page of the notebook focus; clicks go to the parent FocusCarnet_1 two levels up.
+/// </summary>
+public class FocusCarnetPage_1 : MonoBehaviour
+{
+    [HideInInspector]
+    public BoxCollider col;
+
+    [HideInInspector]
+    public SortingGroup group;
+
+    [HideInInspector]
+    public int baseSortingOrder;
+
+    FocusCarnet_1 carnet;
+
+    [HideInInspector]
+    public bool current = false;
+
+    public void Init()
+    {
+        col = transform.GetComponent<BoxCollider>();
+        group = transform.GetComponent<SortingGroup>();
+        // The collider starts disabled, so the page ignores clicks until it is enabled.
+        col.enabled = false;
+        carnet = transform.parent.parent.GetComponent<FocusCarnet_1>();
+        baseSortingOrder = group.sortingOrder;
+    }
+
+    void OnMouseDown()
+    {
+        // In Decrypt state the click is reported first so the interaction manager sees it as used.
+        if (R.get.state == GameState.Decrypt)
+        {
+            R.get.interactionManager.HasClickedOnSomething();
+        }
+
+        carnet.ClickPage(this);
+    }
+
+    protected virtual void OnMouseOver()
+    {
+        // The click cursor is shown only over pages that are not the current one.
+        if (!current)
+        {
+            R.get.SetCursorClick();
+        }
+    }
+
+    protected virtual void OnMouseExit()
+    {
+        R.get.SetCursorBase();
+    }
+}

@@ -1,0 +1,51 @@
+using System.Collections;
+using UnityEngine;
+
+/// <summary>
+/// Intro on the Taina scene: the first play moves the level from state 0 to 1; any later play shows
+/// Nuna's line and sets state 5.
+/// </summary>
+public class IntroTaina_5 : InteractiveObject
+{
+    /* VARIABLES */
+
+    TainaSceneLevel5 parentSceneType;
+
+    public override void Init(Scene _currentScene)
+    {
+        base.Init(_currentScene);
+
+        parentSceneType = parentScene as TainaSceneLevel5;
+    }
+
+    public override void Resolve()
+    {
+        base.Resolve();
+    }
+
+    public override IEnumerator ResolveCoroutine()
+    {       
+        yield return new WaitForSeconds(0.01f);
+
+        // TainaSceneLevel5 resolves this intro in plan 1 while the state is below 5, so the else
+        // branch ends those repeats.
+        if(level5.levelState == 0)
+        {
+            ShowDialogFrom(0);
+            yield return WaitForStep();
+
+            level5.SetState(1);
+        }
+        else
+        {
+            yield return new WaitForSeconds(0.75f);
+
+            ShowDialogFrom("Nuna", 0);
+            yield return WaitForStep();
+
+            level5.SetState(5);
+        }
+
+        EndAction();
+    }
+}

@@ -1,0 +1,88 @@
+using System.Collections;
+using UnityEngine;
+
+/// <summary>
+/// Crew member who starts with both hands shown, unlike those who start empty-handed.
+/// </summary>
+public class Josephus_1 : InteractiveCharacter {
+    WoodruffSceneLevel1 parentSceneType;
+
+
+    public override void Init(Scene _currentScene) {
+        base.Init(_currentScene);
+
+        parentSceneType = parentScene as WoodruffSceneLevel1;
+
+        ShowBothHands();
+    }
+
+    /// <summary>
+    /// Résolution de l'interaction.
+    /// </summary>
+    public override IEnumerator ResolveTokenCoroutine(string token) {
+        yield return new WaitForSeconds(0.01f);
+
+        switch(token) {
+            case "TokenLogbook":
+                // From state 8 the logbook uses the Woodruff dialogue set; below 8 the plain token
+                // set is used.
+                if(level1.levelState >= 8 && CheckPath("TokenLogbook_Woodruff")) yield break;
+
+                if(level1.levelState < 8) {
+                    if(CheckPath(token)) yield break;
+
+                    ShowDialogFrom(token, 0);
+                    yield return WaitForStep();
+                }
+                else {
+                    ShowDialogFrom("TokenLogbook_Woodruff", 0);
+                    yield return WaitForStep();
+                }
+
+                break;
+
+            case "TokenLifeboat":
+                // At state 8 and above the "_Gore" variant of the token is checked and played
+                // instead.
+                if(level1.levelState >= 8) {
+                    if(CheckPath(token + "_Gore")) yield break;
+                    
+                    ShowDialogFrom(token + "_Gore", 0);
+                    yield return WaitForStep();
+                }
+                else {
+                    if(CheckPath(token)) yield break;
+                    
+                    ShowDialogFrom(token, 0);
+                    yield return WaitForStep();
+                }
+
+                break;
+
+            case "TokenFirepower":
+                if(level1.levelState >= 8) {
+                    if(CheckPath(token + "_Gore")) yield break;
+                    
+                    ShowDialogFrom(token + "_Gore", 0);
+                    yield return WaitForStep();
+                }
+                else {
+                    if(CheckPath(token)) yield break;
+                    
+                    ShowDialogFrom(token, 0);
+                    yield return WaitForStep();
+                }
+
+                break;
+
+            default:
+                if(CheckPath(token)) yield break;
+
+                ShowDialogFrom(token, 0);
+                yield return WaitForStep();
+                break;
+        }
+
+        EndActionToken();
+    }
+}

@@ -1,0 +1,60 @@
+using UnityEngine;
+using Shapes;
+using DG.Tweening;
+
+public class LinkObjective : MonoBehaviour
+{
+    public DotObjective startPoint;
+    public DotObjective endPoint;
+
+    /// <summary>
+    /// The line is never drawn from its own colour alpha; Update writes currentAlpha into it every
+    /// frame.
+    /// </summary>
+    Line line;
+    float currentAlpha = 0f;
+
+    public void Init()
+    {
+        this.line = this.transform.GetComponent<Line>();
+        currentAlpha = 0f;
+    }
+
+    public void Setup()
+    {
+        line.Start = startPoint.transform.localPosition;
+        line.End = endPoint.transform.localPosition;
+    }
+
+    public void Show()
+    {   
+        if(startPoint.obj.completed)
+        {
+            // Both branches run the same 0.3 s fade from 0 to 1. The tween is not killed, so
+            // calling Hide during the fade lets it raise the alpha again.
+            DOTween.To(x => currentAlpha = x, 0, 1f, 0.3f).SetEase(Ease.OutQuad);
+        }
+        else
+        {
+            DOTween.To(x => currentAlpha = x, 0, 1f, 0.3f).SetEase(Ease.OutQuad);
+        }
+        
+    }
+
+    public void Hide()
+    {
+        HideInstant();
+    }
+
+    public void HideInstant()
+    {
+        currentAlpha = 0;
+        line.Color = line.Color.WithAlpha(0f);
+    }
+
+    private void Update()
+    {
+        line.Color = line.Color.WithAlpha(currentAlpha);
+    }
+
+}

@@ -1,0 +1,39 @@
+using UnityEngine;
+
+public class Main : MonoBehaviour
+{
+    // Update is called once per frame
+    void Update()
+    {
+        // Echap : Menu
+        if(Input.GetKeyDown(KeyCode.Escape))
+        {
+            // Escape does nothing in any state other than IDLE and CUTSCENE.
+            if(R.get.state == GameState.IDLE)
+            {
+                R.get.ui.ShowEscapeMenu();
+            }
+            else if(R.get.state == GameState.CUTSCENE)
+            {
+                R.get.cutscene.Skip();
+            }
+        }
+
+        // Space : next dialog
+        if(Input.GetKeyDown(KeyCode.Space)) 
+        {
+            if(R.get.state == GameState.IDLE)
+            {
+                R.get.ui.dialogBox.OnSpacebarPressed();
+            }
+        }
+
+        // S : screenshot
+        if(Input.GetKeyDown(KeyCode.S)) 
+        {
+            // The hour uses a 12-hour clock with no AM/PM, so 1 PM and 1 AM on the same day give
+            // the same file name. The factor 2 doubles the resolution.
+            ScreenCapture.CaptureScreenshot("screenshot" + System.DateTime.Now.ToString("dd-MM-hh-mm-ss") + ".png", 2);
+        }
+    }
+}

@@ -1,0 +1,70 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class TainaEnd_6 : InteractiveCharacter
+{
+    AnirniqSceneLevel6 parentSceneType;
+
+    public override void Init(Scene _currentScene)
+    {
+        base.Init(_currentScene);
+        parentSceneType = parentScene as AnirniqSceneLevel6;
+        isOurson = true;
+        EmptyHands();
+    }
+
+    public override IEnumerator ResolveTokenCoroutine(string token)
+    {
+        // The short wait defers the dialogue by one frame or more so the token hand-off finishes
+        // first.
+        yield return new WaitForSeconds(0.01f);
+
+        switch (token)
+        {
+            case "TokenBrokenCircle":
+                {
+                    // CheckPath returning true ends the coroutine before EndActionToken runs.
+                    if (CheckPath(token)) yield break;
+
+                    ShowDialog(token, 0);
+                    yield return WaitForStep();
+                    HideDialog();
+                    HideMindMode();
+                    yield return new WaitForSeconds(0.2f);
+
+                    ShowDialogFrom(token, 1);
+                    yield return WaitForStep();
+                    HideMindMode();
+                    HideDialog();
+
+                    // Each ending character sets only its own flag; whichever of the three
+                    // finishes last sees all flags true and ends the level.
+                    level6.SetOkTainaEnding();
+                    yield return new WaitForSeconds(1);
+                    if (level6.okPeterEnding && level6.okWoodruffEnding && level6.okTainaEnding)
+                    {
+                        yield return new WaitForSeconds(2);
+                        level6.EndLevel();
+                        // shouldExit is set only when the level ends, after EndLevel has frozen
+                        // actions.
+                        shouldExit = true;
+                    }
+                }
+
+                break;
+
+            default:
+                {
+                    if (CheckPath(token)) yield break;
+
+                    ShowDialogFrom(token, 0);
+                    yield return WaitForStep();
+                }
+
+                break;
+        }
+
+        EndActionToken();
+    }
+}
