@@ -169,7 +169,7 @@ public class ChoiceBox : MonoBehaviour
     private void OnMouseDown()
     {
         // Clicks before the show or type animation ends are not taken as a choice, but are still
-        // reported below in game state.
+        // reported below in the LEVEL state.
         if (hasEnded == true)
         {
             col.enabled = false;
@@ -177,7 +177,7 @@ public class ChoiceBox : MonoBehaviour
             R.get.interactionManager.NextStep();
         }
 
-        if (R.get.state == GameState.GAME)
+        if (R.get.state == GameState.LEVEL)
         {
             R.get.interactionManager.HasClickedOnSomething();
 

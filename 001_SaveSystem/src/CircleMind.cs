@@ -84,7 +84,7 @@ public class CircleMind : MonoBehaviour
 
     public void CreatePoints()
     {
-        if (R.get.state == GameState.PLAY)
+        if (R.get.state == GameState.LEVEL)
         {
             // Adds nbPoint - 3 points, so the line prefab is expected to already hold three; Draw
             // writes indices 0 to nbPoint - 1 and needs exactly nbPoint.

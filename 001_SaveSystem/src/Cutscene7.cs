@@ -34,19 +34,19 @@ public class Cutscene7 : Cutscene
 
 	public override IEnumerator PlayCutscene()
 	{
-		R.get.ui.SetOverlayBlack(black: true);
+		R.get.ui.SetOverlayBlack(loading: true);
 		yield return new WaitForSeconds(1f);
 		video.Play();
 		R.get.audio.FadeIn("Cutscene", 1f);
 		yield return new WaitForSeconds(0.2f);
-		R.get.ui.HideOverlay(black: true, 1.85f);
+		R.get.ui.HideOverlay(loading: true, 1.85f);
 		okToStop = true;
 		// Ends 0.8s before the video's length so the overlay fade starts before the last frame.
 		yield return new WaitForSeconds(duration - 0.8f);
 		tooLateToStop = true;
 		R.get.ui.HideButtonSkip();
-		R.get.ui.SetOverlayBlack(black: false);
-		R.get.ui.ShowOverlay(black: false, 2f);
+		R.get.ui.SetOverlayBlack(loading: false);
+		R.get.ui.ShowOverlay(loading: false, 2f);
 		R.get.audio.FadeOutAndStop("Cutscene", 2f);
 		yield return new WaitForSeconds(2.5f);
 		R.get.audio.FadeIn("Credits", 1f);
@@ -58,7 +58,7 @@ public class Cutscene7 : Cutscene
 			yield return null;
 		}
 		R.get.audio.FadeOutAndStop("Credits", 0.75f);
-		R.get.ui.SetOverlayBlack(black: true);
+		R.get.ui.SetOverlayBlack(loading: true);
 		yield return new WaitForSeconds(0.75f);
 		if (ID != 7)
 		{
@@ -86,8 +86,8 @@ public class Cutscene7 : Cutscene
 
 	private IEnumerator AnimSkip()
 	{
-		R.get.ui.SetOverlayBlack(black: false);
-		R.get.ui.ShowOverlay(black: false, 2f);
+		R.get.ui.SetOverlayBlack(loading: false);
+		R.get.ui.ShowOverlay(loading: false, 2f);
 		R.get.audio.FadeOutAndStop("Cutscene", 0.75f);
 		yield return new WaitForSeconds(2f);
 		// The video stops only after the 2s overlay fade has covered it.

@@ -32,8 +32,8 @@ public class FocusCarnetPage_1 : MonoBehaviour
 
     void OnMouseDown()
     {
-        // In Decrypt state the click is reported first so the interaction manager sees it as used.
-        if (R.get.state == GameState.Decrypt)
+        // In LEVEL state the click is reported first so the interaction manager sees it as used.
+        if (R.get.state == GameState.LEVEL)
         {
             R.get.interactionManager.HasClickedOnSomething();
         }

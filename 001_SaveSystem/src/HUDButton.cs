@@ -64,14 +64,14 @@ public class HUDButton : MonoBehaviour {
     }
 
     /// <summary>
-    /// Clicks during the Course state are still reported to the interaction manager when noClick
+    /// Clicks during the LEVEL state are still reported to the interaction manager when noClick
     /// blocks the callback.
     /// </summary>
     void OnMouseDown() {
         if(!noClick) {
             OnClick();
         }
-        if((int)R.get.state == (int)State.Course) {
+        if((int)R.get.state == (int)GameState.LEVEL) {
             R.get.interactionManager.HasClickedOnSomething();
         }
     }

@@ -48,7 +48,7 @@ public class InteractionManager : MonoBehaviour
     /// </summary>
     private void LateUpdate()
     {
-        if (Input.GetMouseButtonDown(0) && R.get.state == Enums.EGAMESTATE.RUNNING
+        if (Input.GetMouseButtonDown(0) && R.get.state == GameState.LEVEL
             && !R.get.level.freezeAction && !okClickedOnSomething && R.get.settings.settingsValues.help == 1)
         {
             wrongClickCount++;

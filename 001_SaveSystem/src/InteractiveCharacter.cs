@@ -218,7 +218,7 @@ public class InteractiveCharacter : InteractiveObject
 
     public override void OnMouseDown()
     {
-        if (R.get.state == Enums.EGAMESTATE.RUNNING)
+        if (R.get.state == GameState.LEVEL)
         {
             // This counts as a hit even when the character is frozen or hidden, so such clicks
             // never add to the wrong-click hints.

@@ -78,9 +78,9 @@ public class InteractiveObject : SceneObject
 
     public virtual void OnMouseDown()
     {
-        // The click is reported whenever the state is GameState.Game, even if the action below is
+        // The click is reported whenever the state is GameState.LEVEL, even if the action below is
         // refused because of freeze or fog.
-        if (R.get.state == GameState.Game)
+        if (R.get.state == GameState.LEVEL)
         {
             R.get.interactionManager.HasClickedOnSomething();
         }
@@ -279,7 +279,7 @@ public class InteractiveObject : SceneObject
         R.get.ui.ShowDialog(idText);
     }
 
-    public void ShowDialog(string id, int number)
+    public void ShowDialog(string id, int number = 0)
     {
         string idText = GetIDText(id, number);
 
@@ -400,12 +400,12 @@ public class InteractiveObject : SceneObject
     /// <summary>
     /// Runs lines from number upward until the first ID the text manager reports as "MISSING".
     /// </summary>
-    public void ShowDialogFrom(string id, int number)
+    public void ShowDialogFrom(string id, int number = 0)
     {
         StartCoroutine(AnimShowDialogFrom(number, id));
     }
 
-    public void ShowDialogFrom(int number)
+    public void ShowDialogFrom(int number = 0)
     {
         StartCoroutine(AnimShowDialogFrom(number, ""));
     }
@@ -424,7 +424,7 @@ public class InteractiveObject : SceneObject
         StartCoroutine(AnimShowDialogFromTo(from, to, id));
     }
 
-    public void ShowDialogForceIDFrom(string id, int number)
+    public void ShowDialogForceIDFrom(string id, int number = 0)
     {
         StartCoroutine(AnimShowDialogForceIDFrom(id, number));
     }
@@ -755,7 +755,7 @@ public class InteractiveObject : SceneObject
         R.get.tokenManager.LockToken(tokenName);
     }
 
-    public void UnlockToken(string tokenName, string idText)
+    public void UnlockToken(string tokenName, string idText = "")
     {
         R.get.tokenManager.UnlockToken(tokenName, idText);
     }

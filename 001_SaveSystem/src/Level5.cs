@@ -46,10 +46,13 @@ public class Level5 : Level
     public const int TAINA_OK_INTRO = 1;
     public const int PETER_OPENED = 2;
     public const int PETER_CAMERA_TAKEN = 3;
+    public const int PETER_NUNA_PICTURE = 3;
     public const int PETER_PETER_MOVED = 4;
     public const int TAINA_OK_INTRO_NUNA = 5;
     public const int PETER_WITH_NUNA = 6;
-    public const int PETER_PETER_ALONE = 7;
+    public const int PETER_NUNA_BACK = 6;
+    public const int PETER_PETER_BACK = 7;
+    public const int PETER_PETER_ALONE = 8;
     public const int PETER_NUNA_ENDING = 8;
     public const int PETER_CLOSED = 9;
 

@@ -53,6 +53,7 @@ public class Level6 : Level
     public const int DESTROYED = 5;
     public const int ENDING = 6;
     public const int ENDING_OK_INTRO = 7;
+    public enum LevelState { Discussion2 = WOODRUFF_OK_INTRO_2, Destruction = DESTROYED }
 
     #endregion
 

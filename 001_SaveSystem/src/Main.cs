@@ -8,8 +8,8 @@ public class Main : MonoBehaviour
         // Echap : Menu
         if(Input.GetKeyDown(KeyCode.Escape))
         {
-            // Escape does nothing in any state other than IDLE and CUTSCENE.
-            if(R.get.state == GameState.IDLE)
+            // Escape does nothing in any state other than LEVEL and CUTSCENE.
+            if(R.get.state == GameState.LEVEL)
             {
                 R.get.ui.ShowEscapeMenu();
             }
@@ -22,7 +22,7 @@ public class Main : MonoBehaviour
         // Space : next dialog
         if(Input.GetKeyDown(KeyCode.Space)) 
         {
-            if(R.get.state == GameState.IDLE)
+            if(R.get.state == GameState.LEVEL)
             {
                 R.get.ui.dialogBox.OnSpacebarPressed();
             }

@@ -176,7 +176,7 @@ public class Map : MonoBehaviour
 	void OnMouseDown()
     {
 		//If we click (left or full screen) like a maniac during a dialog, we erase the sentence
-		if(R.get.state == GameState.Story)
+		if(R.get.state == GameState.LEVEL)
         {
 			R.get.interactionManager.HasClickedOnSomething();
         }
@@ -460,7 +460,7 @@ public class Map : MonoBehaviour
 					{
 						// These scenes are not revealed here; the matching param branch below
 						// reveals them after a delay.
-						if ((currentParam.paramType == MapParamType.Scene && currentParam.param == i) || (currentParam.paramType == MapParamType.EndingAnirniq && i == 3))
+						if ((currentParam.paramType == MapParamType.OpenScene && currentParam.param == i) || (currentParam.paramType == MapParamType.EndingAnirniq && i == 3))
 						{
 						}
 						else
@@ -496,7 +496,7 @@ public class Map : MonoBehaviour
 		{
 			yield return new WaitForSeconds(0.3f);
 
-			if (currentParam.paramType == MapParamType.Scene)
+			if (currentParam.paramType == MapParamType.OpenScene)
 			{
 				yield return new WaitForSeconds(0.1f);
 

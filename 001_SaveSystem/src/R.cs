@@ -3,7 +3,7 @@ using MyBox;
 
 public enum GameState
 {
-    LEVEL, MAINMENU, CUTSCENE
+    LEVEL, MAINMENU, CUTSCENE, LOADING_ANDROID
 }
 
 /// <summary>

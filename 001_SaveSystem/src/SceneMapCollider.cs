@@ -24,10 +24,10 @@ public class SceneMapCollider : MonoBehaviour {
     }
 
     private void OnMouseDown() {
-        if (R.get.state == R.GameState.Game) {
+        if (R.get.state == GameState.LEVEL) {
             R.get.interactionManager.HasClickedOnSomething();
         }
-        // OnClick runs in every game state. Only the click notification depends on being in Game
+        // OnClick runs in every game state. Only the click notification depends on being in LEVEL
         // state.
         OnClick();
     }

@@ -45,7 +45,7 @@ public class SoundManager : SerializedMonoBehaviour
 		// The loop source is started and paused at once, so EnterMindMode can UnPause it later;
 		// UnPause on a never-played source would not start it. Throws if no sound asset is named
 		// "LoopMindMode".
-		if (R.@get.state == GameState.GAME)
+		if (R.@get.state == GameState.LEVEL)
 		{
 			sounds["LoopMindMode"].Play(); sounds["LoopMindMode"].Pause();
 		}

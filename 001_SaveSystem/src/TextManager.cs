@@ -33,9 +33,9 @@ public class TextManager : MonoBehaviour
 		availableLanguages.Add(SystemLanguage.Spanish);
 		availableLanguages.Add(SystemLanguage.Portuguese);
 
-		// Scene data is only read in the GAME state. Otherwise dicoLines, dicoNames and dicoFocus
+		// Scene data is only read in the LEVEL state. Otherwise dicoLines, dicoNames and dicoFocus
 		// stay empty, and every lookup returns "MISSING".
-		if (R.@get.state == GameState.GAME)
+		if (R.@get.state == GameState.LEVEL)
 		{
 			foreach (SceneData sceneData in R.@get.level.listSceneData)
 			{

@@ -437,12 +437,12 @@ public class Token : MonoBehaviour
     }
 
     /// <summary>
-    /// okClick is set even outside the GAME state. Only notifying the interaction manager depends
+    /// okClick is set even outside the LEVEL state. Only notifying the interaction manager depends
     /// on that state.
     /// </summary>
     public void OnMouseDown()
     {
-        if (R.get.state == R.State.GAME)
+        if (R.get.state == GameState.LEVEL)
         {
             R.get.interactionManager.HasClickedOnSomething();
         }

@@ -216,7 +216,7 @@ public class Tuto : MonoBehaviour
     public void Show()
     {
         // No hint is shown during a cinematic.
-        if (R.get.state == R.State.Cinematic)
+        if (R.get.state == GameState.CUTSCENE)
         {
             return;
         }

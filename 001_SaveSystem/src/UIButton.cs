@@ -54,18 +54,18 @@ public class UIButton : MonoBehaviour, IShowableSlow, IHideableInstant, IHideabl
 
     void OnMouseDown()
     {
-        // In puzzle state the click is reported first so the press is not also treated as a click
-        // on the puzzle.
-        if (R.get.state == Gamestate.puzzle)
+        // In LEVEL state the click is reported first so the interaction manager does not count it
+        // as a missed click.
+        if (R.get.state == GameState.LEVEL)
             R.get.interactionManager.HasClickedOnSomething();
-        // noClick still lets the puzzle report happen but skips the haptic and the callback.
+        // noClick still lets the click report happen but skips the haptic and the callback.
         if (!noClick)
             OnClick();
     }
 
     public virtual void OnClick()
     {
-        MideNo.DoImpact(MideNo.ImpactFeedbackStyle.kHeavy);
+        MideNo.DoImpact(MideNo.ImpactFeedbackStyle.Heavy);
         callback.Invoke();
     }
 

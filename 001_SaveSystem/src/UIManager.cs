@@ -606,7 +606,7 @@ public class UIManager : SerializedMonoBehaviour
         onFocus = false;
         if (!Application.isMobilePlatform && !R.get.mobile)
         {
-            if (R.get.state == E_STATE.GAME)
+            if (R.get.state == GameState.LEVEL)
             {
                 R.get.postProcess.HideDepth();
             }
@@ -634,7 +634,7 @@ public class UIManager : SerializedMonoBehaviour
         backFocus.DOFade(0, 0.15f).SetEase(Ease.InQuad);
         if (!Application.isMobilePlatform && !R.get.mobile)
         {
-            if (R.get.state == E_STATE.GAME)
+            if (R.get.state == GameState.LEVEL)
             {
                 R.get.postProcess.HideDepth();
             }
@@ -1255,7 +1255,7 @@ public class UIManager : SerializedMonoBehaviour
     
     private void LateUpdate()
     {
-        if (R.get.state == E_STATE.GAME && !mindMode.isOn && !objMenu.isOn && !R.get.level.map.isOn)
+        if (R.get.state == GameState.LEVEL && !mindMode.isOn && !objMenu.isOn && !R.get.level.map.isOn)
         {
             CheckShowPersoNotif();
         }

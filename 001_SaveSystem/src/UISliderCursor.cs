@@ -47,7 +47,7 @@ public class UISliderCursor : MonoBehaviour, IShowableSlow, IHideable,IHideableI
     }
     private void OnMouseDown()
     {
-        if (R.get.state == GameState.MainMenu)
+        if (R.get.state == GameState.LEVEL)
         {
             R.get.interactionManager.HasClickedOnSomething();
         }

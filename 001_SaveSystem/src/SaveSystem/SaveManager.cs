@@ -358,7 +358,7 @@ namespace SaveSystem
             
             // Level numbers are updated only during investigation. In other states the level data
             // is still passed to the saver.
-            if (R.get.state == R.state.INVESTIGATION) // update level in maingamestate
+            if (R.get.state == global::GameState.LEVEL) // update level in maingamestate
             {
                 gameState.lastPlayedLevel = R.get.level.ID;
                 // Only moves upward: replaying level 2 after reaching 5 leaves highestPlayedLevel

@@ -1,0 +1,8 @@
+using System;
+using System.Collections.Generic;
+
+[Serializable]
+public struct ActionData
+{
+    public List<LineData> lines;
+}

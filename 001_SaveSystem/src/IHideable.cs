@@ -1,0 +1,4 @@
+public interface IHideable
+{
+    void Hide();
+}

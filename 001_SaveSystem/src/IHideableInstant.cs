@@ -1,0 +1,4 @@
+public interface IHideableInstant
+{
+    void HideInstant();
+}

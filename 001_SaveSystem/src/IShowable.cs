@@ -1,0 +1,4 @@
+public interface IShowable
+{
+    void Show();
+}

@@ -1,0 +1,4 @@
+public interface IShowableSlow
+{
+    void ShowSlow();
+}
