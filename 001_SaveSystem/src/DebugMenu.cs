@@ -4,7 +4,7 @@
 public static class DebugMenu
 {
     /// <summary>
-    /// Logs every dialogue line and special token unlock.
+    /// Logs each dialogue line shown and each cross or special token unlocked.
     /// </summary>
     public static bool DEBUG_LOG = false;
 

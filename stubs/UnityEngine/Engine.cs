@@ -19,8 +19,10 @@ namespace UnityEngine
 
 		/// <summary>Called with the scene name when the game loads a scene; the host builds it.</summary>
 		public static Action<string> sceneLoader;
-		/// <summary>Called after every frame's LateUpdate (the DOTween stand-in hooks in before it).</summary>
-		public static Action<float, float> tweenUpdate;
+		/// <summary>Run every frame after the coroutines and before LateUpdate (the DOTween stand-in).</summary>
+		internal static Action<float> frameHooks;
+		/// <summary>Run by Reset (the DOTween stand-in kills its tweens).</summary>
+		internal static Action resetHooks;
 
 		internal static List<GameObject> Roots() => roots;
 		internal static IEnumerable<GameObject> AllObjects()
@@ -161,7 +163,7 @@ namespace UnityEngine
 				if (mb.started && mb.enabled && !mb.destroyed && mb.gameObject.activeInHierarchy) Send(mb, "Update");
 			foreach (var mb in AllObjects().SelectMany(g => g.components).OfType<MonoBehaviour>().ToList())
 				foreach (var co in mb.coroutines.ToArray()) co.MoveNext();
-			tweenUpdate?.Invoke(Time.deltaTime, Time.unscaledDeltaTime);
+			frameHooks?.Invoke(Time.deltaTime);
 			foreach (var mb in all)
 				if (mb.started && mb.enabled && !mb.destroyed && mb.gameObject.activeInHierarchy) Send(mb, "LateUpdate");
 			foreach (var d in destroyQueue.ToArray())
@@ -219,7 +221,7 @@ namespace UnityEngine
 			pendingScene = null;
 			Time.Reset();
 			Input.Reset();
-			tweenUpdate = null;
+			resetHooks?.Invoke();
 			sceneLoader = null;
 		}
 
