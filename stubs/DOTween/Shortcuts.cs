@@ -23,6 +23,7 @@ namespace DG.Tweening
 			Make(target, duration, () => { var from = get(); return t => set(Quaternion.Slerp(from, end, t)); });
 
 		public static Tweener DOMove(this Transform t, Vector3 end, float duration) => Vectors(t, duration, () => t.position, v => t.position = v, end);
+		public static Tweener DOMoveY(this Transform t, float end, float duration, bool snapping) => t.DOMoveY(end, duration);
 		public static Tweener DOMoveY(this Transform t, float end, float duration) => Floats(t, duration, () => t.position.y, y => { var p = t.position; p.y = y; t.position = p; }, end);
 		public static Tweener DOLocalMove(this Transform t, Vector3 end, float duration) => Vectors(t, duration, () => t.localPosition, v => t.localPosition = v, end);
 		public static Tweener DOLocalMoveY(this Transform t, float end, float duration) => Floats(t, duration, () => t.localPosition.y, y => { var p = t.localPosition; p.y = y; t.localPosition = p; }, end);
@@ -47,6 +48,8 @@ namespace DG.Tweening
 		public static Tweener DOColor(this Camera c, Color end, float duration) => Colors(c, duration, () => c.backgroundColor, v => c.backgroundColor = v, end);
 		public static Tweener DOIntensity(this Light l, float end, float duration) => Floats(l, duration, () => l.intensity, v => l.intensity = v, end);
 		public static Tweener DOFade(this AudioSource a, float end, float duration) => Floats(a, duration, () => a.volume, v => a.volume = v, end);
+		public static Tweener DOFade(this TMPro.TMP_Text x, float end, float duration) => Alpha(x, duration, () => x.color, c => x.color = c, end);
+		public static Tweener DOColor(this TMPro.TMP_Text x, Color end, float duration) => Colors(x, duration, () => x.color, c => x.color = c, end);
 		public static Tweener DOSetFloat(this AudioMixer m, string name, float end, float duration) =>
 			Floats(m, duration, () => m.GetFloat(name, out float v) ? v : 0f, v => m.SetFloat(name, v), end);
 	}

@@ -128,6 +128,7 @@ namespace UnityEngine
 		public Sprite sprite;
 		public Color color = Color.white;
 		public bool flipX, flipY;
+		public SpriteMaskInteraction maskInteraction;
 		public Vector2 size = Vector2.one;
 	}
 	public class MeshRenderer : Renderer { }
@@ -147,7 +148,7 @@ namespace UnityEngine
 		public Bounds bounds;
 	}
 	public class MeshFilter : Component { public Mesh mesh = new Mesh(); public Mesh sharedMesh; }
-	public class Cloth : Component { public bool enabled = true; }
+	public class Cloth : Component { public bool enabled = true; public Vector3 externalAcceleration, randomAcceleration; }
 
 	public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Depth = 3, Nothing = 4 }
 	[Flags] public enum DepthTextureMode { None = 0, Depth = 1, DepthNormals = 2 }
@@ -242,8 +243,10 @@ namespace UnityEngine
 		public string currentState = "";
 		public float speed = 1f;
 		public RuntimeAnimatorController runtimeAnimatorController;
-		public static int StringToHash(string name) => name.GetHashCode();
+		static readonly Dictionary<int, string> hashed = new Dictionary<int, string>();
+		public static int StringToHash(string name) { int h = name.GetHashCode(); hashed[h] = name; return h; }
 		public void Play(string stateName) { currentState = stateName; }
+		public void Play(int stateNameHash) => Play(hashed.TryGetValue(stateNameHash, out var n) ? n : stateNameHash.ToString());
 		public void Play(string stateName, int layer) => Play(stateName);
 		public void Play(string stateName, int layer, float normalizedTime) => Play(stateName);
 		public void CrossFade(string stateName, float duration) => Play(stateName);
@@ -280,6 +283,7 @@ namespace UnityEngine
 		public void Play(bool withChildren) => Play();
 		public void Stop() { isPlaying = false; }
 		public void Stop(bool withChildren) => Stop();
+		public void Stop(bool withChildren, ParticleSystemStopBehavior stopBehavior) => Stop();
 		public void Pause() { isPlaying = false; }
 		public void Clear() { }
 		public void Emit(int count) { }
@@ -322,7 +326,8 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public float volume = 1f, pitch = 1f, spatialBlend, panStereo;
-		public bool loop, playOnAwake = true, mute;
+		public bool loop, playOnAwake = true, mute, spatialize;
+		public float spread;
 		public Audio.AudioMixerGroup outputAudioMixerGroup;
 		public float time;
 		bool playing;

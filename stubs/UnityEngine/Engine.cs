@@ -259,7 +259,7 @@ namespace UnityEngine
 				return asset;
 			}
 			if (type.IsClass && depth < 4 && type.IsSerializable && !type.IsAbstract && type.GetConstructor(Type.EmptyTypes) != null
-				&& !typeof(Delegate).IsAssignableFrom(type) && !type.IsGenericType)
+				&& !typeof(Delegate).IsAssignableFrom(type) && (!type.IsGenericType || typeof(Events.UnityEventBase).IsAssignableFrom(type)))
 			{
 				var o = Activator.CreateInstance(type);
 				foreach (var f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))

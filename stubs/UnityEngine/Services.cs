@@ -69,13 +69,14 @@ namespace UnityEngine
 		public static void LogError(object message) => Write(LogType.Error, message?.ToString());
 		public static void LogError(object message, Object context) => LogError(message);
 		public static void LogException(Exception e) => Write(LogType.Exception, e?.ToString());
+		public static void LogException(Exception e, Object context) => LogException(e);
 		public static void LogFormat(string format, params object[] args) => Log(string.Format(format, args));
 		public static void DrawLine(Vector3 a, Vector3 b, Color c) { }
 		public static void DrawRay(Vector3 a, Vector3 d, Color c) { }
 	}
 
 	public enum RuntimePlatform { WindowsPlayer, OSXPlayer, LinuxPlayer, WindowsEditor, OSXEditor, LinuxEditor, IPhonePlayer, Android }
-	public enum SystemLanguage { English, French, German, Spanish, Italian, Unknown }
+	public enum SystemLanguage { English, French, German, Spanish, Portuguese, Italian, Unknown }
 
 	public static class Application
 	{
@@ -136,6 +137,7 @@ namespace UnityEngine
 			new Resolution { width = 1920, height = 1080, refreshRate = 60 },
 		};
 		public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
+		public static void SetResolution(int w, int h, bool full, int preferredRefreshRate) => SetResolution(w, h, full);
 		public static void SetResolution(int w, int h, FullScreenMode mode) { width = w; height = h; fullScreenMode = mode; fullScreen = mode != FullScreenMode.Windowed; }
 	}
 

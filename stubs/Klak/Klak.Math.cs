@@ -1,0 +1,28 @@
+// Stand-in for Klak.Math (DTween): critically damped springs that move a value toward a target.
+using UnityEngine;
+
+namespace Klak.Math
+{
+	public static class DTween
+	{
+		/// <summary>One frame (Time.deltaTime) of a critically damped spring of the given speed;
+		/// velocity carries over between calls.</summary>
+		public static float Step(float current, float target, ref float velocity, float speed)
+		{
+			float dt = Time.deltaTime;
+			float n1 = velocity - (current - target) * (speed * speed * dt);
+			float n2 = 1 + speed * dt;
+			velocity = n1 / (n2 * n2);
+			return current + velocity * dt;
+		}
+
+		public static Vector3 Step(Vector3 current, Vector3 target, ref Vector3 velocity, float speed)
+		{
+			float dt = Time.deltaTime;
+			Vector3 n1 = velocity - (current - target) * (speed * speed * dt);
+			float n2 = 1 + speed * dt;
+			velocity = n1 / (n2 * n2);
+			return current + velocity * dt;
+		}
+	}
+}
