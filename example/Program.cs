@@ -60,6 +60,8 @@ static class Program
 		else { Console.WriteLine("[host] unknown scene " + scene); stop = true; return; }
 
 		Console.WriteLine($"[host] booting scene \"{scene}\" ({state})");
+		int failures = 0;
+		Debug.logged = (type, text) => { if (type == LogType.Exception) failures++; };
 		GameObject main = Engine.CreateSceneObject("Main");
 		main.SetActive(false);
 		main.AddComponent<Main>();
@@ -73,5 +75,13 @@ static class Program
 			((Cutscene)main.AddComponent(type)).ID = id;
 		}
 		main.SetActive(true);
+		Debug.logged = null;
+		if (failures > 0)
+		{
+			// What the scene's own content (its objects, characters, sounds and prefabs) would have
+			// supplied is not part of the sources, and the host does not invent it.
+			Console.WriteLine($"[host] scene \"{scene}\" needs content that is not in the sources (see the errors above); stopping.");
+			stop = true;
+		}
 	}
 }
