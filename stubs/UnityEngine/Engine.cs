@@ -6,6 +6,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 
 namespace UnityEngine
 {
@@ -24,6 +25,30 @@ namespace UnityEngine
 		/// <summary>Run by Reset (the DOTween stand-in kills its tweens).</summary>
 		internal static Action resetHooks;
 
+		/// <summary>Continuations of the game's async methods run in the frame loop on the host's thread,
+		/// as the engine's own synchronization context does.</summary>
+		sealed class FrameContext : SynchronizationContext
+		{
+			readonly Queue<(SendOrPostCallback callback, object state)> queue = new Queue<(SendOrPostCallback, object)>();
+			public override void Post(SendOrPostCallback d, object state) { lock (queue) queue.Enqueue((d, state)); }
+			public override void Send(SendOrPostCallback d, object state) => d(state);
+			internal void Run()
+			{
+				while (true)
+				{
+					(SendOrPostCallback callback, object state) item;
+					lock (queue) { if (queue.Count == 0) return; item = queue.Dequeue(); }
+					try { item.callback(item.state); }
+					catch (Exception e) { Debug.LogException(e); }
+				}
+			}
+		}
+		static FrameContext context = new FrameContext();
+		static void UseContext()
+		{
+			if (SynchronizationContext.Current != context) SynchronizationContext.SetSynchronizationContext(context);
+		}
+
 		internal static List<GameObject> Roots() => roots;
 		internal static IEnumerable<GameObject> AllObjects()
 		{
@@ -37,7 +62,7 @@ namespace UnityEngine
 			}
 			return list;
 		}
-		internal static void Register(GameObject go) { roots.Add(go); }
+		internal static void Register(GameObject go) { UseContext(); roots.Add(go); }
 		internal static void Root(GameObject go) { if (!roots.Contains(go)) roots.Add(go); }
 		internal static void Unroot(GameObject go) { roots.Remove(go); }
 
@@ -155,6 +180,7 @@ namespace UnityEngine
 		/// <summary>Runs one frame of dt seconds of game time.</summary>
 		public static void Step(float dt)
 		{
+			UseContext();
 			Time.Advance(dt);
 			var all = AllObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<MonoBehaviour>().ToList();
 			foreach (var mb in all)
@@ -163,6 +189,7 @@ namespace UnityEngine
 				if (mb.started && mb.enabled && !mb.destroyed && mb.gameObject.activeInHierarchy) Send(mb, "Update");
 			foreach (var mb in AllObjects().SelectMany(g => g.components).OfType<MonoBehaviour>().ToList())
 				foreach (var co in mb.coroutines.ToArray()) co.MoveNext();
+			context.Run();
 			frameHooks?.Invoke(Time.deltaTime);
 			foreach (var mb in all)
 				if (mb.started && mb.enabled && !mb.destroyed && mb.gameObject.activeInHierarchy) Send(mb, "LateUpdate");
@@ -221,6 +248,8 @@ namespace UnityEngine
 			pendingScene = null;
 			Time.Reset();
 			Input.Reset();
+			context = new FrameContext();
+			UseContext();
 			resetHooks?.Invoke();
 			sceneLoader = null;
 		}
