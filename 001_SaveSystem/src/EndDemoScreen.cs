@@ -48,7 +48,6 @@ public class EndDemoScreen : MonoBehaviour
         background.DOFade(1f, 0.45f).SetEase(Ease.OutQuad);
         yield return new WaitForSeconds(0.45f);
 
-        text.text = R.get.textManager.GetText("EndDemo_Text");
         text.enabled = true;
         text.DOFade(1f, 0.3f).SetEase(Ease.OutQuad);
         yield return new WaitForSeconds(0.3f);
