@@ -1,7 +1,10 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using Sirenix.OdinInspector;
+using UnityEditor;
 using UnityEngine;
+using UnityEngine.Networking;
 
 /// <summary>
 /// Builds localized text tables from CSV exports, one dataset per nameData key.
@@ -25,9 +28,11 @@ public class DataDownloader : MonoBehaviour
 	{
 	}
 
+	[Button("Download texts", ButtonSizes.Small)]
 	public void StartDownload()
 	{
 		Debug.Log("START DL");
+		nbDownloads = 0;
 		dicoDialogs = new Dictionary<string, Dictionary<string, List<List<string>>>>();
 		dicoNames = new Dictionary<string, Dictionary<string, List<string>>>();
 		dicoFocus = new Dictionary<string, Dictionary<string, List<string>>>();
@@ -54,14 +59,33 @@ public class DataDownloader : MonoBehaviour
 
 	public void Download(string url, string nameData)
 	{
-		// Counts requests started; nothing here counts them down.
+		// The sheet host is replaced by the setting SHEET_HOST, a server on this machine's loopback address.
+		string host = Environment.GetEnvironmentVariable("SHEET_HOST");
+		if (!Uri.TryCreate(host, UriKind.Absolute, out Uri sheetHost) || !sheetHost.IsLoopback || sheetHost.HostNameType == UriHostNameType.Dns)
+		{
+			Debug.LogWarning("No download of " + nameData + ": SHEET_HOST must name a loopback address (e.g. http://127.0.0.1:8085), it is \"" + host + "\"");
+			return;
+		}
 		nbDownloads++;
-		StartCoroutine(CoroutineDownload(url, nameData));
+		StartCoroutine(CoroutineDownload(sheetHost.GetLeftPart(UriPartial.Authority) + new Uri(url).PathAndQuery, nameData));
 	}
 
 	private IEnumerator CoroutineDownload(string url, string nameData)
 	{
-		yield return null;
+		UnityWebRequest www = UnityWebRequest.Get(url);
+		yield return www.SendWebRequest();
+		// A failed download is not counted down, so a partial import never replaces the texts.
+		if (www.result != UnityWebRequest.Result.Success)
+		{
+			Debug.LogError("Download of " + nameData + " failed: " + www.error);
+			yield break;
+		}
+		ReadRawData(www.downloadHandler.text, nameData);
+		nbDownloads--;
+		if (nbDownloads == 0)
+		{
+			ParseTextData();
+		}
 	}
 
 	public void ReadRawData(string data, string nameData)
@@ -181,8 +205,8 @@ public class DataDownloader : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Turns the gathered rows into scene, text and objective data; it should run only after every
-	/// ReadRawData call.
+	/// Turns the gathered rows into scene, text and objective data and saves them as resources; it
+	/// runs once every ReadRawData call is done.
 	/// </summary>
 	public void ParseTextData()
 	{
@@ -224,6 +248,8 @@ public class DataDownloader : MonoBehaviour
 			item4.textPO = value[12].Trim();
 			objectivesData.objs.Add(item4);
 		}
+		AssetDatabase.CreateAsset(gameTextData, "Assets/Resources/GameText.asset");
+		AssetDatabase.CreateAsset(objectivesData, "Assets/Resources/Objectives.asset");
 	}
 
 	public void ParseSceneData(Dictionary<string, List<List<string>>> dicoActions, string sceneName)
@@ -316,5 +342,7 @@ public class DataDownloader : MonoBehaviour
 			item6.textPO = value3[12].Trim();
 			sceneData.texts.Add(item6);
 		}
+		// Kept apart from GameText and Objectives, whose datasets also pass here.
+		AssetDatabase.CreateAsset(sceneData, "Assets/Resources/SceneData/" + sceneName + ".asset");
 	}
 }

@@ -6,6 +6,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 
 namespace UnityEngine
 {
@@ -23,6 +24,16 @@ namespace UnityEngine
 		internal static Action<float> frameHooks;
 		/// <summary>Run by Reset (the DOTween stand-in kills its tweens).</summary>
 		internal static Action resetHooks;
+
+		/// <summary>The engine's main-thread context: an await in a script resumes in a later frame, on the
+		/// thread that steps the frames.</summary>
+		sealed class MainThreadContext : SynchronizationContext
+		{
+			internal readonly System.Collections.Concurrent.ConcurrentQueue<(SendOrPostCallback callback, object state)> posted = new System.Collections.Concurrent.ConcurrentQueue<(SendOrPostCallback, object)>();
+			public override void Post(SendOrPostCallback d, object state) => posted.Enqueue((d, state));
+			public override SynchronizationContext CreateCopy() => this;
+		}
+		static readonly MainThreadContext mainThread = new MainThreadContext();
 
 		internal static List<GameObject> Roots() => roots;
 		internal static IEnumerable<GameObject> AllObjects()
@@ -63,12 +74,15 @@ namespace UnityEngine
 				messages[(type, message)] = m;
 			}
 			if (m == null) return;
+			var outer = SynchronizationContext.Current;
+			SynchronizationContext.SetSynchronizationContext(mainThread);
 			try
 			{
 				var r = m.Invoke(target, null);
 				if (r is IEnumerator e && target is MonoBehaviour mb) StartRoutine(mb, e);
 			}
 			catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
+			finally { SynchronizationContext.SetSynchronizationContext(outer); }
 		}
 		static void StartRoutine(MonoBehaviour mb, IEnumerator e) { if (mb.gameObject.activeInHierarchy) mb.StartCoroutine(e); }
 		internal static void Send(GameObject go, string message)
@@ -163,6 +177,7 @@ namespace UnityEngine
 				if (mb.started && mb.enabled && !mb.destroyed && mb.gameObject.activeInHierarchy) Send(mb, "Update");
 			foreach (var mb in AllObjects().SelectMany(g => g.components).OfType<MonoBehaviour>().ToList())
 				foreach (var co in mb.coroutines.ToArray()) co.MoveNext();
+			RunPosted();
 			frameHooks?.Invoke(Time.deltaTime);
 			foreach (var mb in all)
 				if (mb.started && mb.enabled && !mb.destroyed && mb.gameObject.activeInHierarchy) Send(mb, "LateUpdate");
@@ -170,6 +185,19 @@ namespace UnityEngine
 				if (d.at <= Time.time) { destroyQueue.Remove(d); DestroyNow(d.obj); }
 			Input.EndFrame();
 			if (pendingScene != null) LoadPending();
+		}
+
+		/// <summary>Runs the awaits that resumed since the last frame, as the engine does once a frame.</summary>
+		static void RunPosted()
+		{
+			var outer = SynchronizationContext.Current;
+			SynchronizationContext.SetSynchronizationContext(mainThread);
+			for (int n = mainThread.posted.Count; n > 0 && mainThread.posted.TryDequeue(out var p); n--)
+			{
+				try { p.callback(p.state); }
+				catch (Exception e) { Debug.LogException(e); }
+			}
+			SynchronizationContext.SetSynchronizationContext(outer);
 		}
 
 		/// <summary>Runs frames of dt seconds until the given game time has passed.</summary>
@@ -218,6 +246,7 @@ namespace UnityEngine
 			foreach (var go in roots.ToArray()) DestroyNow(go);
 			roots.Clear();
 			destroyQueue.Clear();
+			mainThread.posted.Clear();
 			pendingScene = null;
 			Time.Reset();
 			Input.Reset();

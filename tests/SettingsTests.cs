@@ -1,0 +1,70 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Boots the main menu scene as the engine does: the boot object wakes R, which starts the managers.</summary>
+static class MainMenuBoot
+{
+	public static string FreshFolders()
+	{
+		string dir = Path.Combine(Path.GetTempPath(), "issue7-" + Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(Path.Combine(dir, "Resources"));
+		File.WriteAllText(Path.Combine(dir, "Resources", "GameText.json"), "{ \"texts\": [ { \"ID\": \"MainMenu_ButtonSettings\", \"textFR\": \"Paramètres\", \"textEN\": \"Settings\", \"textDE\": \"Einstellungen\", \"textES\": \"Ajustes\", \"textPO\": \"Definições\" } ] }");
+		File.WriteAllText(Path.Combine(dir, "Resources", "Objectives.json"), "{ \"objs\": [] }");
+		Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", dir);
+		Environment.SetEnvironmentVariable("RESOURCES_PATH", Path.Combine(dir, "Resources"));
+		return dir;
+	}
+
+	public static GameObject Boot()
+	{
+		GameObject main = Engine.CreateSceneObject("Main");
+		main.SetActive(false);
+		main.AddComponent<Main>();
+		R r = main.AddComponent<R>();
+		r.state = GameState.MAINMENU;
+		main.SetActive(true);
+		return main;
+	}
+}
+
+[Collection("Engine")]
+public class SettingsTests
+{
+	[Fact]
+	public void LanguageChosenInTheMenuIsSavedAndAppliedAtTheNextBoot()
+	{
+		Engine.Reset();
+		string dir = MainMenuBoot.FreshFolders();
+		MainMenuBoot.Boot();
+		Engine.Run(1f);
+		var title = GameObject.Find("UI/SettingsMenu/SettingsTitle").GetComponent<TMPro.TextMeshPro>();
+		Assert.Equal(SystemLanguage.English, R.get.textManager.lang);
+		Assert.Equal("Settings", title.text);
+
+		Engine.Click(GameObject.Find("UI/SettingsMenu/VerticalListSettings/Language/Language_SmallArrow_Right"));
+		Engine.Run(0.5f);
+		Assert.Equal("Paramètres", title.text);
+		Assert.Equal("Français", GameObject.Find("UI/SettingsMenu/VerticalListSettings/Language/TextSelectedOption").GetComponent<TMPro.TextMeshPro>().text);
+		GameObject.Find("UI/SettingsMenu/VerticalListSettings/Voice").GetComponent<UISlider>().ValueChanged(0.5f);
+		Assert.Contains("\"languageId\": 1", File.ReadAllText(Path.Combine(dir, "Settings.json")));
+
+		Engine.Reset();
+		MainMenuBoot.Boot();
+		Engine.Run(1f);
+		Assert.Equal(SystemLanguage.French, R.get.textManager.lang);
+		Assert.Equal(0.5f, R.get.settings.settingsValues.voiceVolume);
+		Assert.Equal("Paramètres", GameObject.Find("UI/SettingsMenu/SettingsTitle").GetComponent<TMPro.TextMeshPro>().text);
+	}
+
+	[Fact]
+	public void ResolutionSavedPastTheEndFallsBackToTheLargest()
+	{
+		Engine.Reset();
+		string dir = MainMenuBoot.FreshFolders();
+		File.WriteAllText(Path.Combine(dir, "Settings.json"), "{ \"languageId\": 0, \"musicVolume\": 1, \"voiceVolume\": 1, \"resolutionId\": 9, \"display\": 1, \"quality\": 0, \"help\": 1 }");
+		MainMenuBoot.Boot();
+		Assert.Equal(2, R.get.settings.settingsValues.resolutionId);
+	}
+}
