@@ -6,6 +6,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 
 namespace UnityEngine
 {
@@ -23,6 +24,23 @@ namespace UnityEngine
 		internal static Action<float> frameHooks;
 		/// <summary>Run by Reset (the DOTween stand-in kills its tweens).</summary>
 		internal static Action resetHooks;
+
+		/// <summary>The engine's main-thread context: what the game's code awaits goes on in a later frame,
+		/// on the frame loop, and an exception there is logged.</summary>
+		sealed class FrameContext : SynchronizationContext
+		{
+			internal readonly List<(SendOrPostCallback call, object state)> posted = new List<(SendOrPostCallback, object)>();
+			public override void Post(SendOrPostCallback call, object state) { lock (posted) posted.Add((call, state)); }
+			internal void Run()
+			{
+				List<(SendOrPostCallback call, object state)> now;
+				lock (posted) { now = posted.ToList(); posted.Clear(); }
+				foreach (var p in now)
+					try { p.call(p.state); }
+					catch (Exception e) { Debug.LogException(e); }
+			}
+		}
+		static readonly FrameContext frameContext = new FrameContext();
 
 		internal static List<GameObject> Roots() => roots;
 		internal static IEnumerable<GameObject> AllObjects()
@@ -63,12 +81,15 @@ namespace UnityEngine
 				messages[(type, message)] = m;
 			}
 			if (m == null) return;
+			var outer = SynchronizationContext.Current;
+			SynchronizationContext.SetSynchronizationContext(frameContext);
 			try
 			{
 				var r = m.Invoke(target, null);
 				if (r is IEnumerator e && target is MonoBehaviour mb) StartRoutine(mb, e);
 			}
 			catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
+			finally { SynchronizationContext.SetSynchronizationContext(outer); }
 		}
 		static void StartRoutine(MonoBehaviour mb, IEnumerator e) { if (mb.gameObject.activeInHierarchy) mb.StartCoroutine(e); }
 		internal static void Send(GameObject go, string message)
@@ -163,6 +184,10 @@ namespace UnityEngine
 				if (mb.started && mb.enabled && !mb.destroyed && mb.gameObject.activeInHierarchy) Send(mb, "Update");
 			foreach (var mb in AllObjects().SelectMany(g => g.components).OfType<MonoBehaviour>().ToList())
 				foreach (var co in mb.coroutines.ToArray()) co.MoveNext();
+			var outer = SynchronizationContext.Current;
+			SynchronizationContext.SetSynchronizationContext(frameContext);
+			try { frameContext.Run(); }
+			finally { SynchronizationContext.SetSynchronizationContext(outer); }
 			frameHooks?.Invoke(Time.deltaTime);
 			foreach (var mb in all)
 				if (mb.started && mb.enabled && !mb.destroyed && mb.gameObject.activeInHierarchy) Send(mb, "LateUpdate");
@@ -219,6 +244,7 @@ namespace UnityEngine
 			roots.Clear();
 			destroyQueue.Clear();
 			pendingScene = null;
+			lock (frameContext.posted) frameContext.posted.Clear();
 			Time.Reset();
 			Input.Reset();
 			resetHooks?.Invoke();
