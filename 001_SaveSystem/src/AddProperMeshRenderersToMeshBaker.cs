@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
+using Sirenix.OdinInspector;
 
 [RequireComponent(typeof(MB3_MeshBaker))]
 public class AddProperMeshRenderersToMeshBaker : MonoBehaviour
@@ -24,8 +25,9 @@ public class AddProperMeshRenderersToMeshBaker : MonoBehaviour
 
     /// <summary>
     /// Fills allowedShadersCache first, so ShouldAdd sees it; each call appends the shaders again,
-    /// which leaves duplicates but the same membership result.
+    /// which leaves duplicates but the same membership result. The result is handed to the baker.
     /// </summary>
+    [Button("Add proper mesh renderers to Mesh Baker", ButtonSizes.Small)]
     GameObject[] GetBakeableMeshRenderers()
     {
         foreach (var allowedShader in allowedShaders)
@@ -67,6 +69,7 @@ public class AddProperMeshRenderersToMeshBaker : MonoBehaviour
 
         }
 
+        meshBaker.objectsToCombine = result;
         return result.ToArray();
     }
 

@@ -21,7 +21,8 @@ public class AndroidAssetManagerUI : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-
+        // The asset bundles ship inside this build, so there is nothing left to load.
+        StartGame();
     }
 
     

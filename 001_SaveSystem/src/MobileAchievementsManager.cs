@@ -36,11 +36,13 @@ public class MobileAchievementsManager
 
 	public static void GetAchievement(string id)
 	{
-		
+		if (_DEBUG)
+			Debug.Log("[mob] GetAchievement " + id);
 	}
 
 	public static void ShowAchievements()
 	{
-		
+		if (_DEBUG)
+			Debug.Log("[mob] ShowAchievements");
 	}
 }

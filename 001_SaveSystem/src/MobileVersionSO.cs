@@ -8,19 +8,20 @@ public class MobileVersionSO : ScriptableObject
 	public string[] androidAssetBundles;
 
 	/// <summary>
-	/// Loads the runtime asset but ignores it and always returns "(n.a.)".
+	/// The build number of this platform from the runtime asset, or "(n.a.)" without one.
 	/// </summary>
 	public static string GetCurrentVersion()
 	{
-		Resources.Load<MobileVersionSO>("MobileVersionRuntime");
-		return "(n.a.)";
+		MobileVersionSO runtime = Resources.Load<MobileVersionSO>("MobileVersionRuntime");
+		if (runtime == null)
+			return "(n.a.)";
+		return Application.platform == RuntimePlatform.IPhonePlayer ? runtime.iosBuildNumber : runtime.androidbundleVersionCode;
 	}
 
     public static string[] GetAndroidAssetBundles()
     {
-		// Always returns an empty array, whatever the asset holds.
-		Resources.Load<MobileVersionSO>("MobileVersionRuntime");
-		return new string[0];
+		MobileVersionSO runtime = Resources.Load<MobileVersionSO>("MobileVersionRuntime");
+		return runtime == null ? new string[0] : runtime.androidAssetBundles;
     }
 
 	/// <summary>

@@ -1,12 +1,13 @@
+using TMPro;
 using UnityEngine;
 
 public class MobileVersionTextAdder : MonoBehaviour
 {
 	/// <summary>
-	/// Empty; the component does nothing at start.
+	/// Adds the mobile build number to the version text on this object.
 	/// </summary>
 	void Start()
 	{
-		
+		GetComponent<TextMeshPro>().text += " (" + MobileVersionSO.GetCurrentVersion() + ")";
 	}
 }

@@ -188,6 +188,10 @@ public class R : MonoBehaviour
 
     public void UnlockAchievement(string ach)
     {
+        if (Application.isMobilePlatform || mobile)
+            MobileAchievementsManager.GetAchievement(ach);
+        else
+            steam.TriggerAchievement(ach);
     }
 
 }

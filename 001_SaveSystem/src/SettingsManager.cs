@@ -265,6 +265,7 @@ public class SettingsManager : MonoBehaviour
 
     public void OnClickGooglePlayButton()
     {
+        MobileAchievementsManager.ShowAchievements();
     }
 
     public void OnClickRateGameAndroidButton()
@@ -274,6 +275,7 @@ public class SettingsManager : MonoBehaviour
 
     public void OnClickGameCenterButton()
     {
+        MobileAchievementsManager.ShowAchievements();
     }
 
     public void OnClickRateGameIOSButton()

@@ -45,7 +45,10 @@ public class SteamManager : MonoBehaviour
 	{
 	}
 
-	public void TriggerAchievement(string achID) { }
+	public void TriggerAchievement(string achID)
+	{
+		Debug.Log("[steam] TriggerAchievement " + achID);
+	}
 
 	public void Quit()
 	{

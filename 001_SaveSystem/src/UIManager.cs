@@ -154,6 +154,7 @@ public class UIManager : SerializedMonoBehaviour
         tuto.Init();
         miniBulle.Init();
         buttonSkip.Init();
+        buttonSkip.callback.AddListener(ClickButtonSkip);
         
         mindMode = transform.Find("MindMode").GetComponent<MindMode>();
         mindMode.Init();

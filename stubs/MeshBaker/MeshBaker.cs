@@ -1,8 +1,12 @@
-// Stand-in for Mesh Baker (MB3_MeshBaker, namespace MBMC): the baker component is there to be found;
-// it bakes nothing.
+// Stand-in for Mesh Baker (MB3_MeshBaker, namespace MBMC): the baker component is there to be found
+// and holds the objects that it is given to combine; it bakes nothing.
+using System.Collections.Generic;
 using UnityEngine;
 
-public class MB3_MeshBaker : MonoBehaviour { }
+public class MB3_MeshBaker : MonoBehaviour
+{
+	public List<GameObject> objectsToCombine = new List<GameObject>();
+}
 
 namespace MBMC
 {

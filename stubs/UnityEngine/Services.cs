@@ -94,7 +94,8 @@ namespace UnityEngine
 		}
 		public static string dataPath => AppContext.BaseDirectory;
 		public static bool isEditor => false;
-		public static bool isMobilePlatform => false;
+		/// <summary>False: a desktop build. The host may set it to stand in for a phone build.</summary>
+		public static bool isMobilePlatform;
 		public static bool isPlaying => true;
 		public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
 		public static SystemLanguage systemLanguage = SystemLanguage.English;

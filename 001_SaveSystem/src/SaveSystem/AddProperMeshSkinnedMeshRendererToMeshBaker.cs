@@ -1,10 +1,11 @@
 using System.Collections.Generic;
 using UnityEngine;
+using Sirenix.OdinInspector;
 
 namespace SaveSystem
 {
     /// <summary>
-    /// Collects the active MeshRenderer objects under this object so they can be handed to the
+    /// Collects the active SkinnedMeshRenderer objects under this object and hands them to the
     /// MB3_MeshBaker on the same object.
     /// </summary>
     public class AddProperMeshSkinnedMeshRendererToMeshBaker : MonoBehaviour
@@ -16,20 +17,21 @@ namespace SaveSystem
         /// </summary>
         private MB3_MeshBaker meshBaker { get { if (_meshBaker == null) { _meshBaker = GetComponent<MB3_MeshBaker>(); } return _meshBaker; } }
 
+        [Button("Add proper skinned mesh renderers to Mesh Baker", ButtonSizes.Small)]
         GameObject[] GetBakeableSkinnedMeshRenderers()
         {
-            // Despite the variable name, this gathers MeshRenderer components, not
-            // SkinnedMeshRenderer ones, including one on this object itself.
-            MeshRenderer[] skinnedMeshRenderers = GetComponentsInChildren<MeshRenderer>();
+            // Includes one on this object itself.
+            SkinnedMeshRenderer[] skinnedMeshRenderers = GetComponentsInChildren<SkinnedMeshRenderer>();
             List<GameObject> meshRenderers = new List<GameObject>();
             for (int i = 0; i < skinnedMeshRenderers.Length; i++)
             {
-                MeshRenderer smr = skinnedMeshRenderers[i];
+                SkinnedMeshRenderer smr = skinnedMeshRenderers[i];
                 if (ShouldAdd(smr))
                 {
                     meshRenderers.Add(smr.gameObject);
                 }
             }
+            meshBaker.objectsToCombine = meshRenderers;
             return meshRenderers.ToArray();
         }
 
@@ -37,7 +39,7 @@ namespace SaveSystem
         /// Only objects active in the hierarchy are kept, so a renderer under an inactive parent is
         /// skipped even if its own object is active.
         /// </summary>
-        bool ShouldAdd(MeshRenderer meshRenderer)
+        bool ShouldAdd(SkinnedMeshRenderer meshRenderer)
         {
             if (!meshRenderer.gameObject.activeInHierarchy)
             {
