@@ -246,6 +246,7 @@ namespace UnityEngine
 			roots.Clear();
 			destroyQueue.Clear();
 			pendingScene = null;
+			SceneManagement.SceneManager.active = new SceneManagement.Scene("");
 			Time.Reset();
 			Input.Reset();
 			context = new FrameContext();
