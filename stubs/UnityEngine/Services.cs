@@ -237,7 +237,9 @@ namespace UnityEngine
 	}
 
 	/// <summary>The engine's JSON: public and [SerializeField] fields of [Serializable] types, inherited
-	/// ones included; object references are not written. Handed on to Newtonsoft.Json.</summary>
+	/// ones included (from [Serializable] bases), base fields first, in declaration order; a field of a
+	/// class type is written only when that class is [Serializable]; object references are not written.
+	/// Handed on to Newtonsoft.Json.</summary>
 	public static class JsonUtility
 	{
 		class FieldsResolver : DefaultContractResolver
@@ -246,9 +248,9 @@ namespace UnityEngine
 			{
 				var list = new List<MemberInfo>();
 				for (var t = type; t != null && t != typeof(object) && t != typeof(Object) && t != typeof(ScriptableObject) && t != typeof(MonoBehaviour); t = t.BaseType)
-					foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-						if (Engine.IsSerialized(f) && !typeof(Object).IsAssignableFrom(f.FieldType) && !typeof(Delegate).IsAssignableFrom(f.FieldType))
-							list.Insert(0, f);
+					list.InsertRange(0, t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).Where(f =>
+						Engine.IsSerialized(f) && !typeof(Object).IsAssignableFrom(f.FieldType) && !typeof(Delegate).IsAssignableFrom(f.FieldType)
+						&& (t == type || t.IsSerializable || typeof(Object).IsAssignableFrom(t)) && (!f.FieldType.IsClass || f.FieldType.IsSerializable)));
 				return list;
 			}
 			protected override JsonProperty CreateProperty(MemberInfo member, MemberSerialization ms)
