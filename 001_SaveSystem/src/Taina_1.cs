@@ -48,12 +48,12 @@ public class Taina_1 : InteractiveCharacter
 
                     // Saving stays paused until the officer conclusion dialog, so a save never
                     // lands mid-sequence; the token is renamed to select the officer branch.
-                    R.get.save.StopSaving("");
                     token = "TokenSkull_Officer";
                     if (CheckPath(token))
                     {
                         yield break;
                     }
+                    R.get.save.StopSaving("");
 
                     break;
                 }

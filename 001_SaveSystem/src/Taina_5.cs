@@ -69,9 +69,9 @@ public class Taina_5 : InteractiveCharacter
                 {
                     // Saving is paused across the ending so no partial progress is written, and
                     // resumes just before EndLevel.
-                    R.get.save.StopSaving();
-
                     if (CheckPath("TokenPhone_Crater")) yield break;
+
+                    R.get.save.StopSaving();
 
                     ShowDialogFromTo("TokenPhone_Crater", 0, 2);
                     yield return WaitForStep();

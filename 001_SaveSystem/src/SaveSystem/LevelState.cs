@@ -7,6 +7,7 @@ namespace SaveSystem
     /// Data class to keep track of the game state.
     /// Primary goal is to serialize it (JSON) to save game on device.
     /// </summary>
+    [System.Serializable]
     public class LevelState
     {
         // Members
