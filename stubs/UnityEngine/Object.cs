@@ -411,6 +411,7 @@ namespace UnityEngine
 		readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal readonly string methodName;
 		object waitingFor;
+		Coroutine child;
 		float resumeAt;
 		int lastFrame = -1;
 		public bool done { get; private set; }
@@ -422,7 +423,7 @@ namespace UnityEngine
 			this.methodName = methodName ?? routine?.GetType().Name;
 		}
 		internal bool Runs(IEnumerator routine) => stack.Contains(routine);
-		internal void Stop() { done = true; stack.Clear(); owner.coroutines.Remove(this); }
+		internal void Stop() { done = true; stack.Clear(); owner.coroutines.Remove(this); child?.Stop(); }
 
 		bool Waiting()
 		{
@@ -453,7 +454,17 @@ namespace UnityEngine
 				if (done) return;
 				if (!more) { stack.Pop(); continue; }
 				object y = top.Current;
-				if (y is IEnumerator nested) { stack.Push(nested); continue; }
+				// A nested routine runs as a coroutine of its own, started now, as in the engine: routines
+				// waiting in the same frame go on in the order they were started.
+				if (y is IEnumerator nested)
+				{
+					child = new Coroutine(owner, nested, null);
+					owner.coroutines.Add(child);
+					child.MoveNext();
+					if (child.done) continue;
+					waitingFor = child;
+					return;
+				}
 				waitingFor = y;
 				if (y is WaitForSeconds ws) resumeAt = Time.time + ws.seconds;
 				else if (y is WaitForSecondsRealtime wr) resumeAt = Time.realtimeSinceStartup + wr.seconds;
