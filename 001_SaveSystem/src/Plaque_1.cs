@@ -19,8 +19,7 @@ public class Plaque_1 : InteractiveObject
     public override IEnumerator ResolveCoroutine()
     {
         yield return new WaitForSeconds(0.01f);
-        // This call is not awaited. The fixed one-second wait stands in for the unlock finishing.
-        UnlockTokenFromScene("TokenArchaeology","",transform);
+        yield return UnlockTokenFromScene("TokenArchaeology","",transform);
         yield return new WaitForSeconds(1);
         EndAction();
     }
