@@ -28,7 +28,7 @@ public static class TestLevel
 		return Engine.CreateSceneObject("Level").AddComponent<TLevel>();
 	}
 
-	/// <summary>Adds a scene with the given number of plans, and objects "Name" of the given types under Objects.</summary>
+	/// <summary>Adds a scene with the given number of plans, its gradient on the map, and objects "Name" of the given types under Objects.</summary>
 	public static TScene AddScene<TScene>(Level level, int plans, params (string name, Type type)[] objects) where TScene : Scene
 	{
 		GameObject go = Engine.CreateSceneObject(typeof(TScene).Name, level.transform);
@@ -36,6 +36,7 @@ public static class TestLevel
 		scene.listTransformMap.Add(new FogSphereData());
 		for (int i = 0; i < plans; i++)
 			Engine.CreateSceneObject("Plan" + i, go.transform.Find("Plans")).AddComponent<Plan>();
+		Engine.CreateSceneObject(go.name, level.transform.Find("Map/Gradients")).AddComponent<SpriteRenderer>();
 		foreach (var (name, type) in objects)
 		{
 			Component c = Engine.CreateSceneObject(name, go.transform.Find("Objects")).AddComponent(type);

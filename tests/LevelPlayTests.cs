@@ -1,0 +1,170 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using TMPro;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Plays a small level through the game's own calls: clicks, keys and frames. Text lines come from
+/// the test's SceneData, objectives and game texts from a temp resources folder.
+/// </summary>
+static class Play
+{
+	public static List<string> errors;
+
+	/// <summary>A fresh engine, temp folders with the given objectives, and the map intro skipped.</summary>
+	public static void Begin(string objectives = "")
+	{
+		Engine.Reset();
+		string dir = Path.Combine(Path.GetTempPath(), "levelplay-" + Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(dir);
+		File.WriteAllText(Path.Combine(dir, "GameText.json"), "{ \"texts\": [] }");
+		File.WriteAllText(Path.Combine(dir, "Objectives.json"), "{ \"objs\": [" + objectives + "] }");
+		Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", dir);
+		Environment.SetEnvironmentVariable("RESOURCES_PATH", dir);
+		errors = new List<string>();
+		Debug.logged = (t, s) => { if (t == LogType.Exception || t == LogType.Error) errors.Add(s); };
+		R.shouldSkipTale = true;
+	}
+
+	public static LineData Line(string id, string perso, string text, TokenActionType action = TokenActionType.None, string token = "")
+	{
+		return new LineData(perso, text, text, text, text, text) { ID = id, tokenAction = action, token = token };
+	}
+
+	public static void Lines(Level level, params LineData[] lines)
+	{
+		SceneData data = ScriptableObject.CreateInstance<SceneData>();
+		data.actions.Add(new ActionData { lines = new List<LineData>(lines) });
+		level.listSceneData.Add(data);
+	}
+
+	/// <summary>Level 5 with Taina's scene (Taina, the intro, the phone close-up) and Peter's scene.</summary>
+	public static Level5 Level5(params LineData[] lines)
+	{
+		Level5 level = TestLevel.MakeLevel<Level5>();
+		Scene taina = TestLevel.AddScene<TainaSceneLevel5>(level, 2, ("Taina", typeof(Taina_5)), ("Intro", typeof(IntroTaina_5)));
+		Focus(taina, "Phone");
+		TestLevel.AddScene<PeterSceneLevel5>(level, 4, ("Peter", typeof(Peter_5)), ("Intro", typeof(IntroPeter_5)),
+			("Rocks", typeof(Rocks_5)), ("House", typeof(House_5)), ("Geiger", typeof(Geiger_5)));
+		Lines(level, lines);
+		TestLevel.BootLevel();
+		Engine.Run(3.5f);
+		return level;
+	}
+
+	/// <summary>A close-up of the scene with the given clickable actions.</summary>
+	public static Focus Focus(Scene scene, string name, params string[] actions)
+	{
+		Focus focus = Engine.CreateSceneObject(name, scene.transform.Find("Focus")).AddComponent<Focus>();
+		foreach (string action in actions)
+			Engine.CreateSceneObject(action, focus.transform.Find("Cont")).AddComponent<ActionFocus>().actionID = action;
+		return focus;
+	}
+
+	/// <summary>A clue of the scene, as TokenManager.Init adds those it loads.</summary>
+	public static Token Token(string name, int sceneID)
+	{
+		Token token = Engine.CreateSceneObject(name).AddComponent<Token>();
+		token.scene = R.get.level.listScenes[sceneID].name;
+		R.get.tokenManager.listTokens[sceneID].Add(token);
+		R.get.tokenManager.dicoTokens[name] = token;
+		token.Init(null);
+		return token;
+	}
+
+	/// <summary>Clicks a scene on the map, as the player does once the map lets it be clicked.</summary>
+	public static void Enter(Scene scene)
+	{
+		Collider col = scene.transform.Find("ColliderMap").GetComponent<Collider>();
+		Assert.True(col.enabled);
+		Engine.Click(col.gameObject);
+		Engine.Run(2f);
+		Assert.Same(scene, R.get.level.currentScene);
+	}
+
+	public static string Dialog() => R.get.ui.dialogBox.transform.Find("Text").GetComponent<TextMeshPro>().text;
+
+	public static void Next()
+	{
+		Engine.PressKey(KeyCode.Space);
+		Engine.Run(0.5f);
+	}
+
+	public static void Click(Component c)
+	{
+		Engine.Click(c.gameObject);
+		Engine.Run(1.5f);
+	}
+
+	public static void End()
+	{
+		Debug.logged = null;
+		Assert.Empty(errors);
+	}
+}
+
+[Collection("Engine")]
+public class LevelPlayTests
+{
+	[Fact]
+	public void IntroDialogueShowsEachLineUntilDismissedThenFreesTheLevel()
+	{
+		Play.Begin();
+		Level5 level = Play.Level5(
+			Play.Line("Level5_TainaSceneLevel5_Intro+0", "Taina", "Here we are."),
+			Play.Line("Level5_TainaSceneLevel5_Intro+1", "NONE", "The wind rises."));
+		Play.Enter(level.sceneTaina);
+
+		DialogBox box = R.get.ui.dialogBox;
+		Assert.Equal("Here we are.", Play.Dialog());
+		Assert.True(level.freezeAction);
+
+		Engine.Click(box.gameObject);
+		Engine.Run(0.5f);
+		Assert.Equal("The wind rises.", Play.Dialog());
+		Assert.Equal(0, level.levelState);
+
+		Play.Next();
+		Assert.False(box.GetComponent<Collider>().enabled);
+		Assert.Equal(1, level.levelState);
+		Assert.False(level.freezeAction);
+		Play.End();
+	}
+
+	[Fact]
+	public void EscapeOpensAndClosesTheEscapeMenuInALevel()
+	{
+		Play.Begin();
+		Level5 level = Play.Level5();
+		Engine.PressKey(KeyCode.Escape);
+		Engine.Run(0.5f);
+		Assert.True(R.get.ui.escapeMenu.isOn);
+		Engine.PressKey(KeyCode.Escape);
+		Engine.Run(0.5f);
+		Assert.False(R.get.ui.escapeMenu.isOn);
+		Play.End();
+	}
+
+	[Fact]
+	public void Level5StepPlacesWhatBothScenesNameForIt()
+	{
+		Play.Begin();
+		Level5 level = Play.Level5();
+		Assert.True(level.scenePeter.dicoInteractions["Rocks"].IsActive());
+		level.SetState(Level5.PETER_NUNA_PICTURE);
+
+		Assert.True(level.sceneTaina.listPlans[1].activated);
+		Assert.Same(level.sceneTaina.transform.Find("Objects/TainaHolder"), level.sceneTaina.dicoCharacters["Taina"].transform.parent);
+		Assert.False(level.sceneTaina.transform.Find("Objects/JeepW/ray1").gameObject.activeSelf);
+		Assert.False(level.scenePeter.transform.Find("Objects/Camera").gameObject.activeSelf);
+		Assert.True(level.scenePeter.transform.Find("Objects/SuitcaseCamera").gameObject.activeSelf);
+		Assert.False(level.scenePeter.dicoInteractions["Rocks"].IsActive());
+		Assert.True(level.shouldSetPeterOnCampV2);
+
+		level.SetState(Level5.PETER_OPENED);
+		Assert.Equal(Level5.PETER_NUNA_PICTURE, level.levelState);
+		Play.End();
+	}
+}
