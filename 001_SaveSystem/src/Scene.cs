@@ -315,7 +315,11 @@ public class Scene : SerializedMonoBehaviour {
         EndEnterScene();
     }
 
-    public void SetCharactersAnim() { }
+    public void SetCharactersAnim() {
+        foreach (InteractiveCharacter character in dicoCharacters.Values) {
+            character.PlayCurrentAnim();
+        }
+    }
 
     public virtual void CheckEntryParams() {
         entryParams = new List<string>();
@@ -331,17 +335,17 @@ public class Scene : SerializedMonoBehaviour {
     }
 
     /// <summary>
-    /// Neighbours do not wrap: the first plan has no left plan and the last has no right plan, even
-    /// on a looped dolly.
+    /// Neighbours wrap only on a looped dolly: otherwise the first plan has no left plan and the
+    /// last has no right plan.
     /// </summary>
     public void SetLeftRightPlan() {
-        if (currentPlanID == 0) {
+        if (currentPlanID == 0 && !dollyTrack.m_Looped) {
             leftPlan = null;
         } else {
-            leftPlan = listPlans[currentPlanID - 1];
+            leftPlan = listPlans[U.RealModulo(currentPlanID - 1, listPlans.Count)];
         }
-        if (currentPlanID < listPlans.Count - 1) {
-            rightPlan = listPlans[currentPlanID + 1];
+        if (currentPlanID < listPlans.Count - 1 || dollyTrack.m_Looped) {
+            rightPlan = listPlans[U.RealModulo(currentPlanID + 1, listPlans.Count)];
         } else {
             rightPlan = null;
         }
@@ -366,10 +370,10 @@ public class Scene : SerializedMonoBehaviour {
         R.get.ui.HideInstantAllObjectsNotif();
 
         R.get.cameraManager.SetVirtualHardLook();
-        // Reads listTransformMap at currentPlanID + 1 before the wrap. On a looped track at the
-        // last plan, this needs one entry more than listPlans has.
-        transform.position = listTransformMap[currentPlanID + 1].position;
-        Vector3 rot = new Vector3(0, listTransformMap[currentPlanID + 1].rotation.y, 0);
+        // On a looped track the last plan's next one is plan 0, as in GetPositionNextPlan.
+        int nextPlanID = U.RealModulo(currentPlanID + 1, listPlans.Count);
+        transform.position = listTransformMap[nextPlanID].position;
+        Vector3 rot = new Vector3(0, listTransformMap[nextPlanID].rotation.y, 0);
         transform.localRotation = Quaternion.Euler(rot);
         transform.localScale = Vector3.one;
         R.get.cameraManager.InstantUpdateCameraTargetPosition();
@@ -407,9 +411,9 @@ public class Scene : SerializedMonoBehaviour {
         R.get.ui.HideInstantAllObjectsNotif();
 
         R.get.cameraManager.SetVirtualHardLook();
-        // At plan 0 on a looped track this reads index -1 before the wrap and throws.
-        transform.position = listTransformMap[currentPlanID - 1].position;
-        Vector3 rot = new Vector3(0, listTransformMap[currentPlanID - 1].rotation.y, 0);
+        int previousPlanID = U.RealModulo(currentPlanID - 1, listPlans.Count);
+        transform.position = listTransformMap[previousPlanID].position;
+        Vector3 rot = new Vector3(0, listTransformMap[previousPlanID].rotation.y, 0);
         transform.localRotation = Quaternion.Euler(rot);
         transform.localScale = Vector3.one;
         R.get.cameraManager.InstantUpdateCameraTargetPosition();
