@@ -46,12 +46,41 @@ static class Play
 		Level5 level = TestLevel.MakeLevel<Level5>();
 		Scene taina = TestLevel.AddScene<TainaSceneLevel5>(level, 2, ("Taina", typeof(Taina_5)), ("Intro", typeof(IntroTaina_5)));
 		Focus(taina, "Phone");
-		TestLevel.AddScene<PeterSceneLevel5>(level, 4, ("Peter", typeof(Peter_5)), ("Intro", typeof(IntroPeter_5)),
-			("Rocks", typeof(Rocks_5)), ("House", typeof(House_5)), ("Geiger", typeof(Geiger_5)));
+		Fog(taina);
+		Fog(TestLevel.AddScene<PeterSceneLevel5>(level, 4, ("Peter", typeof(Peter_5)), ("Intro", typeof(IntroPeter_5)),
+			("Rocks", typeof(Rocks_5)), ("House", typeof(House_5)), ("Geiger", typeof(Geiger_5))));
+		Boot(level, lines);
+		return level;
+	}
+
+	/// <summary>A level of the given ID with one scene, open from the start; boot it with Boot.</summary>
+	public static PlayLevel Level(int id, int plans, params (string, Type)[] objects)
+	{
+		PlayLevel level = TestLevel.MakeLevel<PlayLevel>();
+		level.ID = id;
+		Fog(TestLevel.AddScene<Scene>(level, plans, objects));
+		return level;
+	}
+
+	public static void Boot(Level level, params LineData[] lines)
+	{
 		Lines(level, lines);
 		TestLevel.BootLevel();
 		Engine.Run(3.5f);
-		return level;
+	}
+
+	/// <summary>A fog sphere that shows the whole scene on each of its plans.</summary>
+	public static void Fog(Scene scene)
+	{
+		FogManager fog = scene.transform.Find("Fog").GetComponent<FogManager>();
+		fog.listSpheres.Add(Engine.CreateSceneObject("Sphere", fog.transform).transform);
+		fog.enabled = false;
+		fog.enabled = true;
+		foreach (Plan plan in scene.GetComponentsInChildren<Plan>())
+		{
+			plan.listFog.Add(new FogSphereData { scale = Vector3.one * 1000 });
+			scene.listFogMap.Add(new List<FogSphereData> { new FogSphereData() });
+		}
 	}
 
 	/// <summary>A close-up of the scene with the given clickable actions.</summary>
@@ -102,6 +131,16 @@ static class Play
 	{
 		Debug.logged = null;
 		Assert.Empty(errors);
+	}
+}
+
+/// <summary>A level whose first scene is open from the start, as each level opens its first.</summary>
+public class PlayLevel : Level
+{
+	public override void Init()
+	{
+		base.Init();
+		listScenes[0].activated = true;
 	}
 }
 
@@ -165,6 +204,71 @@ public class LevelPlayTests
 
 		level.SetState(Level5.PETER_OPENED);
 		Assert.Equal(Level5.PETER_NUNA_PICTURE, level.levelState);
+		Play.End();
+	}
+
+	[Fact]
+	public void ActionClickedInAFocusReachesTheCharactersFocusCoroutine()
+	{
+		Play.Begin();
+		PlayLevel level = Play.Level(3, 1, ("William", typeof(William_3)));
+		Scene scene = level.GetComponentInChildren<Scene>();
+		Play.Focus(scene, "Suluk", "Feet", "Hands");
+		Play.Boot(level, Play.Line("Level3_Scene_William_TokenDiagnostic_Feet+0", "William", "His feet are frozen."));
+		Play.Token("TokenDiagnostic", 0);
+		R.get.tokenManager.UnlockTokenOnScene("TokenDiagnostic", "", 0);
+		Play.Enter(scene);
+
+		Play.Click(scene.dicoCharacters["William"]);
+		Play.Click(R.get.ui.mindMode.transform.Find("CircleToken/InnerCircle/TokenDiagnostic"));
+		Play.Next();
+		Engine.Run(1f);
+		Play.Next();
+		Engine.Run(1f);
+		Focus focus = R.get.ui.currentFocus;
+		Collider feet = focus.transform.Find("Cont/Feet").GetComponent<Collider>();
+		Collider hands = focus.transform.Find("Cont/Hands").GetComponent<Collider>();
+		Assert.True(feet.enabled);
+
+		Play.Click(feet);
+		Assert.Equal("His feet are frozen.", Play.Dialog());
+		Assert.False(hands.enabled);
+		Play.Next();
+		Assert.False(feet.enabled);
+		Assert.True(hands.enabled);
+		Play.End();
+	}
+
+	[Fact]
+	public void ViewpointButtonsTurnPastTheEndsOfALoopedTrack()
+	{
+		Play.Begin();
+		PlayLevel level = Play.Level(3, 3);
+		Scene scene = level.GetComponentInChildren<Scene>();
+		scene.basePlanID = 2;
+		scene.listTransformMap.Add(new FogSphereData { position = Vector3.right });
+		scene.listTransformMap.Add(new FogSphereData { position = Vector3.up });
+		scene.transform.Find("DollyTrack").GetComponent<Cinemachine.CinemachinePath>().m_Looped = true;
+		Play.Boot(level);
+		UIManager ui = R.get.ui;
+		// The map's colour is written as hex.
+		Assert.Equal(new Color(0x1C / 255f, 0x21 / 255f, 0x2D / 255f), R.get.cameraManager.cameraMain.backgroundColor);
+		ui.buttonRotateRight.callback.AddListener(ui.ClickNextPlan);
+		ui.buttonRotateLeft.callback.AddListener(ui.ClickPreviousPlan);
+		Play.Enter(scene);
+		Assert.Equal(2, scene.currentPlanID);
+
+		Assert.True(ui.buttonRotateRight.col.enabled);
+		Play.Click(ui.buttonRotateRight);
+		Assert.Equal(0, scene.currentPlanID);
+		Assert.Equal(3, scene.cameraDollyPos);
+		Assert.Equal(Vector3.zero, scene.transform.position);
+
+		Assert.True(ui.buttonRotateLeft.col.enabled);
+		Play.Click(ui.buttonRotateLeft);
+		Assert.Equal(2, scene.currentPlanID);
+		Assert.Equal(2, scene.cameraDollyPos);
+		Assert.Equal(Vector3.up, scene.transform.position);
 		Play.End();
 	}
 }

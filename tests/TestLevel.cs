@@ -47,6 +47,7 @@ public static class TestLevel
 				character.names.Add(name);
 				character.portraits.Add(new Sprite());
 				Engine.CreateSceneObject("Model", c.transform).AddComponent<Animator>();
+				c.transform.Find("Model").gameObject.AddComponent<SkinnedMeshRenderer>();
 			}
 		}
 		return scene;
@@ -65,6 +66,7 @@ public static class TestLevel
 		profile.settings.Add(ScriptableObject.CreateInstance<ChromaticAberration>());
 		profile.settings.Add(ScriptableObject.CreateInstance<DepthOfField>());
 		GameObject.Find("CameraManager/VirtualCam").GetComponent<CinemachineVirtualCamera>().AddCinemachineComponent<CinemachineTrackedDolly>();
+		GameObject.Find("UI").GetComponent<UIManager>().dicoColor = new System.Collections.Generic.Dictionary<string, Color> { { "Base", Color.white } };
 		return Boot(GameState.LEVEL, main =>
 		{
 			SoundManager audio = main.AddComponent<SoundManager>();
