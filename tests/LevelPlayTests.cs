@@ -40,8 +40,8 @@ static class Play
 		level.listSceneData.Add(data);
 	}
 
-	/// <summary>Level 5 with Taina's scene (Taina, the intro, the phone close-up) and Peter's scene.</summary>
-	public static Level5 Level5(params LineData[] lines)
+	/// <summary>Level 5 with Taina's scene (Taina, the intro, the phone close-up) and Peter's scene; boot it with Boot.</summary>
+	public static Level5 Level5()
 	{
 		Level5 level = TestLevel.MakeLevel<Level5>();
 		Scene taina = TestLevel.AddScene<TainaSceneLevel5>(level, 2, ("Taina", typeof(Taina_5)), ("Intro", typeof(IntroTaina_5)));
@@ -49,7 +49,6 @@ static class Play
 		Fog(taina);
 		Fog(TestLevel.AddScene<PeterSceneLevel5>(level, 4, ("Peter", typeof(Peter_5)), ("Intro", typeof(IntroPeter_5)),
 			("Rocks", typeof(Rocks_5)), ("House", typeof(House_5)), ("Geiger", typeof(Geiger_5))));
-		Boot(level, lines);
 		return level;
 	}
 
@@ -151,7 +150,8 @@ public class LevelPlayTests
 	public void IntroDialogueShowsEachLineUntilDismissedThenFreesTheLevel()
 	{
 		Play.Begin();
-		Level5 level = Play.Level5(
+		Level5 level = Play.Level5();
+		Play.Boot(level,
 			Play.Line("Level5_TainaSceneLevel5_Intro+0", "Taina", "Here we are."),
 			Play.Line("Level5_TainaSceneLevel5_Intro+1", "NONE", "The wind rises."));
 		Play.Enter(level.sceneTaina);
@@ -177,6 +177,7 @@ public class LevelPlayTests
 	{
 		Play.Begin();
 		Level5 level = Play.Level5();
+		Play.Boot(level);
 		Engine.PressKey(KeyCode.Escape);
 		Engine.Run(0.5f);
 		Assert.True(R.get.ui.escapeMenu.isOn);
@@ -191,6 +192,7 @@ public class LevelPlayTests
 	{
 		Play.Begin();
 		Level5 level = Play.Level5();
+		Play.Boot(level);
 		Assert.True(level.scenePeter.dicoInteractions["Rocks"].IsActive());
 		level.SetState(Level5.PETER_NUNA_PICTURE);
 
@@ -269,6 +271,81 @@ public class LevelPlayTests
 		Assert.Equal(2, scene.currentPlanID);
 		Assert.Equal(2, scene.cameraDollyPos);
 		Assert.Equal(Vector3.up, scene.transform.position);
+		Play.End();
+	}
+
+	[Fact]
+	public void PhoneClueCompletesItsObjectiveOpensPetersSceneOnTheMapAndShowsOnTheConstellation()
+	{
+		Play.Begin("{ \"ID\": \"Level5_ViewFilm\", \"level\": 5, \"scene\": \"TainaSceneLevel5\" }, "
+			+ "{ \"ID\": \"Level5_StealCamera\", \"level\": 5, \"scene\": \"PeterSceneLevel5\" }");
+		Level5 level = Play.Level5();
+		Transform constellation = level.transform.Find("Obj/Constellation");
+		DotObjective view = Engine.CreateSceneObject("ViewFilm", constellation.Find("Dots")).AddComponent<DotObjective>();
+		DotObjective steal = Engine.CreateSceneObject("StealCamera", constellation.Find("Dots")).AddComponent<DotObjective>();
+		view.ID = "Level5_ViewFilm";
+		steal.ID = "Level5_StealCamera";
+		LinkObjective link = Engine.CreateSceneObject("Link", constellation.Find("Links")).AddComponent<LinkObjective>();
+		link.startPoint = view;
+		link.endPoint = steal;
+		Play.Boot(level, Play.Line("Level5_TainaSceneLevel5_Intro+0", "Taina", "My phone.", TokenActionType.Add, "TokenPhone"));
+		Play.Token("TokenPhone", 0);
+		Play.Enter(level.sceneTaina);
+		Engine.Run(1f);
+		Play.Next();
+		Assert.True(view.obj.activated);
+		Assert.False(steal.obj.activated);
+
+		Play.Click(level.sceneTaina.dicoCharacters["Taina"]);
+		Play.Click(R.get.ui.mindMode.transform.Find("CircleToken/InnerCircle/TokenPhone"));
+		Play.Next();
+		Engine.Run(1.5f);
+		Assert.Equal("Phone(Clone)", R.get.ui.currentFocus.name);
+		Play.Next();
+		Engine.Run(2f);
+		Assert.True(view.obj.completed);
+		Assert.True(steal.obj.activated);
+		Assert.True(level.map.isOn);
+		Assert.Equal(Level5.PETER_OPENED, level.levelState);
+
+		Play.Enter(level.scenePeter);
+		Engine.Run(1f);
+		Play.Next();
+		Assert.False(level.freezeAction);
+		R.get.ui.buttonObj.callback.AddListener(R.get.ui.ClickButtonObj);
+		Assert.True(R.get.ui.buttonObj.col.enabled);
+		Play.Click(R.get.ui.buttonObj);
+		Assert.Equal(0.5f, U.GetAlpha(view.GetComponent<SpriteRenderer>()), 3);
+		Assert.Equal(1f, U.GetAlpha(steal.GetComponent<SpriteRenderer>()), 3);
+		Play.End();
+	}
+
+	[Fact]
+	public void ClosedSceneLeavesTheMapAndTheOtherSceneComesBackWithItsCharacters()
+	{
+		Play.Begin();
+		Level5 level = Play.Level5();
+		level.transform.Find("TainaSceneLevel5/Objects/Taina").GetComponent<Taina_5>().baseAnim = "Sitting_idle";
+		Play.Boot(level);
+		InteractiveCharacter taina = level.sceneTaina.dicoCharacters["Taina"];
+		Play.Enter(level.sceneTaina);
+		Play.Next();
+		level.OpenPeter();
+		Engine.Run(2f);
+		Play.Enter(level.scenePeter);
+		Engine.Run(1f);
+		Play.Next();
+		Assert.Equal(new Vector3(-300, 100, 0), level.sceneTaina.transform.position);
+
+		level.ClosePeter();
+		Engine.Run(2f);
+		Collider peterOnMap = level.scenePeter.transform.Find("ColliderMap").GetComponent<Collider>();
+		Assert.False(peterOnMap.enabled);
+		// The engine's animator starts over while its scene is away.
+		taina.animator.currentState = "";
+		Play.Enter(level.sceneTaina);
+		Assert.Equal(new Vector3(-300, 100, 0), level.scenePeter.transform.position);
+		Assert.Equal("Sitting_idle", taina.animator.currentState);
 		Play.End();
 	}
 }

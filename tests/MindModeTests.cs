@@ -8,7 +8,8 @@ public class MindModeTests
 	public void TokenGivenByALineIsAskedAboutInMindMode()
 	{
 		Play.Begin();
-		Level5 level = Play.Level5(
+		Level5 level = Play.Level5();
+		Play.Boot(level,
 			Play.Line("Level5_TainaSceneLevel5_Intro+0", "Taina", "Tracks in the snow.", TokenActionType.Add, "TokenThreeHunters"),
 			Play.Line("Level5_TainaSceneLevel5_Taina_TokenThreeHunters+0", "Taina", "Three hunters passed here."));
 		Token token = Play.Token("TokenThreeHunters", 0);
