@@ -284,6 +284,13 @@ public class Focus : MonoBehaviour
 
     //----------------------------------------------------------------------------------------
 
+    /// <summary>
+    /// Brings a clicked page to the front; only the focuses made of pages have any.
+    /// </summary>
+    public virtual void ClickPage(FocusCarnetPage_1 pageClick)
+    {
+    }
+
     public void ActionFromFocus(string idActionFocus)
     {
         // Colliders are switched off first so further clicks cannot fire while the parent handles

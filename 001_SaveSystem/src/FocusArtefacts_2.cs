@@ -34,7 +34,7 @@ public class FocusArtefacts_2 : Focus
         base.Init(_parentObject);
     }
 
-    public void ClickPage(FocusCarnetPage_1 pageClick)
+    public override void ClickPage(FocusCarnetPage_1 pageClick)
     {
         // Clicking the page already in front does nothing, so it doesn't restart its tweens.
         if (pageClick != currentPage)

@@ -2,7 +2,8 @@ using UnityEngine;
 using UnityEngine.Rendering;
 
 /// <summary>
-/// A clickable page of the notebook focus; clicks go to the parent FocusCarnet_1 two levels up.
+/// A clickable page of a notebook focus; clicks go to the parent focus two levels up (FocusCarnet_1,
+/// FocusCrane_1 or FocusArtefacts_2).
 /// </summary>
 public class FocusCarnetPage_1 : MonoBehaviour
 {
@@ -15,7 +16,7 @@ public class FocusCarnetPage_1 : MonoBehaviour
     [HideInInspector]
     public int baseSortingOrder;
 
-    FocusCarnet_1 carnet;
+    Focus carnet;
 
     [HideInInspector]
     public bool current = false;
@@ -26,7 +27,7 @@ public class FocusCarnetPage_1 : MonoBehaviour
         group = transform.GetComponent<SortingGroup>();
         // The collider starts disabled, so the page ignores clicks until it is enabled.
         col.enabled = false;
-        carnet = transform.parent.parent.GetComponent<FocusCarnet_1>();
+        carnet = transform.parent.parent.GetComponent<Focus>();
         baseSortingOrder = group.sortingOrder;
     }
 

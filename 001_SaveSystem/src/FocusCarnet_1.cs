@@ -54,7 +54,7 @@ public class FocusCarnet_1 : Focus {
         listTexts.Add(page4.transform.Find("Text2").GetComponent<TMPro.TextMeshPro>());
     }
 
-    public void ClickPage(FocusCarnetPage_1 pageClick) {
+    public override void ClickPage(FocusCarnetPage_1 pageClick) {
         // Clicking the page already on top is ignored, so no sound or tween replays.
         if (pageClick != currentPage) {
             // Random.Range with ints excludes the upper bound, so this picks LogbookPaper1 to

@@ -34,7 +34,7 @@ public class FocusCrane_1 : Focus
         base.Init(_parentObject);
     }
 
-    public void ClickPage(FocusCarnetPage_1 pageClick)
+    public override void ClickPage(FocusCarnetPage_1 pageClick)
     {
         // Clicking the page already in front does nothing, so its tweens are not restarted.
         if (pageClick == currentPage)
