@@ -52,6 +52,33 @@ static class Play
 		return level;
 	}
 
+	/// <summary>Level 1 booted and entered, its intro played: Taina's scene holds the plaque, the skulls and a
+	/// crane close-up of three pages, the clues TokenArchaeology and TokenSkull (unlocked).</summary>
+	public static Level1 Level1()
+	{
+		Level1 level = TestLevel.MakeLevel<Level1>();
+		Scene taina = TestLevel.AddScene<TainaSceneLevel1>(level, 3, ("Taina", typeof(Taina_1)), ("Intro", typeof(IntroTaina_1)),
+			("Plaque", typeof(Plaque_1)), ("Skulls", typeof(Crane_1)));
+		Fog(taina);
+		FocusCrane_1 crane = Engine.CreateSceneObject("Crane1", taina.transform.Find("Focus")).AddComponent<FocusCrane_1>();
+		for (int i = 1; i <= 3; i++)
+			Engine.CreateSceneObject("Page" + i, crane.transform.Find("Cont")).AddComponent<FocusCarnetPage_1>();
+		Fog(TestLevel.AddScene<WoodruffSceneLevel1>(level, 3, ("Intro", typeof(IntroWoodruff_1)),
+			("Window1", typeof(Window_1)), ("Window2", typeof(Window_1)), ("Window3", typeof(Window_1)), ("Window4", typeof(Window_1))));
+		Boot(level);
+		Token("TokenArchaeology", 0);
+		Token("TokenSkull", 0);
+		R.get.tokenManager.UnlockTokenOnScene("TokenSkull", "", 0);
+		Enter(taina);
+		Engine.Run(6f);
+		Next();
+		Next();
+		Next();
+		Engine.Run(1f);
+		Assert.False(level.freezeAction);
+		return level;
+	}
+
 	/// <summary>A level of the given ID with one scene, open from the start; boot it with Boot.</summary>
 	public static PlayLevel Level(int id, int plans, params (string, Type)[] objects)
 	{
@@ -346,6 +373,34 @@ public class LevelPlayTests
 		Play.Enter(level.sceneTaina);
 		Assert.Equal(new Vector3(-300, 100, 0), level.scenePeter.transform.position);
 		Assert.Equal("Sitting_idle", taina.animator.currentState);
+		Play.End();
+	}
+
+	[Fact]
+	public void ClickedPlaqueGivesItsClue()
+	{
+		Play.Begin();
+		Level1 level = Play.Level1();
+		Play.Click(level.currentScene.dicoInteractions["Plaque"]);
+		Engine.Run(1f);
+		Assert.True(R.get.tokenManager.IsTokenUnlocked("TokenArchaeology"));
+		Assert.False(level.freezeAction);
+		Play.End();
+	}
+
+	[Fact]
+	public void ClickedPageOfTheCraneCloseUpComesToTheFront()
+	{
+		Play.Begin();
+		Level1 level = Play.Level1();
+		Play.Click(level.currentScene.dicoCharacters["Taina"]);
+		Play.Click(R.get.ui.mindMode.transform.Find("CircleToken/InnerCircle/TokenSkull"));
+		Play.Next();
+		Engine.Run(1.5f);
+		FocusCarnetPage_1 page = R.get.ui.currentFocus.transform.Find("Cont/Page2").GetComponent<FocusCarnetPage_1>();
+		Assert.True(page.col.enabled);
+		Play.Click(page);
+		Assert.Equal(2, page.group.sortingOrder);
 		Play.End();
 	}
 }
