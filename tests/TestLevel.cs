@@ -28,7 +28,7 @@ public static class TestLevel
 		return Engine.CreateSceneObject("Level").AddComponent<TLevel>();
 	}
 
-	/// <summary>Adds a scene with the given number of plans, and objects "Name" of the given types under Objects.</summary>
+	/// <summary>Adds a scene with the given number of plans, its gradient on the map, and objects "Name" of the given types under Objects.</summary>
 	public static TScene AddScene<TScene>(Level level, int plans, params (string name, Type type)[] objects) where TScene : Scene
 	{
 		GameObject go = Engine.CreateSceneObject(typeof(TScene).Name, level.transform);
@@ -36,6 +36,7 @@ public static class TestLevel
 		scene.listTransformMap.Add(new FogSphereData());
 		for (int i = 0; i < plans; i++)
 			Engine.CreateSceneObject("Plan" + i, go.transform.Find("Plans")).AddComponent<Plan>();
+		Engine.CreateSceneObject(go.name, level.transform.Find("Map/Gradients")).AddComponent<SpriteRenderer>();
 		foreach (var (name, type) in objects)
 		{
 			Component c = Engine.CreateSceneObject(name, go.transform.Find("Objects")).AddComponent(type);
@@ -46,6 +47,7 @@ public static class TestLevel
 				character.names.Add(name);
 				character.portraits.Add(new Sprite());
 				Engine.CreateSceneObject("Model", c.transform).AddComponent<Animator>();
+				c.transform.Find("Model").gameObject.AddComponent<SkinnedMeshRenderer>();
 			}
 		}
 		return scene;
@@ -64,6 +66,7 @@ public static class TestLevel
 		profile.settings.Add(ScriptableObject.CreateInstance<ChromaticAberration>());
 		profile.settings.Add(ScriptableObject.CreateInstance<DepthOfField>());
 		GameObject.Find("CameraManager/VirtualCam").GetComponent<CinemachineVirtualCamera>().AddCinemachineComponent<CinemachineTrackedDolly>();
+		GameObject.Find("UI").GetComponent<UIManager>().dicoColor = new System.Collections.Generic.Dictionary<string, Color> { { "Base", Color.white } };
 		return Boot(GameState.LEVEL, main =>
 		{
 			SoundManager audio = main.AddComponent<SoundManager>();
