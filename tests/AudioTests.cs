@@ -12,7 +12,7 @@ public class AudioTests
 		Engine.Reset();
 		string dir = MainMenuBoot.FreshFolders();
 		File.WriteAllText(Path.Combine(dir, "Settings.json"), "{ \"languageId\": 0, \"musicVolume\": 0.1, \"voiceVolume\": 1, \"resolutionId\": 2, \"display\": 1, \"quality\": 0, \"help\": 1 }");
-		MainMenuBoot.Boot();
+		TestLevel.Boot(GameState.MAINMENU);
 		// The saved volumes are applied in a frame a moment after the boot.
 		float master = 0f, voice = 1f;
 		for (int i = 0; i < 200 && !(R.get.audio.mixer.GetFloat("MasterVolume", out master) & R.get.audio.mixer.GetFloat("VoiceVolume", out voice)); i++)

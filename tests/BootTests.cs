@@ -10,6 +10,7 @@ public class BootTests
 	public void MainMenuBootsThroughRAndShowsItsList()
 	{
 		Engine.Reset();
+		TestLevel.Folders();
 		var errors = new List<string>();
 		Debug.logged = (t, s) => { if (t == LogType.Exception || t == LogType.Error) errors.Add(s); };
 		R.shouldSkipLogos = false;
@@ -29,6 +30,7 @@ public class BootTests
 	public void LevelBootsThroughRAndPlaysItsIntro()
 	{
 		Engine.Reset();
+		TestLevel.Folders();
 		var errors = new List<string>();
 		Debug.logged = (t, s) => { if (t == LogType.Exception || t == LogType.Error) errors.Add(s); };
 		Level5 level = TestLevel.MakeLevel<Level5>();

@@ -11,17 +11,15 @@ static class CutsceneBoot
 	public static List<string> Boot(int id, float duration = 30f)
 	{
 		Engine.Reset();
-		Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", Directory.CreateTempSubdirectory().FullName);
+		TestLevel.Folders();
 		var loaded = new List<string>();
 		Engine.sceneLoader = loaded.Add;
-		GameObject main = Engine.CreateSceneObject("Main");
-		main.SetActive(false);
-		main.AddComponent<Main>();
-		main.AddComponent<R>().state = GameState.CUTSCENE;
-		var cutscene = (Cutscene)main.AddComponent(Type.GetType("Cutscene" + id + ", Game") ?? typeof(Cutscene));
-		cutscene.ID = id;
-		cutscene.duration = duration;
-		main.SetActive(true);
+		TestLevel.Boot(GameState.CUTSCENE, main =>
+		{
+			var cutscene = (Cutscene)main.AddComponent(Type.GetType("Cutscene" + id + ", Game") ?? typeof(Cutscene));
+			cutscene.ID = id;
+			cutscene.duration = duration;
+		});
 		return loaded;
 	}
 }

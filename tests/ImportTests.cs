@@ -34,7 +34,7 @@ public class ImportTests
 
 	static DataDownloader Download(Func<DataDownloader, bool> done)
 	{
-		MainMenuBoot.Boot();
+		TestLevel.Boot(GameState.MAINMENU);
 		// What the inspector's button runs on the component of the scene's boot object.
 		DataDownloader data = GameObject.Find("Main").GetComponent<DataDownloader>();
 		data.StartDownload();
@@ -66,7 +66,7 @@ public class ImportTests
 		Environment.SetEnvironmentVariable("SHEET_HOST", null);
 
 		Engine.Reset();
-		MainMenuBoot.Boot();
+		TestLevel.Boot(GameState.MAINMENU);
 		R.get.settings.SetAndApplyLanguage(1);
 		Assert.Equal("Commencer", R.get.textManager.GetText("MainMenu_ButtonStart"));
 		Assert.Equal("Trouver la clé", R.get.textManager.GetObj("Level1_obj"));

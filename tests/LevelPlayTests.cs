@@ -17,12 +17,7 @@ static class Play
 	public static void Begin(string objectives = "")
 	{
 		Engine.Reset();
-		string dir = Path.Combine(Path.GetTempPath(), "levelplay-" + Guid.NewGuid().ToString("N"));
-		Directory.CreateDirectory(dir);
-		File.WriteAllText(Path.Combine(dir, "GameText.json"), "{ \"texts\": [] }");
-		File.WriteAllText(Path.Combine(dir, "Objectives.json"), "{ \"objs\": [" + objectives + "] }");
-		Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", dir);
-		Environment.SetEnvironmentVariable("RESOURCES_PATH", dir);
+		TestLevel.Folders("", objectives);
 		errors = new List<string>();
 		Debug.logged = (t, s) => { if (t == LogType.Exception || t == LogType.Error) errors.Add(s); };
 		R.shouldSkipTale = true;

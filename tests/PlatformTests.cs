@@ -30,11 +30,7 @@ public class PlatformTests
 		Engine.Reset();
 		var loaded = new List<string>();
 		Engine.sceneLoader = loaded.Add;
-		GameObject main = Engine.CreateSceneObject("Main");
-		main.SetActive(false);
-		main.AddComponent<R>().state = GameState.LOADING_ANDROID;
-		main.AddComponent<AndroidAssetManagerUI>();
-		main.SetActive(true);
+		TestLevel.Boot(GameState.LOADING_ANDROID, main => main.AddComponent<AndroidAssetManagerUI>());
 		Engine.Run(1f);
 		Assert.Equal(new[] { "MainMenu" }, loaded);
 	}

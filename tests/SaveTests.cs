@@ -22,13 +22,7 @@ public class SaveTests : IDisposable
 	/// <summary>Fresh persistent-data and resources folders; the resources hold one objective of level 5.</summary>
 	void UseFreshFolders()
 	{
-		dir = Path.Combine(Path.GetTempPath(), "savetests-" + Guid.NewGuid().ToString("N"));
-		Directory.CreateDirectory(Path.Combine(dir, "data"));
-		Directory.CreateDirectory(Path.Combine(dir, "res"));
-		File.WriteAllText(Path.Combine(dir, "res", "GameText.json"), "{ \"texts\": [] }");
-		File.WriteAllText(Path.Combine(dir, "res", "Objectives.json"), "{ \"objs\": [ { \"ID\": \"Level5_Camera\", \"level\": 5, \"scene\": \"PeterSceneLevel5\" } ] }");
-		Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", Path.Combine(dir, "data"));
-		Environment.SetEnvironmentVariable("RESOURCES_PATH", Path.Combine(dir, "res"));
+		dir = TestLevel.Folders("", "{ \"ID\": \"Level5_Camera\", \"level\": 5, \"scene\": \"PeterSceneLevel5\" }");
 	}
 
 	/// <summary>Boots the small level 5; its one token is content that Resources can't give here, so it joins the manager after the boot.</summary>

@@ -6,27 +6,7 @@ using Xunit;
 /// <summary>Boots the main menu scene as the engine does: the boot object wakes R, which starts the managers.</summary>
 static class MainMenuBoot
 {
-	public static string FreshFolders()
-	{
-		string dir = Path.Combine(Path.GetTempPath(), "issue7-" + Guid.NewGuid().ToString("N"));
-		Directory.CreateDirectory(Path.Combine(dir, "Resources"));
-		File.WriteAllText(Path.Combine(dir, "Resources", "GameText.json"), "{ \"texts\": [ { \"ID\": \"MainMenu_ButtonSettings\", \"textFR\": \"Paramètres\", \"textEN\": \"Settings\", \"textDE\": \"Einstellungen\", \"textES\": \"Ajustes\", \"textPO\": \"Definições\" } ] }");
-		File.WriteAllText(Path.Combine(dir, "Resources", "Objectives.json"), "{ \"objs\": [] }");
-		Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", dir);
-		Environment.SetEnvironmentVariable("RESOURCES_PATH", Path.Combine(dir, "Resources"));
-		return dir;
-	}
-
-	public static GameObject Boot()
-	{
-		GameObject main = Engine.CreateSceneObject("Main");
-		main.SetActive(false);
-		main.AddComponent<Main>();
-		R r = main.AddComponent<R>();
-		r.state = GameState.MAINMENU;
-		main.SetActive(true);
-		return main;
-	}
+	public static string FreshFolders() => TestLevel.Folders("{ \"ID\": \"MainMenu_ButtonSettings\", \"textFR\": \"Paramètres\", \"textEN\": \"Settings\", \"textDE\": \"Einstellungen\", \"textES\": \"Ajustes\", \"textPO\": \"Definições\" }");
 }
 
 [Collection("Engine")]
@@ -37,7 +17,7 @@ public class SettingsTests
 	{
 		Engine.Reset();
 		string dir = MainMenuBoot.FreshFolders();
-		MainMenuBoot.Boot();
+		TestLevel.Boot(GameState.MAINMENU);
 		Engine.Run(1f);
 		var title = GameObject.Find("UI/SettingsMenu/SettingsTitle").GetComponent<TMPro.TextMeshPro>();
 		Assert.Equal(SystemLanguage.English, R.get.textManager.lang);
@@ -51,7 +31,7 @@ public class SettingsTests
 		Assert.Contains("\"languageId\": 1", File.ReadAllText(Path.Combine(dir, "Settings.json")));
 
 		Engine.Reset();
-		MainMenuBoot.Boot();
+		TestLevel.Boot(GameState.MAINMENU);
 		Engine.Run(1f);
 		Assert.Equal(SystemLanguage.French, R.get.textManager.lang);
 		Assert.Equal(0.5f, R.get.settings.settingsValues.voiceVolume);
@@ -64,7 +44,7 @@ public class SettingsTests
 		Engine.Reset();
 		string dir = MainMenuBoot.FreshFolders();
 		File.WriteAllText(Path.Combine(dir, "Settings.json"), "{ \"languageId\": 0, \"musicVolume\": 1, \"voiceVolume\": 1, \"resolutionId\": 9, \"display\": 1, \"quality\": 0, \"help\": 1 }");
-		MainMenuBoot.Boot();
+		TestLevel.Boot(GameState.MAINMENU);
 		Assert.Equal(2, R.get.settings.settingsValues.resolutionId);
 	}
 }

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using Cinemachine;
 using UnityEngine;
 using UnityEngine.Rendering.PostProcessing;
@@ -10,6 +11,18 @@ using UnityEngine.Rendering.PostProcessing;
 /// </summary>
 public static class TestLevel
 {
+	/// <summary>A fresh persistent-data folder, with a Resources folder holding the given texts and objectives (JSON items).</summary>
+	public static string Folders(string texts = "", string objectives = "")
+	{
+		string dir = Directory.CreateTempSubdirectory("game-").FullName;
+		string resources = Directory.CreateDirectory(Path.Combine(dir, "Resources")).FullName;
+		File.WriteAllText(Path.Combine(resources, "GameText.json"), "{ \"texts\": [" + texts + "] }");
+		File.WriteAllText(Path.Combine(resources, "Objectives.json"), "{ \"objs\": [" + objectives + "] }");
+		Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", dir);
+		Environment.SetEnvironmentVariable("RESOURCES_PATH", resources);
+		return dir;
+	}
+
 	public static R Boot(GameState state, Action<GameObject> beforeWake = null)
 	{
 		GameObject main = Engine.CreateSceneObject("Main");

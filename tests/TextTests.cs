@@ -11,7 +11,7 @@ public class TextTests
 		Engine.Reset();
 		string dir = MainMenuBoot.FreshFolders();
 		File.WriteAllText(Path.Combine(dir, "Resources", "Objectives.json"), "{ \"objs\": [ { \"ID\": \"Level2_obj\", \"level\": 2, \"scene\": \"Camp\", \"textEN\": \"Find the boat\", \"textFR\": \"Trouver le bateau\", \"textDE\": \"Das Boot finden\", \"textES\": \"Encontrar el barco\", \"textPO\": \"Encontrar o barco\" } ] }");
-		MainMenuBoot.Boot();
+		TestLevel.Boot(GameState.MAINMENU);
 		TextManager text = R.get.textManager;
 		Assert.Equal("Settings", text.GetText("MainMenu_ButtonSettings"));
 		Assert.Equal("Find the boat", text.GetObj("Level2_obj"));
