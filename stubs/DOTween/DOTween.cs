@@ -1,5 +1,5 @@
 // Stand-in for DOTween (DG.Tweening): tweens eased over their duration by the stand-in's frame loop,
-// then OnComplete; sequences, ids, delays and kills as the game's scripts call them.
+// then OnComplete; ids, delays and kills as the game's scripts call them.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -10,20 +10,11 @@ namespace DG.Tweening.Core
 {
 	public delegate T DOGetter<out T>();
 	public delegate void DOSetter<in T>(T pNewValue);
-
-	public class TweenerCore<T1, T2, TPlugOptions> : Tweener where TPlugOptions : struct
-	{
-		internal TweenerCore(Func<float, bool, Action<float>> start, float duration) : base(start, duration) { }
-	}
 }
 
 namespace DG.Tweening.Plugins.Options
 {
 	public struct FloatOptions { }
-	public struct VectorOptions { }
-	public struct ColorOptions { }
-	public struct QuaternionOptions { }
-	public struct NoOptions { }
 }
 
 namespace DG.Tweening
@@ -36,7 +27,6 @@ namespace DG.Tweening
 		InQuart, OutQuart, InOutQuart, InQuint, OutQuint, InOutQuint, InExpo, OutExpo, InOutExpo,
 		InCirc, OutCirc, InOutCirc, InBack, OutBack, InOutBack
 	}
-	public enum LoopType { Restart, Yoyo, Incremental }
 	public enum RotateMode { Fast, FastBeyond360, WorldAxisAdd, LocalAxisAdd }
 
 	public abstract class Tween
@@ -45,17 +35,13 @@ namespace DG.Tweening
 		public object target;
 		internal float duration, delay, elapsed, delayElapsed;
 		internal Ease ease = Ease.OutQuad;
-		internal bool playing = true, active = true, started, inSequence;
-		internal TweenCallback onComplete, onUpdate, onKill, onStart;
-
-		public float Duration() => duration;
-		public float Elapsed() => elapsed;
+		internal bool active = true, started;
+		internal TweenCallback onComplete;
 
 		/// <summary>Moves the tween by dt seconds; returns false once it has ended.</summary>
 		internal bool Advance(float dt)
 		{
 			if (!active) return false;
-			if (!playing) return true;
 			if (target is UnityEngine.Object o && o == null) { active = false; return false; }
 			if (delayElapsed < delay)
 			{
@@ -68,7 +54,6 @@ namespace DG.Tweening
 			{
 				active = false;
 				onComplete?.Invoke();
-				onKill?.Invoke();
 				return false;
 			}
 			return true;
@@ -76,11 +61,10 @@ namespace DG.Tweening
 
 		internal void GoTo(float time)
 		{
-			if (!started) { started = true; Begin(); onStart?.Invoke(); }
+			if (!started) { started = true; Begin(); }
 			elapsed = Math.Min(time, duration);
 			float t = duration <= 0 ? 1f : elapsed / duration;
 			Apply(t);
-			onUpdate?.Invoke();
 		}
 
 		internal abstract void Begin();
@@ -89,59 +73,16 @@ namespace DG.Tweening
 
 	public class Tweener : Tween
 	{
-		readonly Func<float, bool, Action<float>> start;
+		readonly Func<Action<float>> start;
 		Action<float> apply;
-		internal Tweener(Func<float, bool, Action<float>> start, float duration)
+		/// <summary>start reads the start value when the tween starts and gives what applies an eased 0..1.</summary>
+		internal Tweener(Func<Action<float>> start, float duration)
 		{
 			this.start = start;
 			this.duration = duration;
 		}
-		internal override void Begin() { apply = start(0f, false); }
+		internal override void Begin() { apply = start(); }
 		internal override void Apply(float t) { apply?.Invoke(Easing.Evaluate(ease, t)); }
-	}
-
-	public sealed class Sequence : Tween
-	{
-		readonly List<(float at, Tween tween)> items = new List<(float, Tween)>();
-		readonly List<(float at, TweenCallback callback)> callbacks = new List<(float, TweenCallback)>();
-		float lastAppend;
-		internal Sequence() { ease = Ease.Linear; }
-
-		internal Sequence Add(Tween t, float at)
-		{
-			DOTween.tweens.Remove(t);
-			t.inSequence = true;
-			items.Add((at, t));
-			duration = Math.Max(duration, at + t.delay + t.duration);
-			return this;
-		}
-		public Sequence Append(Tween t) { lastAppend = duration; return Add(t, duration); }
-		public Sequence Join(Tween t) => Add(t, lastAppend);
-		public Sequence Insert(float at, Tween t) => Add(t, at);
-		public Sequence AppendInterval(float interval) { duration += interval; return this; }
-		public Sequence AppendCallback(TweenCallback cb) { callbacks.Add((duration, cb)); return this; }
-		public Sequence InsertCallback(float at, TweenCallback cb) { callbacks.Add((at, cb)); duration = Math.Max(duration, at); return this; }
-
-		internal override void Begin() { }
-		internal override void Apply(float t)
-		{
-			float time = t * duration;
-			foreach (var (at, tween) in items)
-			{
-				if (!tween.active) continue;
-				float local = time - at - tween.delay;
-				if (local < 0) continue;
-				tween.GoTo(local);
-				if (tween.elapsed >= tween.duration)
-				{
-					tween.active = false;
-					tween.onComplete?.Invoke();
-				}
-			}
-			foreach (var c in callbacks.ToArray())
-				if (c.at <= time) { callbacks.Remove(c); c.callback?.Invoke(); }
-		}
-		internal void KillChildren() { foreach (var i in items) i.tween.active = false; }
 	}
 
 	public static class DOTween
@@ -163,16 +104,12 @@ namespace DG.Tweening
 				if (!t.Advance(dt)) tweens.Remove(t);
 		}
 
-		public static Sequence Sequence() => Add(new Sequence());
-
 		public static Tweener To(DOGetter<float> getter, DOSetter<float> setter, float endValue, float duration) =>
-			Add(new TweenerCore<float, float, Plugins.Options.FloatOptions>((s, _) => { float from = getter(); return t => setter(from + (endValue - from) * t); }, duration));
+			Add(new Tweener(() => { float from = getter(); return t => setter(from + (endValue - from) * t); }, duration));
 		public static Tweener To(DOGetter<Vector3> getter, DOSetter<Vector3> setter, Vector3 endValue, float duration) =>
-			Add(new Tweener((s, _) => { var from = getter(); return t => setter(Vector3.LerpUnclamped(from, endValue, t)); }, duration));
-		public static Tweener To(DOGetter<Color> getter, DOSetter<Color> setter, Color endValue, float duration) =>
-			Add(new Tweener((s, _) => { var from = getter(); return t => setter(from + (endValue + from * -1f) * t); }, duration));
+			Add(new Tweener(() => { var from = getter(); return t => setter(Vector3.LerpUnclamped(from, endValue, t)); }, duration));
 		public static Tweener To(DOSetter<float> setter, float startValue, float endValue, float duration) =>
-			Add(new Tweener((s, _) => t => setter(startValue + (endValue - startValue) * t), duration));
+			Add(new Tweener(() => t => setter(startValue + (endValue - startValue) * t), duration));
 
 		/// <summary>Kills the tweens whose id or target is the given one; returns how many.</summary>
 		public static int Kill(object targetOrId, bool complete = false)
@@ -193,31 +130,23 @@ namespace DG.Tweening
 			tweens.Clear();
 			return n;
 		}
+		/// <summary>Tweens are never paused here, so every active one is playing.</summary>
 		public static bool IsTweening(object targetOrId, bool alsoCheckIfIsPlaying = false) =>
-			tweens.Any(t => t.active && (Equals(t.id, targetOrId) || Equals(t.target, targetOrId)) && (!alsoCheckIfIsPlaying || t.playing));
+			tweens.Any(t => t.active && (Equals(t.id, targetOrId) || Equals(t.target, targetOrId)));
 	}
 
 	public static class DOVirtual
 	{
 		public static Tween DelayedCall(float delay, TweenCallback callback, bool ignoreTimeScale = true) =>
-			DOTween.Add(new Tweener((s, _) => t => { }, delay) { ease = Ease.Linear, onComplete = callback });
-		public static Tweener Float(float from, float to, float duration, Action<float> onVirtualUpdate) =>
-			DOTween.To(x => onVirtualUpdate(x), from, to, duration);
+			DOTween.Add(new Tweener(() => t => { }, delay) { ease = Ease.Linear, onComplete = callback });
 	}
 
 	public static class TweenSettingsExtensions
 	{
 		public static T SetEase<T>(this T t, Ease ease) where T : Tween { t.ease = ease; return t; }
 		public static T SetId<T>(this T t, object id) where T : Tween { t.id = id; return t; }
-		public static T SetTarget<T>(this T t, object target) where T : Tween { t.target = target; return t; }
 		public static T SetDelay<T>(this T t, float delay) where T : Tween { t.delay = delay; return t; }
-		public static T SetUpdate<T>(this T t, bool isIndependentUpdate) where T : Tween => t;
-		public static T SetAutoKill<T>(this T t, bool autoKill) where T : Tween => t;
 		public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween { t.onComplete = action; return t; }
-		public static T OnUpdate<T>(this T t, TweenCallback action) where T : Tween { t.onUpdate = action; return t; }
-		public static T OnStart<T>(this T t, TweenCallback action) where T : Tween { t.onStart = action; return t; }
-		public static T OnKill<T>(this T t, TweenCallback action) where T : Tween { t.onKill = action; return t; }
-		public static Sequence Append(this Sequence s, Tween t) => s.Append(t);
 	}
 
 	public static class TweenExtensions
@@ -227,17 +156,9 @@ namespace DG.Tweening
 			if (t == null || !t.active) return;
 			if (complete) t.GoTo(t.duration);
 			t.active = false;
-			if (t is Sequence s) s.KillChildren();
 			if (complete) t.onComplete?.Invoke();
-			t.onKill?.Invoke();
 			DOTween.tweens.Remove(t);
 		}
-		public static T Play<T>(this T t) where T : Tween { if (t != null) t.playing = true; return t; }
-		public static T Pause<T>(this T t) where T : Tween { if (t != null) t.playing = false; return t; }
-		public static void Complete(this Tween t) => t.Kill(true);
-		public static bool IsActive(this Tween t) => t != null && t.active;
-		public static bool IsPlaying(this Tween t) => t != null && t.active && t.playing;
-		public static bool IsComplete(this Tween t) => t != null && !t.active && t.elapsed >= t.duration;
 	}
 
 	static class Easing

@@ -9,7 +9,7 @@ namespace DG.Tweening
 	public static class ShortcutExtensions
 	{
 		static Tweener Make(object target, float duration, Func<Action<float>> begin) =>
-			DOTween.Add(new Tweener((s, _) => begin(), duration) { target = target });
+			DOTween.Add(new Tweener(begin, duration) { target = target });
 
 		static Tweener Floats(object target, float duration, Func<float> get, Action<float> set, float end) =>
 			Make(target, duration, () => { float from = get(); return t => set(from + (end - from) * t); });

@@ -20,7 +20,6 @@ namespace UnityEngine
 
 		public virtual string name { get => objectName; set => objectName = value; }
 		public HideFlags hideFlags;
-		public int GetInstanceID() => instanceID;
 		public override string ToString() => name + " (" + GetType().Name + ")";
 
 		static bool Alive(Object o) => !ReferenceEquals(o, null) && !o.destroyed;
@@ -204,9 +203,6 @@ namespace UnityEngine
 				foreach (var c in t.children) { var f = FindDown(c, parts, 0, includeInactive); if (f != null) return f; }
 			return null;
 		}
-		public static GameObject FindWithTag(string tag) => Engine.AllObjects().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
-		public static GameObject FindGameObjectWithTag(string tag) => FindWithTag(tag);
-		public static GameObject[] FindGameObjectsWithTag(string tag) => Engine.AllObjects().Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
 	}
 
 	public class Component : Object
@@ -245,7 +241,6 @@ namespace UnityEngine
 				if (gameObject != null && gameObject.activeInHierarchy) Engine.EnabledChanged(this, value);
 			}
 		}
-		public bool isActiveAndEnabled => enabledValue && gameObject.activeInHierarchy;
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -274,27 +269,6 @@ namespace UnityEngine
 		public void StopCoroutine(IEnumerator routine) { foreach (var c in coroutines.ToArray()) if (c.Runs(routine)) c.Stop(); }
 		public void StopCoroutine(string methodName) { foreach (var c in coroutines.ToArray()) if (c.methodName == methodName) c.Stop(); }
 		public void StopAllCoroutines() { foreach (var c in coroutines.ToArray()) c.Stop(); }
-
-		public void Invoke(string methodName, float time)
-		{
-			StartCoroutine(InvokeLater(methodName, time, -1));
-		}
-		public void InvokeRepeating(string methodName, float time, float repeatRate)
-		{
-			StartCoroutine(InvokeLater(methodName, time, repeatRate));
-		}
-		public void CancelInvoke() { foreach (var c in coroutines.ToArray()) if (c.methodName == "Invoke") c.Stop(); }
-		IEnumerator InvokeLater(string methodName, float time, float repeat)
-		{
-			yield return new WaitForSeconds(time);
-			do
-			{
-				Engine.Send(this, methodName);
-				if (repeat >= 0) yield return new WaitForSeconds(repeat);
-			} while (repeat >= 0);
-		}
-
-		public static void print(object message) => Debug.Log(message);
 	}
 
 	public class ScriptableObject : Object
@@ -322,10 +296,7 @@ namespace UnityEngine
 		public Transform GetChild(int index) => children[index];
 		public int GetSiblingIndex() => parentValue != null ? parentValue.children.IndexOf(this) : Engine.Roots().IndexOf(gameObject);
 		public void SetSiblingIndex(int index) { if (parentValue == null) return; parentValue.children.Remove(this); parentValue.children.Insert(Mathf.Clamp(index, 0, parentValue.children.Count), this); }
-		public void SetAsFirstSibling() => SetSiblingIndex(0);
-		public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
 		public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
-		public bool IsChildOf(Transform p) { for (var t = this; t != null; t = t.parentValue) if (t == p) return true; return false; }
 
 		public void SetParent(Transform p) => SetParent(p, true);
 		public void SetParent(Transform p, bool worldPositionStays)
@@ -382,8 +353,6 @@ namespace UnityEngine
 		public Vector3 InverseTransformPoint(Vector3 p) => Unscale(Quaternion.Inverse(rotation) * (p - position));
 		public Vector3 TransformVector(Vector3 v) => rotation * Vector3.Scale(lossyScale, v);
 		public Vector3 InverseTransformVector(Vector3 v) => Unscale(Quaternion.Inverse(rotation) * v);
-		public Vector3 TransformDirection(Vector3 v) => rotation * v;
-		public Vector3 InverseTransformDirection(Vector3 v) => Quaternion.Inverse(rotation) * v;
 		Vector3 Unscale(Vector3 v) { var s = lossyScale; return new Vector3(Div(v.x, s.x), Div(v.y, s.y), Div(v.z, s.z)); }
 
 		public void LookAt(Transform target) => LookAt(target.position);
@@ -393,13 +362,10 @@ namespace UnityEngine
 		public void Rotate(Vector3 euler, Space relativeTo) { if (relativeTo == Space.Self) Rotate(euler); else rotation = Quaternion.Euler(euler) * rotation; }
 		public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z));
 		public void Rotate(Vector3 axis, float angle) => localRotation = localRotation * Quaternion.AngleAxis(angle, axis);
-		public void Translate(Vector3 v) => position += rotation * v;
-		public void DetachChildren() { foreach (var c in children.ToArray()) c.SetParent(null); }
 	}
 
 	public class RectTransform : Transform
 	{
-		public Vector2 anchoredPosition;
 		public Vector2 sizeDelta = new Vector2(100, 100);
 		public Vector2 anchorMin, anchorMax, pivot = new Vector2(0.5f, 0.5f), offsetMin, offsetMax;
 		public Rect rect => new Rect(-sizeDelta.x * pivot.x, -sizeDelta.y * pivot.y, sizeDelta.x, sizeDelta.y);
@@ -478,8 +444,6 @@ namespace UnityEngine
 
 	public class YieldInstruction { }
 	public sealed class WaitForSeconds : YieldInstruction { internal readonly float seconds; public WaitForSeconds(float seconds) { this.seconds = seconds; } }
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
 	public class WaitForSecondsRealtime : YieldInstruction { internal readonly float seconds; public WaitForSecondsRealtime(float time) { seconds = time; } }
 	public abstract class CustomYieldInstruction : IEnumerator
 	{

@@ -26,10 +26,6 @@ namespace UnityEngine
 		static readonly HashSet<KeyCode> up = new HashSet<KeyCode>();
 		internal static bool[] mouseButtons = new bool[3], mouseDown = new bool[3], mouseUp = new bool[3];
 		public static Vector3 mousePosition;
-		public static Vector2 mouseScrollDelta;
-		public static int touchCount => 0;
-		public static bool anyKeyDown => down.Count > 0 || mouseDown.Any(b => b);
-		public static bool anyKey => held.Count > 0 || mouseButtons.Any(b => b);
 
 		public static bool GetKeyDown(KeyCode key) => down.Contains(key);
 		public static bool GetKeyUp(KeyCode key) => up.Contains(key);
@@ -37,7 +33,6 @@ namespace UnityEngine
 		public static bool GetMouseButtonDown(int button) => mouseDown[button];
 		public static bool GetMouseButtonUp(int button) => mouseUp[button];
 		public static bool GetMouseButton(int button) => mouseButtons[button];
-		public static float GetAxis(string axis) => 0f;
 
 		internal static void Press(KeyCode key) { down.Add(key); held.Add(key); }
 		internal static void EndFrame()
@@ -55,7 +50,6 @@ namespace UnityEngine
 
 	public static class Debug
 	{
-		public static bool isDebugBuild => true;
 		public static Action<LogType, string> logged;
 		static void Write(LogType type, string text)
 		{
@@ -70,9 +64,6 @@ namespace UnityEngine
 		public static void LogError(object message, Object context) => LogError(message);
 		public static void LogException(Exception e) => Write(LogType.Exception, e?.ToString());
 		public static void LogException(Exception e, Object context) => LogException(e);
-		public static void LogFormat(string format, params object[] args) => Log(string.Format(format, args));
-		public static void DrawLine(Vector3 a, Vector3 b, Color c) { }
-		public static void DrawRay(Vector3 a, Vector3 d, Color c) { }
 	}
 
 	public enum RuntimePlatform { WindowsPlayer, OSXPlayer, LinuxPlayer, WindowsEditor, OSXEditor, LinuxEditor, IPhonePlayer, Android }
@@ -92,7 +83,6 @@ namespace UnityEngine
 				return p;
 			}
 		}
-		public static string dataPath => AppContext.BaseDirectory;
 		public static bool isEditor => false;
 		/// <summary>False: a desktop build. The host may set it to stand in for a phone build.</summary>
 		public static bool isMobilePlatform;
@@ -100,9 +90,6 @@ namespace UnityEngine
 		public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
 		public static SystemLanguage systemLanguage = SystemLanguage.English;
 		public static string version = "1.0";
-		public static string productName = "Game";
-		public static int targetFrameRate = -1;
-		public static bool runInBackground;
 		public static bool quitRequested;
 		public static string lastOpenedURL;
 		public static void Quit() { quitRequested = true; Debug.Log("[engine] Application.Quit"); }
@@ -117,8 +104,7 @@ namespace UnityEngine
 		public override string ToString() => width + " x " + height + " @ " + refreshRate + "Hz";
 	}
 	public enum FullScreenMode { ExclusiveFullScreen, FullScreenWindow, MaximizedWindow, Windowed }
-	public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
-	public enum ScreenOrientation { Portrait, LandscapeLeft, LandscapeRight, AutoRotation }
+	public static class SleepTimeout { public const int NeverSleep = -1; }
 
 	public static class Screen
 	{
@@ -127,10 +113,7 @@ namespace UnityEngine
 		public static bool fullScreen = true;
 		public static FullScreenMode fullScreenMode = FullScreenMode.FullScreenWindow;
 		public static int sleepTimeout;
-		public static float dpi = 96;
-		public static ScreenOrientation orientation = ScreenOrientation.LandscapeLeft;
 		public static Rect safeArea => new Rect(0, 0, width, height);
-		public static Resolution currentResolution => new Resolution { width = width, height = height, refreshRate = 60 };
 		public static Resolution[] resolutions => new[]
 		{
 			new Resolution { width = 1280, height = 720, refreshRate = 60 },
@@ -143,12 +126,10 @@ namespace UnityEngine
 	}
 
 	public enum CursorMode { Auto, ForceSoftware }
-	public enum CursorLockMode { None, Locked, Confined }
 	public static class Cursor
 	{
 		public static Texture2D current;
 		public static bool visible = true;
-		public static CursorLockMode lockState;
 		public static void SetCursor(Texture2D texture, Vector2 hotspot, CursorMode mode) { current = texture; }
 	}
 
@@ -156,27 +137,9 @@ namespace UnityEngine
 	{
 		public static string[] names = { "Very Low", "Low", "Medium", "High", "Very High", "Ultra" };
 		static int level = 5;
-		public static int vSyncCount = 1;
-		public static int antiAliasing;
-		public static float shadowDistance = 150;
-		public static float lodBias = 1;
 		public static int GetQualityLevel() => level;
 		public static void SetQualityLevel(int index) => level = Mathf.Clamp(index, 0, names.Length - 1);
 		public static void SetQualityLevel(int index, bool applyExpensiveChanges) => SetQualityLevel(index);
-	}
-
-	public static class PlayerPrefs
-	{
-		static readonly Dictionary<string, object> values = new Dictionary<string, object>();
-		public static int GetInt(string key, int d = 0) => values.TryGetValue(key, out var v) ? (int)v : d;
-		public static void SetInt(string key, int v) => values[key] = v;
-		public static float GetFloat(string key, float d = 0) => values.TryGetValue(key, out var v) ? (float)v : d;
-		public static void SetFloat(string key, float v) => values[key] = v;
-		public static string GetString(string key, string d = "") => values.TryGetValue(key, out var v) ? (string)v : d;
-		public static void SetString(string key, string v) => values[key] = v;
-		public static bool HasKey(string key) => values.ContainsKey(key);
-		public static void DeleteKey(string key) => values.Remove(key);
-		public static void Save() { }
 	}
 
 	public class TextAsset : Object
@@ -184,7 +147,6 @@ namespace UnityEngine
 		public string text { get; }
 		public TextAsset() : this("") { }
 		public TextAsset(string text) { this.text = text; }
-		public byte[] bytes => System.Text.Encoding.UTF8.GetBytes(text);
 	}
 
 	/// <summary>Assets that the main code ships under its Resources folder: ScriptableObject data as JSON,
@@ -234,7 +196,6 @@ namespace UnityEngine
 			}
 			return null;
 		}
-		public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation { isDone = true };
 	}
 
 	/// <summary>The engine's JSON: public and [SerializeField] fields of [Serializable] types, inherited
@@ -294,11 +255,9 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Class)] public sealed class RequireComponent : Attribute { public RequireComponent(Type t) { } }
 	[AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
 	[AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteAlways : Attribute { }
-	[AttributeUsage(AttributeTargets.Class)] public sealed class DisallowMultipleComponent : Attribute { }
 	[AttributeUsage(AttributeTargets.Class)] public sealed class CreateAssetMenuAttribute : Attribute { public string fileName, menuName; public int order; }
 	[AttributeUsage(AttributeTargets.Method)] public sealed class ContextMenu : Attribute { public ContextMenu(string name) { } }
 	[AttributeUsage(AttributeTargets.Field)] public sealed class ContextMenuItemAttribute : Attribute { public ContextMenuItemAttribute(string name, string function) { } }
-	[AttributeUsage(AttributeTargets.Method)] public sealed class RuntimeInitializeOnLoadMethodAttribute : Attribute { }
 }
 
 namespace UnityEngine.SceneManagement
@@ -307,8 +266,6 @@ namespace UnityEngine.SceneManagement
 	{
 		public string name { get; }
 		public Scene(string name) { this.name = name; }
-		public int buildIndex => -1;
-		public bool IsValid() => name != null;
 	}
 	public enum LoadSceneMode { Single, Additive }
 
@@ -334,8 +291,5 @@ namespace UnityEngine
 	{
 		public bool isDone { get; internal set; }
 		public float progress => isDone ? 1f : 0.9f;
-		public bool allowSceneActivation = true;
-		public int priority;
-		public event Action<AsyncOperation> completed;
 	}
 }
