@@ -80,7 +80,7 @@ namespace Cinemachine
 		[Serializable]
 		public struct Waypoint
 		{
-			public Vector3 position, tangent;
+			public Vector3 position;
 			public float roll;
 		}
 		public bool m_Looped;

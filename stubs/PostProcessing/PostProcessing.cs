@@ -8,7 +8,6 @@ namespace UnityEngine.Rendering.PostProcessing
 	[Serializable]
 	public class ParameterOverride<T>
 	{
-		public bool overrideState;
 		public T value;
 	}
 	[Serializable] public sealed class FloatParameter : ParameterOverride<float> { }
