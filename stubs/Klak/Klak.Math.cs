@@ -18,11 +18,8 @@ namespace Klak.Math
 
 		public static Vector3 Step(Vector3 current, Vector3 target, ref Vector3 velocity, float speed)
 		{
-			float dt = Time.deltaTime;
-			Vector3 n1 = velocity - (current - target) * (speed * speed * dt);
-			float n2 = 1 + speed * dt;
-			velocity = n1 / (n2 * n2);
-			return current + velocity * dt;
+			return new Vector3(Step(current.x, target.x, ref velocity.x, speed), Step(current.y, target.y, ref velocity.y, speed),
+				Step(current.z, target.z, ref velocity.z, speed));
 		}
 	}
 }

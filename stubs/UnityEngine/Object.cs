@@ -5,7 +5,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -255,19 +254,13 @@ namespace UnityEngine
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
 				return null;
 			}
-			var co = new Coroutine(this, routine, null);
+			var co = new Coroutine(this, routine);
 			coroutines.Add(co);
 			co.MoveNext();
 			return co;
 		}
-		public Coroutine StartCoroutine(string methodName)
-		{
-			var m = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-			return StartCoroutine((IEnumerator)m.Invoke(this, null));
-		}
 		public void StopCoroutine(Coroutine co) { if (co != null) co.Stop(); }
 		public void StopCoroutine(IEnumerator routine) { foreach (var c in coroutines.ToArray()) if (c.Runs(routine)) c.Stop(); }
-		public void StopCoroutine(string methodName) { foreach (var c in coroutines.ToArray()) if (c.methodName == methodName) c.Stop(); }
 		public void StopAllCoroutines() { foreach (var c in coroutines.ToArray()) c.Stop(); }
 	}
 
@@ -374,22 +367,20 @@ namespace UnityEngine
 	public class Coroutine : YieldInstruction
 	{
 		readonly MonoBehaviour owner;
-		readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
-		internal readonly string methodName;
+		readonly IEnumerator routine;
 		object waitingFor;
 		Coroutine child;
 		float resumeAt;
 		int lastFrame = -1;
 		public bool done { get; private set; }
 
-		internal Coroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
+		internal Coroutine(MonoBehaviour owner, IEnumerator routine)
 		{
 			this.owner = owner;
-			stack.Push(routine);
-			this.methodName = methodName ?? routine?.GetType().Name;
+			this.routine = routine;
 		}
-		internal bool Runs(IEnumerator routine) => stack.Contains(routine);
-		internal void Stop() { done = true; stack.Clear(); owner.coroutines.Remove(this); child?.Stop(); }
+		internal bool Runs(IEnumerator r) => routine == r;
+		internal void Stop() { done = true; owner.coroutines.Remove(this); child?.Stop(); }
 
 		bool Waiting()
 		{
@@ -411,20 +402,19 @@ namespace UnityEngine
 			if (done || lastFrame == Time.frameCount || Waiting()) return;
 			lastFrame = Time.frameCount;
 			waitingFor = null;
-			while (stack.Count > 0)
+			while (true)
 			{
-				var top = stack.Peek();
 				bool more;
-				try { more = top.MoveNext(); }
+				try { more = routine.MoveNext(); }
 				catch (Exception e) { Debug.LogException(e); Stop(); return; }
 				if (done) return;
-				if (!more) { stack.Pop(); continue; }
-				object y = top.Current;
+				if (!more) break;
+				object y = routine.Current;
 				// A nested routine runs as a coroutine of its own, started now, as in the engine: routines
 				// waiting in the same frame go on in the order they were started.
 				if (y is IEnumerator nested)
 				{
-					child = new Coroutine(owner, nested, null);
+					child = new Coroutine(owner, nested);
 					owner.coroutines.Add(child);
 					child.MoveNext();
 					if (child.done) continue;
@@ -434,7 +424,6 @@ namespace UnityEngine
 				waitingFor = y;
 				if (y is WaitForSeconds ws) resumeAt = Time.time + ws.seconds;
 				else if (y is WaitForSecondsRealtime wr) resumeAt = Time.realtimeSinceStartup + wr.seconds;
-				if (y != null && !Waiting()) { waitingFor = null; }
 				return;
 			}
 			done = true;
