@@ -257,13 +257,16 @@ namespace UnityEngine
 
 		// Serialized fields -----------------------------------------------------------------------
 
-		internal static void InitSerializedFields(object target, bool sceneObject)
+		internal static void InitSerializedFields(object target, bool sceneObject) => FillFields(target, sceneObject, 0);
+
+		/// <summary>Gives each empty serialized field the value a scene with nothing set leaves there.</summary>
+		static void FillFields(object target, bool sceneObject, int depth)
 		{
 			for (var t = target.GetType(); t != null && t != typeof(MonoBehaviour) && t != typeof(ScriptableObject) && t != typeof(object); t = t.BaseType)
 				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
 					if (!IsSerialized(f) || f.GetValue(target) != null) continue;
-					var v = DefaultFor(f.FieldType, sceneObject, 0);
+					var v = DefaultFor(f.FieldType, sceneObject, depth);
 					if (v != null) f.SetValue(target, v);
 				}
 		}
@@ -292,12 +295,7 @@ namespace UnityEngine
 				&& !typeof(Delegate).IsAssignableFrom(type) && (!type.IsGenericType || typeof(Events.UnityEventBase).IsAssignableFrom(type)))
 			{
 				var o = Activator.CreateInstance(type);
-				foreach (var f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-					if (IsSerialized(f) && f.GetValue(o) == null)
-					{
-						var v = DefaultFor(f.FieldType, sceneObject, depth + 1);
-						if (v != null) f.SetValue(o, v);
-					}
+				FillFields(o, sceneObject, depth + 1);
 				return o;
 			}
 			return null;
