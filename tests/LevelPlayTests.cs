@@ -195,6 +195,34 @@ public class LevelPlayTests
 	}
 
 	[Fact]
+	public void WoodruffsIntroShowsEachOfItsLinesOnePressALineThenMovesTheLevelOn()
+	{
+		Play.Begin();
+		Level2 level = TestLevel.MakeLevel<Level2>();
+		Play.Fog(TestLevel.AddScene<TainaSceneLevel2>(level, 3, ("Taina", typeof(Taina_2)), ("Intro", typeof(IntroTaina_2)), ("Caisse", typeof(Caisse_2))));
+		Play.Fog(TestLevel.AddScene<WoodruffSceneLevel2>(level, 3, ("Woodruff", typeof(Woodruff_2)), ("Intro", typeof(IntroWoodruff_2))));
+		Play.Boot(level,
+			Play.Line("Level2_WoodruffSceneLevel2_Intro+0", "Woodruff", "Welcome aboard."),
+			Play.Line("Level2_WoodruffSceneLevel2_Intro+1", "Woodruff", "Mind the ice."),
+			Play.Line("Level2_WoodruffSceneLevel2_Intro+2", "NONE", "The ship creaks."));
+		level.OpenWoodruff();
+		Engine.Run(2f);
+		Play.Enter(level.sceneWoodruff);
+		Engine.Run(1f);
+
+		Assert.Equal("Welcome aboard.", Play.Dialog());
+		Play.Next();
+		Assert.Equal("Mind the ice.", Play.Dialog());
+		Play.Next();
+		Assert.Equal("The ship creaks.", Play.Dialog());
+		Assert.Equal(Level2.WOODRUFF_OPENED, level.levelState);
+		Play.Next();
+		Assert.Equal(Level2.WOODRUFF_INTRO, level.levelState);
+		Assert.False(level.freezeAction);
+		Play.End();
+	}
+
+	[Fact]
 	public void EscapeOpensAndClosesTheEscapeMenuInALevel()
 	{
 		Play.Begin();

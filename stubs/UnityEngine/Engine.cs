@@ -187,8 +187,7 @@ namespace UnityEngine
 				if (!mb.started && mb.enabled && !mb.destroyed && mb.gameObject.activeInHierarchy) { mb.started = true; Send(mb, "Start"); }
 			foreach (var mb in all)
 				if (mb.started && mb.enabled && !mb.destroyed && mb.gameObject.activeInHierarchy) Send(mb, "Update");
-			foreach (var mb in AllObjects().SelectMany(g => g.components).OfType<MonoBehaviour>().ToList())
-				foreach (var co in mb.coroutines.ToArray()) co.MoveNext();
+			foreach (var co in Coroutine.order.ToArray()) co.MoveNext();
 			context.Run();
 			frameHooks?.Invoke(Time.deltaTime);
 			foreach (var mb in all)

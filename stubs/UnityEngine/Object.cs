@@ -380,7 +380,13 @@ namespace UnityEngine
 			this.routine = routine;
 		}
 		internal bool Runs(IEnumerator r) => routine == r;
-		internal void Stop() { done = true; owner.coroutines.Remove(this); child?.Stop(); }
+		internal void Stop() { done = true; owner.coroutines.Remove(this); order.Remove(this); child?.Stop(); }
+
+		/// <summary>The routines that wait, in the order in which they last yielded: the frame loop resumes
+		/// them in this order, as the engine does.</summary>
+		internal static readonly List<Coroutine> order = new List<Coroutine>();
+		Coroutine parent;
+		void Yielded() { order.Remove(this); order.Add(this); }
 
 		bool Waiting()
 		{
@@ -410,24 +416,28 @@ namespace UnityEngine
 				if (done) return;
 				if (!more) break;
 				object y = routine.Current;
-				// A nested routine runs as a coroutine of its own, started now, as in the engine: routines
-				// waiting in the same frame go on in the order they were started.
+				// A nested routine runs as a coroutine of its own, started now, as in the engine; its caller
+				// goes on in the frame in which it ends.
 				if (y is IEnumerator nested)
 				{
-					child = new Coroutine(owner, nested);
+					child = new Coroutine(owner, nested) { parent = this };
 					owner.coroutines.Add(child);
 					child.MoveNext();
 					if (child.done) continue;
 					waitingFor = child;
+					Yielded();
 					return;
 				}
 				waitingFor = y;
 				if (y is WaitForSeconds ws) resumeAt = Time.time + ws.seconds;
 				else if (y is WaitForSecondsRealtime wr) resumeAt = Time.realtimeSinceStartup + wr.seconds;
+				Yielded();
 				return;
 			}
 			done = true;
 			owner.coroutines.Remove(this);
+			order.Remove(this);
+			if (parent != null && parent.waitingFor == this) parent.MoveNext();
 		}
 	}
 
