@@ -3,7 +3,7 @@
 // frames of game time, feeds the input named on the command line and boots each scene the game asks for.
 //
 //   dotnet run --project example -- [SCENE] [--seconds N] [key:KEY@T] [click:PATH@T] ...
-//   e.g. dotnet run --project example -- MainMenu --seconds 20 click:VerticalListMainMenu/ButtonStart@9 key:Escape@14
+//   e.g. dotnet run --project example -- MainMenu --seconds 60 click:VerticalListMainMenu/ButtonStart@25 key:Escape@45
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -59,7 +59,7 @@ static class Program
 		else if (words[0] == "Level") state = GameState.LEVEL;
 		else { Console.WriteLine("[host] unknown scene " + scene); stop = true; return; }
 
-		Console.WriteLine($"[host] booting scene \"{scene}\" ({state})");
+		Console.WriteLine($"[host] {Time.time:F2}s booting scene \"{scene}\" ({state})");
 		int failures = 0;
 		Debug.logged = (type, text) => { if (type == LogType.Exception) failures++; };
 		GameObject main = Engine.CreateSceneObject("Main");
@@ -69,10 +69,13 @@ static class Program
 		r.state = state;
 		if (state == GameState.CUTSCENE)
 		{
-			// The cutscene scene's script is the one named after its number, if any, with that ID.
+			// The cutscene scene's script is the one named after its number, if any, with that ID; its
+			// video's length is scene content: a blank video of 30 s stands in for it.
 			int id = int.Parse(words[1]);
 			Type type = Type.GetType("Cutscene" + id + ", Game") ?? typeof(Cutscene);
-			((Cutscene)main.AddComponent(type)).ID = id;
+			Cutscene cutscene = (Cutscene)main.AddComponent(type);
+			cutscene.ID = id;
+			cutscene.duration = 30f;
 		}
 		main.SetActive(true);
 		Debug.logged = null;

@@ -7,23 +7,30 @@ using Xunit;
 public class BootTests
 {
 	[Fact]
-	public void MainMenuBootsThroughRAndShowsItsList()
+	public void MainMenuBootsThroughRAndItsStartButtonStartsTheGameOnlyOnceShown()
 	{
 		Engine.Reset();
 		TestLevel.Folders();
 		var errors = new List<string>();
 		Debug.logged = (t, s) => { if (t == LogType.Exception || t == LogType.Error) errors.Add(s); };
+		var loaded = new List<string>();
+		Engine.sceneLoader = loaded.Add;
 		R.shouldSkipLogos = false;
 		TestLevel.Boot(GameState.MAINMENU);
 		GameObject start = GameObject.Find("VerticalListMainMenu/ButtonStart");
 		Engine.Run(2f);
 		Assert.False(start.GetComponent<Collider>().enabled);
+		Engine.Click(start);
+		Engine.Run(5f);
+		Assert.Empty(loaded);
 
-		Engine.Run(25f);
+		Engine.Run(20f);
+		Assert.Equal(1f, start.transform.Find("Text").GetComponent<TextMeshPro>().color.a, 3);
+		Engine.Click(start);
+		Engine.Run(10f);
 		Debug.logged = null;
 		Assert.Empty(errors);
-		Assert.Equal(1f, start.transform.Find("Text").GetComponent<TextMeshPro>().color.a, 3);
-		Assert.True(start.GetComponent<Collider>().enabled);
+		Assert.Equal(new[] { "Cutscene 1" }, loaded);
 	}
 
 	[Fact]

@@ -42,6 +42,9 @@ public class CutsceneTests
 	{
 		var loaded = CutsceneBoot.Boot(7);
 		Engine.Run(2f);
+		// The first click shows the skip button, the second one reaches it.
+		Engine.Click(GameObject.Find("UI/SkipCinematic"));
+		Engine.Run(1f);
 		Engine.Click(GameObject.Find("UI/SkipCinematic"));
 		Engine.Run(5f);
 		GameObject credits = R.get.ui.credits.gameObject;
@@ -59,6 +62,7 @@ public class CutsceneTests
 		Assert.True(R.get.ui.escapeMenu.isOn);
 		Engine.Click(GameObject.Find("UI/EscapeMenu/ButtonQuitEscapeMenu"));
 		Assert.False(R.get.ui.escapeMenu.isOn);
+		R.get.ui.ShowEscapeMenu();
 		Engine.Click(GameObject.Find("UI/EscapeMenu/ButtonBackToMenu"));
 		Engine.Step(0.1f);
 		Assert.Equal(new[] { "MainMenu" }, loaded);

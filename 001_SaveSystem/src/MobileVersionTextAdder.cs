@@ -8,6 +8,6 @@ public class MobileVersionTextAdder : MonoBehaviour
 	/// </summary>
 	void Start()
 	{
-		GetComponent<TextMeshPro>().text += " (" + MobileVersionSO.GetCurrentVersion() + ")";
+		GetComponent<TextMeshPro>().text += " (" + MobileVersionSO.GetCurrentVersion().Trim('(', ')') + ")";
 	}
 }

@@ -205,16 +205,35 @@ namespace UnityEngine
 			while (Time.time < end) Step(dt);
 		}
 
-		/// <summary>Sends the engine's mouse messages for a click on an object (its collider).</summary>
+		/// <summary>Sends the engine's mouse messages for a click on an object (its collider): down, then up.</summary>
 		public static void Click(GameObject go)
+		{
+			PressMouse(go);
+			ReleaseMouse();
+		}
+
+		static GameObject pressed;
+		/// <summary>Presses the mouse button and holds it until ReleaseMouse; the object gets OnMouseDown only
+		/// if it is active and has an enabled collider, otherwise the press falls on nothing. The host
+		/// moves the pointer by setting Input.mousePosition.</summary>
+		public static void PressMouse(GameObject go)
 		{
 			Input.mouseButtons[0] = true;
 			Input.mouseDown[0] = true;
-			Send(go, "OnMouseDown");
+			pressed = go.activeInHierarchy && go.components.OfType<Collider>().Any(c => c.enabled) ? go : null;
+			if (pressed != null) Send(go, "OnMouseDown");
+			else Debug.Log("[engine] \"" + go.name + "\" is inactive or has no enabled collider: the mouse does not reach it");
+		}
+
+		/// <summary>Releases the mouse button held on an object (OnMouseUp, OnMouseUpAsButton).</summary>
+		public static void ReleaseMouse()
+		{
 			Input.mouseButtons[0] = false;
 			Input.mouseUp[0] = true;
-			Send(go, "OnMouseUp");
-			Send(go, "OnMouseUpAsButton");
+			if (pressed == null) return;
+			Send(pressed, "OnMouseUp");
+			Send(pressed, "OnMouseUpAsButton");
+			pressed = null;
 		}
 
 		/// <summary>Presses a key for this frame (GetKeyDown) and releases it after the next frame.</summary>
@@ -248,6 +267,7 @@ namespace UnityEngine
 			SceneManagement.SceneManager.active = new SceneManagement.Scene("");
 			Time.Reset();
 			Input.Reset();
+			pressed = null;
 			context = new FrameContext();
 			UseContext();
 			resetHooks?.Invoke();

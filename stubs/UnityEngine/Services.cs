@@ -87,7 +87,8 @@ namespace UnityEngine
 		/// <summary>False: a desktop build. The host may set it to stand in for a phone build.</summary>
 		public static bool isMobilePlatform;
 		public static bool isPlaying => true;
-		public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
+		/// <summary>WindowsPlayer: the desktop build. The host may set another platform.</summary>
+		public static RuntimePlatform platform = RuntimePlatform.WindowsPlayer;
 		public static SystemLanguage systemLanguage = SystemLanguage.English;
 		public static string version = "1.0";
 		public static bool quitRequested;
