@@ -434,9 +434,7 @@ namespace UnityEngine
 				Yielded();
 				return;
 			}
-			done = true;
-			owner.coroutines.Remove(this);
-			order.Remove(this);
+			Stop();
 			if (parent != null && parent.waitingFor == this) parent.MoveNext();
 		}
 	}
