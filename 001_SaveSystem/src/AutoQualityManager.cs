@@ -15,6 +15,7 @@ public class AutoQualityManager : MonoBehaviour
 		if (Application.isEditor == false && Application.isMobilePlatform == false)
 		{
 				Destroy(this.gameObject);
+				return;
 		}
 		Resolution[] resArray = Screen.resolutions;
 		if (resArray.Length == 0)

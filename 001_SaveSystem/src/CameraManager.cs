@@ -70,7 +70,7 @@ public class CameraManager: MonoBehaviour
 
         onChangePlan = true;
 
-        DOTween.To(() => virtualCam.m_Lens.OrthographicSize, x => virtualCam.m_Lens.OrthographicSize = x, plan.orthoSize, 0.55f).SetEase(Ease.InOutQuad).SetId("TweenCameraPlan");
+        DOTween.To(() => virtualCam.m_Lens.OrthographicSize, x => virtualCam.m_Lens.OrthographicSize = x, plan.orthoSize, 0.55f).SetEase(Ease.InOutQuad).SetId("TweenCameraPlan").OnComplete(EndTweenCameraToPlan);
     }
 
     private void Update()

@@ -12,6 +12,7 @@ public class CartelObjective: MonoBehaviour
     TextMeshPro desc;
 
     float maxSizeX;
+    float baseSizeY;
     bool flipped;
     float baseXPos;
 
@@ -40,6 +41,7 @@ public class CartelObjective: MonoBehaviour
 
         // The initial width is the cap for long text.
         maxSizeX = backCartel.size.x;
+        baseSizeY = backCartel.size.y;
 
     }
 
@@ -88,8 +90,8 @@ public class CartelObjective: MonoBehaviour
         desc.text = text;
         desc.ForceMeshUpdate();
         
-        // Space for text is the back width minus 1.95 units of padding.
-        var maxX = backCartel.size.x - 1.95f;
+        // Space for text is the initial back width minus 1.95 units of padding.
+        var maxX = maxSizeX - 1.95f;
 
         var x = desc.GetRenderedValues(false).x;
 
@@ -111,8 +113,10 @@ public class CartelObjective: MonoBehaviour
             }
 
         } else{
-            // Short text gets a back 2.15 units wider than the text.
-            backCartel.size = new Vector2(x + 2.15f, backCartel.size.y);
+            // Short text gets the first sprite at its initial height, 2.15 units wider than the text.
+            backCartel.sprite = backCartel1;
+            backCartel.size = new Vector2(x + 2.15f, baseSizeY);
+            desc.enableAutoSizing = false;
             desc.transform.localPosition = new Vector3(backCartel.transform.localPosition.x+1.04f, backCartel.size.y*0.24f, desc.transform.localPosition.z);
         }
 

@@ -187,8 +187,8 @@ public class ChoiceBox : MonoBehaviour
     public void EndAnimText()
     {
 
-        // This assumes animTextCoroutine has been set to a running AnimText first.
-        StopCoroutine(animTextCoroutine);
+        // Stops AnimText when one was started into animTextCoroutine.
+        if (animTextCoroutine != null) StopCoroutine(animTextCoroutine);
         StartCoroutine(EndAnimTextAnim());
     }
 

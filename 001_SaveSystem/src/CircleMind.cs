@@ -321,13 +321,13 @@ public class CircleMind : MonoBehaviour
     {
         drawn = true;
 
-        // Rebuilds the point list when nbPoint changes at runtime, using the same nbPoint - 3 rule
-        // as CreatePoints.
+        // Rebuilds the point list when nbPoint changes at runtime; the cleared list gets all
+        // nbPoint points that the loop below writes.
         if (nbPoint != nbPointPrevious)
         {
             nbPointPrevious = nbPoint;
             line.points.Clear();
-            for (int i = 0; i < nbPoint-3; i++)
+            for (int i = 0; i < nbPoint; i++)
             {
                 line.AddPoint(new Vector3(0, 0, 0));
             }

@@ -383,6 +383,7 @@ public class HUDButton : MonoBehaviour {
             }
         }
 
+        isVisible = true;
         col.enabled = true;
         active = true;
     }

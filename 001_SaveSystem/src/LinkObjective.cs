@@ -30,13 +30,13 @@ public class LinkObjective : MonoBehaviour
     {   
         if(startPoint.obj.completed)
         {
-            // Both branches run the same 0.3 s fade from 0 to 1. The tween is not killed, so
-            // calling Hide during the fade lets it raise the alpha again.
-            DOTween.To(x => currentAlpha = x, 0, 1f, 0.3f).SetEase(Ease.OutQuad);
+            // Both branches run the same 0.3 s fade from 0 to 1, under this link's id so that
+            // HideInstant can kill it.
+            DOTween.To(x => currentAlpha = x, 0, 1f, 0.3f).SetEase(Ease.OutQuad).SetId(this);
         }
         else
         {
-            DOTween.To(x => currentAlpha = x, 0, 1f, 0.3f).SetEase(Ease.OutQuad);
+            DOTween.To(x => currentAlpha = x, 0, 1f, 0.3f).SetEase(Ease.OutQuad).SetId(this);
         }
         
     }
@@ -48,6 +48,7 @@ public class LinkObjective : MonoBehaviour
 
     public void HideInstant()
     {
+        DOTween.Kill(this);
         currentAlpha = 0;
         line.Color = line.Color.WithAlpha(0f);
     }

@@ -31,9 +31,9 @@ public class Main : MonoBehaviour
         // S : screenshot
         if(Input.GetKeyDown(KeyCode.S)) 
         {
-            // The hour uses a 12-hour clock with no AM/PM, so 1 PM and 1 AM on the same day give
-            // the same file name. The factor 2 doubles the resolution.
-            ScreenCapture.CaptureScreenshot("screenshot" + System.DateTime.Now.ToString("dd-MM-hh-mm-ss") + ".png", 2);
+            // The name holds the year and a 24-hour clock, so no two seconds share one. The factor 2
+            // doubles the resolution.
+            ScreenCapture.CaptureScreenshot("screenshot" + System.DateTime.Now.ToString("dd-MM-yyyy-HH-mm-ss") + ".png", 2);
         }
     }
 }

@@ -664,7 +664,7 @@ public class MainMenu : MonoBehaviour
         yield return new WaitForSeconds(0.4f);
 
         boat.enabled = true;
-        boat.DOFade(0.5f, 0.75f).SetEase(Ease.InCubic);
+        boat.DOFade(1f, 0.75f).SetEase(Ease.InCubic);
         bubbles.DOFade(1f, 0.5f).SetEase(Ease.InCubic);
         bones.DOFade(1f, 0.5f).SetEase(Ease.InCubic);
         yield return new WaitForSeconds(0.5f);

@@ -27,6 +27,7 @@ public class MindMode : MonoBehaviour {
     private TMPro.TextMeshPro textNoToken;
     private SpriteRenderer cartelNoToken;
     [HideInInspector] public bool okClickToken;
+    private Coroutine showCoroutine;
 
 
 
@@ -71,7 +72,7 @@ public class MindMode : MonoBehaviour {
         
         isOn = true;
         onActionToken = false;
-        StartCoroutine(AnimShow(character));
+        showCoroutine = StartCoroutine(AnimShow(character));
       
     }
     IEnumerator AnimShow (InteractiveCharacter character) {
@@ -267,7 +268,9 @@ public class MindMode : MonoBehaviour {
     }
 
     public void Hide () {
-        // The isOn guard keeps a second Hide from running the exit steps twice.
+        // The isOn guard keeps a second Hide from running the exit steps twice; a show still
+        // running is stopped, so it cannot bring the circles back once mind mode is off.
+        if (isOn && showCoroutine != null) StopCoroutine(showCoroutine);
         if (isOn) StartCoroutine(AnimHide());
     }
     IEnumerator AnimHide () {
@@ -346,6 +349,7 @@ public class MindMode : MonoBehaviour {
         stars.Stop(true, ParticleSystemStopBehavior.StopEmittingAndClear);
 
         onActionToken = false;
+        okClickToken = false;
 
     }
 
@@ -388,7 +392,7 @@ public class MindMode : MonoBehaviour {
         currentPerso.GetChild(0).GetComponent<Animator>().SetTrigger("SetOnToken");
 
         // Stops hover tweens so they do not fight the move to the centre.
-        DOTween.Kill("TweenTokenHover");
+        DOTween.Kill(tokenClick);
         // The token shrinks to two thirds of its scale while it is pulled to the circle centre.
         tokenClick.transform.DOLocalMove(Vector3.zero, 0.50f).SetEase(Ease.InBack); tokenClick.transform.DOScale(tokenClick.transform.localScale.x/1.5f, 0.43f).SetEase(Ease.InBack);
         buttonQuit.Hide();

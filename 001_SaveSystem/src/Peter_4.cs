@@ -198,8 +198,7 @@ public class Peter_4 : InteractiveCharacter
                 yield return new WaitForSeconds(0.5f);
                 CompleteObjective("SeeSign");
                 level4.ClosePeter();
-                // The scene is closing, but EndActionToken is still called because shouldExit is
-                // not checked.
+                // The scene is closing, so shouldExit keeps EndActionToken from running below.
                 shouldExit = true;
             }
             else if (level4.currentPattern != "Rudder" && level4.currentTree == 2)
@@ -250,7 +249,7 @@ public class Peter_4 : InteractiveCharacter
             yield return WaitForStep();
         }
 
-        EndActionToken();
+        if (!shouldExit) EndActionToken();
     }
 
     public override IEnumerator ResolveFocusCoroutine(string idActionFocus)
@@ -272,9 +271,10 @@ public class Peter_4 : InteractiveCharacter
             HideDialog();
             yield return new WaitForSeconds(0.3f);
             QuitFocus();
+            hasQuit = true;
         }
 
-        // hasQuit is never set, so EndActionFocus always runs, even after QuitFocus.
+        // QuitFocus already ended the focus, so EndActionFocus runs only when it was not called.
         if (!hasQuit) EndActionFocus();
     }
 }

@@ -107,9 +107,13 @@ public class SettingsMenu : MonoBehaviour, IShowableSlow, IHideable, IHideableIn
 
     private void OnEnable()
     {
-        // The subscription is never removed here, so every enable adds another handler to the
-        // static event.
+        // Paired with the removal in OnDisable, so a disabled or destroyed menu keeps no handler.
         SettingsManager.LanguageSettingsChangedEvent += OnLanguageSettingsChanged;
+    }
+
+    private void OnDisable()
+    {
+        SettingsManager.LanguageSettingsChangedEvent -= OnLanguageSettingsChanged;
     }
 
     private void OnLanguageSettingsChanged()

@@ -24,6 +24,11 @@ public class SkipButton : UIButton
                 this.texts[i].text = R.get.textManager.GetText(this.textID[i]);
             }
         }
+        // The entry chosen by SetTextID stays shown, as in Show.
+        if (this.textID != null && this.textID.Count > this.numberTextID)
+        {
+            this.text.text = R.get.textManager.GetText(this.textID[this.numberTextID]);
+        }
         // Resizes after the text changes, because a translation can differ in width.
         this.AutosizeCartel();
     }

@@ -42,12 +42,13 @@ public class SoundManager : SerializedMonoBehaviour
 		LoadSoundAssets(soundAssets);
 		LoadDialogs();
 
-		// The loop source is started and paused at once, so EnterMindMode can UnPause it later;
-		// UnPause on a never-played source would not start it. Throws if no sound asset is named
-		// "LoopMindMode".
+		// The loop sources are started and paused at once, so EnterMindMode and EnterObjectiveMenu
+		// can UnPause them later; UnPause on a never-played source would not start it. Throws if
+		// no sound asset is named "LoopMindMode".
 		if (R.@get.state == GameState.LEVEL)
 		{
 			sounds["LoopMindMode"].Play(); sounds["LoopMindMode"].Pause();
+			if (sounds.ContainsKey("LoopObjMenu")) { sounds["LoopObjMenu"].Play(); sounds["LoopObjMenu"].Pause(); }
 		}
 	}
 
@@ -179,6 +180,8 @@ public class SoundManager : SerializedMonoBehaviour
     {
 		if (sounds.ContainsKey(id))
         {
+			// A fade still running on the source, such as FadeOutAndStop's, is dropped first.
+			DOTween.Kill(sounds[id]);
 			sounds[id].volume = 0;
 			sounds[id].Play();
 			sounds[id].DOFade(1f, duration).SetEase(Ease.OutQuad);
@@ -336,9 +339,8 @@ public class SoundManager : SerializedMonoBehaviour
 		if (sounds.ContainsKey("LoopMindMode"))
         {
 			sounds["LoopMindMode"].volume = 1f;
-			// The completion callback pauses "LoopMap", not "LoopMindMode", so this loop stays
-			// playing at volume 0 after the fade.
-			sounds["LoopMindMode"].DOFade(0f, 0.5f).SetEase(Ease.InQuad).OnComplete(EndLoopMap);
+			// The loop is paused once faded out, so EnterMindMode can UnPause it.
+			sounds["LoopMindMode"].DOFade(0f, 0.5f).SetEase(Ease.InQuad).OnComplete(() => Pause("LoopMindMode"));
 		}
 
 		mixer.DOSetFloat("AmbianceCutoff", 22000f, 0.25f).SetEase(Ease.OutQuad);
@@ -356,8 +358,8 @@ public class SoundManager : SerializedMonoBehaviour
 		if (sounds.ContainsKey("LoopObjMenu"))
         {
 			sounds["LoopObjMenu"].volume = 0;
-			// UnPause only resumes a paused source. Unlike "LoopMindMode", Init does not start and
-			// pause this loop.
+			// UnPause only resumes a paused source; Init starts and pauses this loop as it does
+			// "LoopMindMode".
 			sounds["LoopObjMenu"].UnPause();
 			sounds["LoopObjMenu"].DOFade(1f, 0.6f).SetEase(Ease.InQuad);
 		}
@@ -375,9 +377,8 @@ public class SoundManager : SerializedMonoBehaviour
 		if (sounds.ContainsKey("LoopObjMenu"))
         {
 			sounds["LoopObjMenu"].volume = 1f;
-			// As in QuitMindMode, the completion pauses "LoopMap", so "LoopObjMenu" keeps playing
-			// silently.
-			sounds["LoopObjMenu"].DOFade(0f, 0.5f).SetEase(Ease.InQuad).OnComplete(EndLoopMap);
+			// As in QuitMindMode, the loop is paused once faded out.
+			sounds["LoopObjMenu"].DOFade(0f, 0.5f).SetEase(Ease.InQuad).OnComplete(() => Pause("LoopObjMenu"));
 		}
 
 		mixer.DOSetFloat("AmbianceCutoff",22000f, 0.25f).SetEase(Ease.OutQuad);
@@ -401,10 +402,8 @@ public class SoundManager : SerializedMonoBehaviour
 	/// </summary>
 	public void UnlockTokenShard()
     {
-		// The first pick spans 1 to 3, but a retry spans only 1 to 2. So after a 1 or a 2, the
-		// next call can still get 3, but a retry never does. With lastTokenShardUnlock at 1, every
-		// retry returns 2.
-		int index = UnityEngine.Random.Range(1, 4); while (index == lastTokenShardUnlock) index = UnityEngine.Random.Range(1, 3);
+		// Both the first pick and a retry span 1 to 3, as in UnlockToken.
+		int index = UnityEngine.Random.Range(1, 4); while (index == lastTokenShardUnlock) index = UnityEngine.Random.Range(1, 4);
 		lastTokenShardUnlock = index;
 		sounds["UnlockTokenShard" + index].Play();
 	}

@@ -184,12 +184,13 @@ public class Taina_2 : InteractiveCharacter
                 yield return new WaitForSeconds(0.3f);
 
                 QuitFocus();
+                hasQuit = true;
             }
         }
 
         
 
-        // hasQuit is never set to true here, so EndActionFocus always runs.
+        // QuitFocus already ended the focus, so EndActionFocus runs only when it was not called.
         if (!hasQuit)
             EndActionFocus();
     }

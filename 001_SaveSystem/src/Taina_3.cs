@@ -207,6 +207,7 @@ public class Taina_3 : InteractiveCharacter
      EndActionToken();
      level3.EndLevel();
      shouldExit = true;
+     yield break;
     }
     else
     {
@@ -365,6 +366,7 @@ public class Taina_3 : InteractiveCharacter
    yield return new WaitForSeconds(0.3f); // State
 
    QuitFocus();
+   hasQuit = true;
   }
   else if (idActionFocus == "Label" && okLabel == false)
   {
@@ -378,9 +380,10 @@ public class Taina_3 : InteractiveCharacter
    yield return new WaitForSeconds(0.3f); // State
 
    QuitFocus();
+   hasQuit = true;
   }
 
-  // hasQuit is never changed in this method, so EndActionFocus is called on every path.
+  // QuitFocus already ended the focus, so EndActionFocus runs only when it was not called.
   if (!hasQuit)
   {
    EndActionFocus();

@@ -48,6 +48,7 @@ public class Token : MonoBehaviour
 
     private Vector2 mouseDownPosition;
     private bool okClick;
+    private string textID;
 
     [HideInInspector]
     public float baseScale;
@@ -92,7 +93,7 @@ public class Token : MonoBehaviour
 
         // The key combines the level ID and the object name. Example: level 3 and object
         // "TokenKey" give "Level3_TokenKey".
-        var textID = "Level" + R.get.level.ID.ToString() + "_" + transform.name;
+        textID = "Level" + R.get.level.ID.ToString() + "_" + transform.name;
         textName.text = R.get.textManager.GetText(textID);
         textName.alpha = 0.0f;
 
@@ -168,6 +169,8 @@ public class Token : MonoBehaviour
     public void Show(bool isDummy = false)
     {
         active = true;
+        // A shard shown before left "???" as the label; the whole token shows its name.
+        textName.text = R.get.textManager.GetText(textID);
 
         // Cross tokens are tinted by baseScene, and other tokens by scene. A token named
         // TokenFlame stays white whether or not it has been seen.
@@ -462,7 +465,7 @@ public class Token : MonoBehaviour
             Deactivate();
             // Stopping the hover swell keeps the token from growing after the click. Because
             // hasBeenClicked is set, later enter and exit events leave the scale alone.
-            DOTween.Kill("TweenTokenHover");
+            DOTween.Kill(this);
             hasBeenClicked = true;
             MideNo.DoImpact(MideNo.ImpactFeedbackStyle.Light);
             // This needs a character, which is set only when Init received a non-null one.
@@ -490,22 +493,21 @@ public class Token : MonoBehaviour
     protected void OnMouseEnter()
     {
         // Any running hover tween is killed before a new one starts, so enter and exit never fight
-        // over the scale. The id is shared, so this also kills the hover tween on every other
-        // token.
-        DOTween.Kill("TweenTokenHover");
+        // over the scale. The id is this token, so other tokens' hover tweens run on.
+        DOTween.Kill(this);
         if (!hasBeenClicked)
         {
-            transform.DOScale(baseScale * 1.05f, 0.2f).SetEase(Ease.OutQuad).SetId("TweenTokenHover");
+            transform.DOScale(baseScale * 1.05f, 0.2f).SetEase(Ease.OutQuad).SetId(this);
         }
     }
 
     protected void OnMouseExit()
     {
         R.get.SetCursorBase();
-        DOTween.Kill("TweenTokenHover");
+        DOTween.Kill(this);
         if (!hasBeenClicked)
         {
-            transform.DOScale(baseScale, 0.15f).SetEase(Ease.OutQuad).SetId("TweenTokenHover");
+            transform.DOScale(baseScale, 0.15f).SetEase(Ease.OutQuad).SetId(this);
         }
     }
 

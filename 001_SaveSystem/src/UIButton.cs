@@ -74,6 +74,7 @@ public class UIButton : MonoBehaviour, IShowableSlow, IHideableInstant, IHideabl
         // Fades share an id built from the object name, so two buttons with the same name would
         // kill each other's tweens.
         DOTween.Kill(transform.name + "ShowHideFade", false);
+        DOTween.Kill(transform.name + "ShowHideFadeDummy", false);
         foreach (var sprite in sprites)
             sprite.DOFade(0f, 0.15f).SetEase(Ease.InQuad).SetId(transform.name + "ShowHideFade");
         foreach (var text in texts)

@@ -47,8 +47,8 @@ public class UIComboBox : MonoBehaviour, IShowableSlow, IHideable, IHideableInst
         leftArrowButton.name = name + "_" + leftArrowButton.name;
         leftArrowButton.Init();
         leftArrowButton.HideInstant();
-        // Listeners are added on every Init call but removed only in OnDisable, so calling Init
-        // twice while enabled makes one press step twice.
+        // Listeners are added on every Init call, removed in OnDisable and added back in OnEnable,
+        // so calling Init twice while enabled makes one press step twice.
         leftArrowButton.callback.AddListener(OnLeftArrowPressed);
 
         rightArrowButton = transform.Find("SmallArrow_Right").GetComponent<UIButton>();
@@ -61,6 +61,14 @@ public class UIComboBox : MonoBehaviour, IShowableSlow, IHideable, IHideableInst
     private void OnEnable()
     {
         SettingsManager.LanguageSettingsChangedEvent += OnLanguageSettingsChanged;
+
+        // Before Init there is nothing to put back; after it, the texts catch up on a language
+        // changed while disabled and the arrows get back the listeners that OnDisable removed.
+        if (rightArrowButton == null || leftArrowButton == null)
+            return;
+        OnLanguageSettingsChanged();
+        rightArrowButton.callback.AddListener(OnRightArrowPressed);
+        leftArrowButton.callback.AddListener(OnLeftArrowPressed);
     }
 
     private void OnLanguageSettingsChanged()

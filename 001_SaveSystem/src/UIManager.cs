@@ -135,6 +135,8 @@ public class UIManager : SerializedMonoBehaviour
         endDemoScreen.Init();
         endDemoScreen.gameObject.SetActive(false);
         
+        // The same aspect rule as SetToResolution, which runs later.
+        isTablet = ((float) Screen.width) / ((float)Screen.height) <= 1.6f;
         if (Application.isMobilePlatform || R.get.mobile)
         {
             if (!isTablet)
@@ -626,9 +628,11 @@ public class UIManager : SerializedMonoBehaviour
     
     private IEnumerator AnimHideFocus()
     {
-        if (currentFocus != null)
+        // The focus being hidden; one shown during the waits below keeps its background.
+        Focus focus = currentFocus;
+        if (focus != null)
         {
-            currentFocus.Hide();
+            focus.Hide();
         }
         
         yield return new WaitForSeconds(0.05f);
@@ -641,12 +645,15 @@ public class UIManager : SerializedMonoBehaviour
             }
         }
         yield return new WaitForSeconds(0.2f);
-        backFocusCol.Deactivate();
-        backFocus.enabled = false;
-        onFocus = false;
-        if (currentFocus != null)
+        if (currentFocus == focus)
         {
-            Destroy(currentFocus.gameObject);
+            backFocusCol.Deactivate();
+            backFocus.enabled = false;
+            onFocus = false;
+        }
+        if (focus != null)
+        {
+            Destroy(focus.gameObject);
         }
     }
     

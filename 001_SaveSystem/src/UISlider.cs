@@ -30,8 +30,9 @@ public class UISlider : MonoBehaviour, IShowableSlow, IHideable, IHideableInstan
     private void OnEnable()
     {
         // The subscription is paired with the removal in OnDisable, so a disabled slider never
-        // handles language changes. The handler uses text, which Init assigns.
+        // handles language changes; once Init has assigned text, enabling catches up on them.
         SettingsManager.LanguageSettingsChangedEvent += OnLanguageSettingsChangedEvent;
+        if (text != null) OnLanguageSettingsChangedEvent();
     }
     private void OnDisable()
     {

@@ -151,15 +151,16 @@ namespace UnityEngine
 		public float spread;
 		public Audio.AudioMixerGroup outputAudioMixerGroup;
 		public float time;
-		bool playing;
+		bool playing, paused;
 		float endAt;
 		public AudioClip lastOneShot;
 		public bool isPlaying => playing && (loop || Time.time < endAt);
-		public void Play() { playing = true; endAt = Time.time + (clip != null ? clip.length : 0f); }
+		public void Play() { playing = true; paused = false; endAt = Time.time + (clip != null ? clip.length : 0f); }
 		public void Play(ulong delay) => Play();
-		public void Stop() { playing = false; }
-		public void Pause() { playing = false; }
-		public void UnPause() { playing = true; }
+		public void Stop() { playing = paused = false; }
+		public void Pause() { paused |= playing; playing = false; }
+		/// <summary>Resumes a paused source only; one never played or stopped stays silent.</summary>
+		public void UnPause() { playing |= paused; paused = false; }
 		public void PlayOneShot(AudioClip c) { lastOneShot = c; }
 		public void PlayOneShot(AudioClip c, float volumeScale) { lastOneShot = c; }
 	}
