@@ -568,9 +568,9 @@ public class Map : MonoBehaviour
 
 		yield return new WaitForSeconds(0.75f);
 
-		// The level 1 tutorial moves on to 7 after the map is shown, never back; a scene click at
-		// state 6 or higher then moves it to 8.
-		if (R.get.level.ID == 1 && R.get.ui.tuto.state < 7)
+		// The level 1 tutorial moves on after the map is shown; a scene click at state 6 or higher
+		// then moves it to 8.
+		if (R.get.level.ID == 1)
 			R.get.ui.tuto.SetState(7);
 
 	}

@@ -21,7 +21,7 @@ public class Peter_4 : InteractiveCharacter
 
     public override IEnumerator ResolveTokenCoroutine(string token)
     {
-        bool shouldExit = false;
+        shouldExit = false;
         yield return new WaitForSeconds(0.01f);
 
         // The four branches cover every combination of the camera and films flags.
@@ -198,7 +198,7 @@ public class Peter_4 : InteractiveCharacter
                 yield return new WaitForSeconds(0.5f);
                 CompleteObjective("SeeSign");
                 level4.ClosePeter();
-                // The scene is closing, so shouldExit keeps EndActionToken from running below.
+                // The scene is closing, so EndActionToken below only hides the dialogue and saves.
                 shouldExit = true;
             }
             else if (level4.currentPattern != "Rudder" && level4.currentTree == 2)
@@ -249,7 +249,7 @@ public class Peter_4 : InteractiveCharacter
             yield return WaitForStep();
         }
 
-        if (!shouldExit) EndActionToken();
+        EndActionToken();
     }
 
     public override IEnumerator ResolveFocusCoroutine(string idActionFocus)

@@ -196,9 +196,8 @@ public class Scene : SerializedMonoBehaviour {
         entryParams = new List<string>();
 
         currentPlanID = basePlanID;
-        // Init always points at plan 0, whatever basePlanID is. EnterScene later sets the real
-        // plan.
-        currentPlan = listPlans[0];
+        // The current plan is the base plan, as currentPlanID says; EnterScene sets it again.
+        currentPlan = listPlans[currentPlanID];
         previousPlan = listPlans[0];
 
         currentMusicName = transform.name;
