@@ -312,6 +312,7 @@ public class LevelPlayTests
 
 		Assert.True(ui.buttonRotateRight.col.enabled);
 		Play.Click(ui.buttonRotateRight);
+		Assert.False(R.get.cameraManager.onChangePlan);
 		Assert.Equal(0, scene.currentPlanID);
 		Assert.Equal(3, scene.cameraDollyPos);
 		Assert.Equal(Vector3.zero, scene.transform.position);
@@ -365,6 +366,7 @@ public class LevelPlayTests
 		R.get.ui.buttonObj.callback.AddListener(R.get.ui.ClickButtonObj);
 		Assert.True(R.get.ui.buttonObj.col.enabled);
 		Play.Click(R.get.ui.buttonObj);
+		Assert.True(R.get.audio.sounds["LoopObjMenu"].isPlaying);
 		Assert.Equal(0.5f, U.GetAlpha(view.GetComponent<SpriteRenderer>()), 3);
 		Assert.Equal(1f, U.GetAlpha(steal.GetComponent<SpriteRenderer>()), 3);
 		Play.End();

@@ -54,6 +54,13 @@ public class PlatformTests
 	public void QualityStepsDownOnALowFrameRate()
 	{
 		Engine.Reset();
+		// A desktop build drops the manager before it changes anything.
+		int quality = QualitySettings.GetQualityLevel(), width = Screen.width;
+		new GameObject("AutoQuality").AddComponent<AutoQualityManager>();
+		Engine.Step(1f / 60f);
+		Assert.Equal(quality, QualitySettings.GetQualityLevel());
+		Assert.Equal(width, Screen.width);
+
 		Application.isMobilePlatform = true;
 		try
 		{

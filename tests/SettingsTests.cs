@@ -88,6 +88,14 @@ public class SettingsTests
 		Engine.Run(0.5f);
 		Assert.Equal(resolution - 1, R.get.settings.settingsValues.resolutionId);
 		Assert.Contains("\"resolutionId\": " + (resolution - 1), File.ReadAllText(Path.Combine(dir, "Settings.json")));
+
+		// A row switched off and on again keeps its arrows.
+		GameObject row = GameObject.Find("UI/SettingsMenu/VerticalListSettings/Resolution");
+		row.SetActive(false);
+		row.SetActive(true);
+		Engine.Click(GameObject.Find("UI/SettingsMenu/VerticalListSettings/Resolution/Resolution_SmallArrow_Left"));
+		Engine.Run(0.5f);
+		Assert.Equal(resolution - 2, R.get.settings.settingsValues.resolutionId);
 	}
 
 	[Fact]

@@ -84,7 +84,7 @@ public static class TestLevel
 		{
 			SoundManager audio = main.AddComponent<SoundManager>();
 			foreach (string name in sounds)
-				audio.soundAssets.Add(new SoundAsset { name = name, clip = new AudioClip { name = name } });
+				audio.soundAssets.Add(new SoundAsset { name = name, clip = new AudioClip { name = name }, loop = name.StartsWith("Loop") });
 		});
 	}
 }
