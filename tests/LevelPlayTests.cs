@@ -223,6 +223,33 @@ public class LevelPlayTests
 	}
 
 	[Fact]
+	public void FirstStudyOfTheCarvingOpensWoodruffsSceneOnTheMapAndLeavesTheViewToIt()
+	{
+		Play.Begin("{ \"ID\": \"Level4_ObserveRock\", \"level\": 4, \"scene\": \"PeterSceneLevel4\" }");
+		Level4 level = TestLevel.MakeLevel<Level4>();
+		Play.Fog(TestLevel.AddScene<PeterSceneLevel4>(level, 5, ("Peter", typeof(Peter_4)), ("Intro", typeof(IntroPeter_4)),
+			("Petro1", typeof(Petro_4)), ("Petro2", typeof(Petro_4)), ("Petro3", typeof(Petro_4)), ("Petro4", typeof(Petro_4)), ("Geiger", typeof(Geiger_4))));
+		Play.Fog(TestLevel.AddScene<WoodruffSceneLevel4>(level, 3, ("Woodruff", typeof(Woodruff_4)), ("Intro", typeof(IntroWoodruff_4))));
+		level.okIntroPeter = true;
+		Play.Boot(level, Play.Line("Level4_PeterSceneLevel4_Peter_TokenPetroglyphs+0", "Peter", "We must study this carving."));
+		Play.Token("TokenPetroglyphs", 0);
+		R.get.tokenManager.UnlockTokenOnScene("TokenPetroglyphs", "", 0);
+		Play.Enter(level.scenePeter);
+		Play.Click(level.scenePeter.dicoCharacters["Peter"]);
+		Play.Click(R.get.ui.mindMode.transform.Find("CircleToken/InnerCircle/TokenPetroglyphs"));
+		Assert.Equal("We must study this carving.", Play.Dialog());
+		Play.Next();
+		Engine.Run(2f);
+		Assert.True(level.objs.GetObj("Level4_ObserveRock").completed);
+		Assert.True(level.okOpenedWoodruff);
+		Assert.True(level.map.isOn);
+		// The token's end leaves the map in charge: the view stays still and the level frozen.
+		Assert.True(R.get.cameraManager.frozenMouseMove);
+		Assert.True(level.freezeAction);
+		Play.End();
+	}
+
+	[Fact]
 	public void EscapeOpensAndClosesTheEscapeMenuInALevel()
 	{
 		Play.Begin();
