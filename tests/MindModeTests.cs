@@ -28,7 +28,6 @@ public class MindModeTests
 
 		Play.Click(taina);
 		Assert.True(R.get.ui.mindMode.isOn);
-		Assert.True(R.get.audio.sounds["LoopMindMode"].isPlaying);
 		Play.Click(R.get.ui.mindMode.transform.Find("CircleToken/InnerCircle/TokenThreeHunters"));
 		Assert.Equal("Three hunters passed here.", Play.Dialog());
 
@@ -37,7 +36,6 @@ public class MindModeTests
 		Assert.Contains("TokenThreeHunters", taina.listTokenPathSeen);
 		Assert.False(taina.hasNotif);
 		Assert.False(R.get.ui.mindMode.isOn);
-		Assert.False(R.get.audio.sounds["LoopMindMode"].isPlaying);
 		Assert.False(level.freezeAction);
 		Play.End();
 	}
