@@ -34,20 +34,20 @@ public enum NotificationFeedbackStyle
         MideNoIos.ImpactOccurred(impactType);
 #elif UNITY_ANDROID 
         AndroidJavaClass jc = new AndroidJavaClass("com.velvoro.haptics.NativeHaptics");
-        bool v = jc.CallStatic<bool>("vibrateOneShotEffect", GetAndroidImpact(impactType), 255);
+        jc.CallStatic<bool>("vibrateOneShotEffect", GetAndroidImpact(impactType), 255);
 #endif
     }
 
-    public static void DoNotification(NotificationFeedbackStyle impactType)
+    public static void DoNotification(NotificationFeedbackStyle notificationType)
     {
         if (_DEBUG)
-            Debug.Log("[haptics] DoNotification " + impactType.ToString());
+            Debug.Log("[haptics] DoNotification " + notificationType.ToString());
 
 #if UNITY_IOS
-        MideNoIos.NotificationOccurred(impactType);
+        MideNoIos.NotificationOccurred(notificationType);
 #elif UNITY_ANDROID 
         AndroidJavaClass jc = new AndroidJavaClass("com.velvoro.haptics.NativeHaptics");
-        bool v = jc.CallStatic<bool>("vibrateOneShotEffect", GetAndroidNotification(impactType), 255);
+        jc.CallStatic<bool>("vibrateOneShotEffect", GetAndroidNotification(notificationType), 255);
 #endif
     }
 
