@@ -46,7 +46,7 @@ public class AnirniqSceneLevel6 : Scene
         base.EndEnterPlan();
 
         // The intro resolves only while the level is in the ENDING state (6).
-        if (parentLevelType.levelState == 6)
+        if (parentLevelType.levelState == Level6.ENDING)
         {
             dicoInteractions["Intro"].Resolve();
         }

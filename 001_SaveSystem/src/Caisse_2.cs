@@ -40,7 +40,7 @@ public class Caisse_2 : InteractiveObject
         yield return new WaitForSeconds(0.01f);
 
         // State 5 is BOX_OPENED; after that the box shows its contents and gives TokenArtefacts.
-        if (level2.levelState >= 5)
+        if (level2.levelState >= Level2.BOX_OPENED)
         {
             ShowFocusAllowQuit("Artefacts");
             yield return WaitForQuitFocus();

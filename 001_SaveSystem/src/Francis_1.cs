@@ -51,9 +51,9 @@ public class Francis_1 : InteractiveCharacter {
             case "TokenLogbook":
                 // From state 8 the logbook uses the Woodruff dialogue set; below 8 the plain token
                 // set is used.
-                if(level1.levelState >= 8 && CheckPath("TokenLogbook_Woodruff")) yield break;
+                if(level1.levelState >= Level1.OFFICER_TREASON && CheckPath("TokenLogbook_Woodruff")) yield break;
 
-                if(level1.levelState < 8) {
+                if(level1.levelState < Level1.OFFICER_TREASON) {
                     if(CheckPath(token)) yield break;
 
                     ShowDialogFrom(token, 0);

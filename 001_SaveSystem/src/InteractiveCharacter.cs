@@ -247,14 +247,14 @@ public class InteractiveCharacter : InteractiveObject
             // These tutorial steps move forward only from the exact state expected in levels 1 and
             // 2.
             if (R.get.level.ID == 1
-                && R.get.ui.tuto.state == 3)
+                && R.get.ui.tuto.state == Tuto.CHARACTER_ON)
             {
-                R.get.ui.tuto.SetState(4);
+                R.get.ui.tuto.SetState(Tuto.CHARACTER_OK);
             }
             else if (R.get.level.ID == 2
-                && R.get.ui.tuto.state == 11)
+                && R.get.ui.tuto.state == Tuto.CROSS_ON)
             {
-                R.get.ui.tuto.SetState(12);
+                R.get.ui.tuto.SetState(Tuto.CROSS_OK);
             }
             
             R.get.ui.ShowMindMode(this);

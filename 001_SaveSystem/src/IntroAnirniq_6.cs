@@ -27,13 +27,13 @@ public class IntroAnirniq_6 : InteractiveObject
         // The 0.85 s wait lets the scene settle before the dialog.
         yield return new WaitForSeconds(0.85f);
 
-        if (level6.levelState == 6)
+        if (level6.levelState == Level6.ENDING)
         {
             ShowDialogFrom(0);
             yield return WaitForStep();
 
             R.get.UnlockAchievement("INUA_ACH_12");
-            level6.SetState(7);
+            level6.SetState(Level6.ENDING_OK_INTRO);
         }
 
         EndAction();

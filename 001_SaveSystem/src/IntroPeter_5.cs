@@ -35,14 +35,14 @@ public class IntroPeter_5 : InteractiveObject
 
         // At most one of the state and plan intros plays per entry, and each is guarded by its own
         // once-only flag.
-        if(level5.levelState == 4 && parentSceneType.currentPlanID == 1 && level5.okIntroPeterLeft == false)
+        if(level5.levelState == Level5.PETER_PETER_MOVED && parentSceneType.currentPlanID == 1 && level5.okIntroPeterLeft == false)
         {
             yield return new WaitForSeconds(0.75f);
             ShowDialogFrom("PeterLeft", 0);
             yield return WaitForStep();
             level5.SetOkIntroPeterLeft();
         }
-        else if(level5.levelState == 6 && parentSceneType.currentPlanID == 3 && level5.okIntroPeterNuna == false)
+        else if(level5.levelState == Level5.PETER_NUNA_BACK && parentSceneType.currentPlanID == 3 && level5.okIntroPeterNuna == false)
         {
             yield return new WaitForSeconds(0.75f);
             ShowDialog("Nuna", 0);
@@ -56,21 +56,21 @@ public class IntroPeter_5 : InteractiveObject
             yield return WaitForStep();
             level5.SetOkIntroPeterNuna();
         }
-        else if(level5.levelState == 7 && parentSceneType.currentPlanID == 3 && level5.okIntroPeterAlone == false)
+        else if(level5.levelState == Level5.PETER_PETER_BACK && parentSceneType.currentPlanID == 3 && level5.okIntroPeterAlone == false)
         {
             yield return new WaitForSeconds(0.75f);
             ShowDialogFrom("PeterAlone", 0);
             yield return WaitForStep();
             level5.SetOkIntroPeterAlone();
         }
-        else if(level5.levelState == 7 && parentSceneType.currentPlanID == 1 && level5.okIntroMilitaryLeaving == false)
+        else if(level5.levelState == Level5.PETER_PETER_BACK && parentSceneType.currentPlanID == 1 && level5.okIntroMilitaryLeaving == false)
         {
             yield return new WaitForSeconds(0.75f);
             ShowDialogFrom("MilitaryLeaving", 0);
             yield return WaitForStep();
             level5.SetOkIntroMilitaryLeaving();
         }
-        else if (level5.levelState == 8 && parentSceneType.currentPlanID == 3 && level5.okIntroPeterEnding == false)
+        else if (level5.levelState == Level5.PETER_PETER_ALONE && parentSceneType.currentPlanID == 3 && level5.okIntroPeterEnding == false)
         {
             // The ending leaves no once-only flag; instead it closes Peter and sets shouldExit so
             // the scene is exited.

@@ -38,6 +38,6 @@ public class IntroTaina_1 : InteractiveObject
         level1.SetState(Level1.TAINA_OK_INTRO);
         EndAction();
         yield return new WaitForSeconds(1);
-        R.get.ui.tuto.SetState(1);
+        R.get.ui.tuto.SetState(Tuto.TOKEN_ON);
     }
 }

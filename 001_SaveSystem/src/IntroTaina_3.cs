@@ -18,7 +18,7 @@ public class IntroTaina_3 : InteractiveObject
 
   // Version 2 of the message, MESSAGE_SULUK_SAVED_V3, replaces the first-meeting intro with the
   // OkWoodruff conversation.
-  if (level3.messageState == 2)
+  if (level3.messageState == Level3.MESSAGE_SULUK_SAVED_V3)
   {
    ShowDialogFromTo("OkWoodruff", 0, 8);
    

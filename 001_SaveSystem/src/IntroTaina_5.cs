@@ -29,12 +29,12 @@ public class IntroTaina_5 : InteractiveObject
 
         // TainaSceneLevel5 resolves this intro in plan 1 while the state is below 5, so the else
         // branch ends those repeats.
-        if(level5.levelState == 0)
+        if(level5.levelState == Level5.BASE)
         {
             ShowDialogFrom(0);
             yield return WaitForStep();
 
-            level5.SetState(1);
+            level5.SetState(Level5.TAINA_OK_INTRO);
         }
         else
         {
@@ -43,7 +43,7 @@ public class IntroTaina_5 : InteractiveObject
             ShowDialogFrom("Nuna", 0);
             yield return WaitForStep();
 
-            level5.SetState(5);
+            level5.SetState(Level5.TAINA_OK_INTRO_NUNA);
         }
 
         EndAction();

@@ -31,7 +31,7 @@ public class IntroTaina_6 : InteractiveObject
             
             level6.SetOkIntroTaina();
         }
-        else if (level6.levelState == 5 && !level6.okIntroTainaDestroyed && parentSceneType.currentPlanID == 1)
+        else if (level6.levelState == Level6.DESTROYED && !level6.okIntroTainaDestroyed && parentSceneType.currentPlanID == 1)
         {
             // Saving stays paused until the flag is set, so the sequence cannot be saved half
             // played.

@@ -23,7 +23,7 @@ public class IntroWoodruff_2 : InteractiveObject
         yield return WaitForStep();
 
         // Moves the level to state 7 once the intro dialog has finished.
-        level2.SetState(7);
+        level2.SetState(Level2.WOODRUFF_INTRO);
         HideDialog();
 
         EndAction();

@@ -24,21 +24,21 @@ public class IntroWoodruff_6 : InteractiveObject
     {
         yield return new WaitForSeconds(0.85f);
         
-        if (level6.levelState == 0)
+        if (level6.levelState == Level6.WOODRUFF_BASE)
         {
             ShowDialogFrom(0);
             yield return WaitForStep();
             
-            level6.SetState(1);
+            level6.SetState(Level6.WOODRUFF_OK_INTRO);
         }
-        else if (level6.levelState == 1 && parentSceneType.currentPlanID == 1)
+        else if (level6.levelState == Level6.WOODRUFF_OK_INTRO && parentSceneType.currentPlanID == 1)
         {
             ShowDialogFrom("Part2", 0);
             yield return WaitForStep();
             
-            level6.SetState(2);
+            level6.SetState(Level6.WOODRUFF_OK_INTRO_2);
         }
-        else if (level6.levelState == 5 && parentSceneType.currentPlanID == 2 && !level6.okIntroWoodruffDestroyed)
+        else if (level6.levelState == Level6.DESTROYED && parentSceneType.currentPlanID == 2 && !level6.okIntroWoodruffDestroyed)
         {
             R.get.save.StopSaving("Waiting IntroWoodruff destroyed sequence to finish");
             

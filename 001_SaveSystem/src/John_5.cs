@@ -23,7 +23,7 @@ public class John_5 : InteractiveCharacter
             case "TokenMeteorite":
                 // After state 3 the camera scene has already played, so only a short follow-up
                 // line is shown.
-                if (level5.levelState >= 3)
+                if (level5.levelState >= Level5.PETER_NUNA_PICTURE)
                 {
                     // In every branch CheckPath returning true stops the coroutine, so no
                     // EndActionToken is called here.
@@ -48,7 +48,7 @@ public class John_5 : InteractiveCharacter
                     ShowDialogForceIDFromTo("Level5_Peter_Camera_Away", 22, 23);
                     // The state is advanced while lines 22 and 23 are still on screen, before
                     // waiting for the step.
-                    level5.SetState(3);
+                    level5.SetState(Level5.PETER_NUNA_PICTURE);
                     yield return WaitForStep();
                     HideFocus();
                     HideDialog();
@@ -64,7 +64,7 @@ public class John_5 : InteractiveCharacter
                 break;
 
             case "TokenVillage":
-                if (level5.levelState >= 4)
+                if (level5.levelState >= Level5.PETER_PETER_MOVED)
                 {
                     if (CheckPath("TokenVillage_PeterLeft")) { yield break; }
                     ShowDialogFrom("TokenVillage_PeterLeft", 0);
@@ -119,13 +119,13 @@ public class John_5 : InteractiveCharacter
             case "TokenCamera":
                 // Checks run from highest state down; state 7 or higher must be tested before
                 // state 3 or higher.
-                if (level5.levelState >= 7)
+                if (level5.levelState >= Level5.PETER_PETER_BACK)
                 {
                     if (CheckPath("TokenCamera_Back")) { yield break; }
                     ShowDialogFrom("TokenCamera_Back", 0);
                     yield return WaitForStep();
                 }
-                else if(level5.levelState >= 3)
+                else if(level5.levelState >= Level5.PETER_NUNA_PICTURE)
                 {
                     if (CheckPath("TokenCamera_Taken")) { yield break; }
                     ShowDialogFrom("TokenCamera_Taken", 0);

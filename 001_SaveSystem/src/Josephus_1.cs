@@ -26,9 +26,9 @@ public class Josephus_1 : InteractiveCharacter {
             case "TokenLogbook":
                 // From state 8 the logbook uses the Woodruff dialogue set; below 8 the plain token
                 // set is used.
-                if(level1.levelState >= 8 && CheckPath("TokenLogbook_Woodruff")) yield break;
+                if(level1.levelState >= Level1.OFFICER_TREASON && CheckPath("TokenLogbook_Woodruff")) yield break;
 
-                if(level1.levelState < 8) {
+                if(level1.levelState < Level1.OFFICER_TREASON) {
                     if(CheckPath(token)) yield break;
 
                     ShowDialogFrom(token, 0);
@@ -44,7 +44,7 @@ public class Josephus_1 : InteractiveCharacter {
             case "TokenLifeboat":
                 // At state 8 and above the "_Gore" variant of the token is checked and played
                 // instead.
-                if(level1.levelState >= 8) {
+                if(level1.levelState >= Level1.OFFICER_TREASON) {
                     if(CheckPath(token + "_Gore")) yield break;
                     
                     ShowDialogFrom(token + "_Gore", 0);
@@ -60,7 +60,7 @@ public class Josephus_1 : InteractiveCharacter {
                 break;
 
             case "TokenFirepower":
-                if(level1.levelState >= 8) {
+                if(level1.levelState >= Level1.OFFICER_TREASON) {
                     if(CheckPath(token + "_Gore")) yield break;
                     
                     ShowDialogFrom(token + "_Gore", 0);

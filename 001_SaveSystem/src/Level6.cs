@@ -419,7 +419,7 @@ public class Level6 : Level
     public void GoToEndingScene(int lastScene)
     {
         // 6 equals ENDING; SetState ignores it if the level is already at or past it.
-        SetState(6);
+        SetState(ENDING);
 
         // These tokens are locked for scene ID 3, Anirniq.
         R.get.tokenManager.LockTokenFromScene("TokenObjective", 3);

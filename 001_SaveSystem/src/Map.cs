@@ -571,7 +571,7 @@ public class Map : MonoBehaviour
 		// The level 1 tutorial moves on after the map is shown; a scene click at state 6 or higher
 		// then moves it to 8.
 		if (R.get.level.ID == 1)
-			R.get.ui.tuto.SetState(7);
+			R.get.ui.tuto.SetState(Tuto.INTERSCENE_ON);
 
 	}
 
@@ -614,10 +614,10 @@ public class Map : MonoBehaviour
 
 		MideNo.DoImpact(MideNo.ImpactFeedbackStyle.Soft);
 
-		if (R.get.level.ID == 1 && R.get.ui.tuto.state >= 6)
-			R.get.ui.tuto.SetState(8);
-		else if (R.get.level.ID == 2 && R.get.ui.tuto.state == 11)
-			R.get.ui.tuto.SetState(12);
+		if (R.get.level.ID == 1 && R.get.ui.tuto.state >= Tuto.MINDMODE_OK)
+			R.get.ui.tuto.SetState(Tuto.INTERSCENE_OK);
+		else if (R.get.level.ID == 2 && R.get.ui.tuto.state == Tuto.CROSS_ON)
+			R.get.ui.tuto.SetState(Tuto.CROSS_OK);
 
 		R.get.audio.QuitMap();
 

@@ -46,13 +46,13 @@ public class Mike_5 : InteractiveCharacter
                 break;
 
             case "TokenCamera":
-                if (level5.levelState >= 7)
+                if (level5.levelState >= Level5.PETER_PETER_BACK)
                 {
                     if (CheckPath("TokenCamera_Back")) { yield break; }
                     ShowDialogFrom("TokenCamera_Back", 0);
                     yield return WaitForStep();
                 }
-                else if (level5.levelState >= 3)
+                else if (level5.levelState >= Level5.PETER_NUNA_PICTURE)
                 {
                     if (CheckPath("TokenCamera_Taken")) { yield break; }
                     ShowDialogFrom("TokenCamera_Taken", 0);

@@ -238,7 +238,7 @@ public class MindMode : MonoBehaviour {
 
         yield return new WaitForSeconds(0.35f);
 
-        if (R.get.level.ID == 1 && R.get.ui.tuto.state == 4) R.get.ui.tuto.SetState(5);
+        if (R.get.level.ID == 1 && R.get.ui.tuto.state == Tuto.CHARACTER_OK) R.get.ui.tuto.SetState(Tuto.MINDMODE_ON);
 
     }
 
@@ -384,7 +384,7 @@ public class MindMode : MonoBehaviour {
         onActionToken = true;
 
         R.get.ui.tuto.shouldShowMindMode = false;
-        if (R.get.level.ID == 1 && R.get.ui.tuto.state == 5) R.get.ui.tuto.SetState(6);
+        if (R.get.level.ID == 1 && R.get.ui.tuto.state == Tuto.MINDMODE_ON) R.get.ui.tuto.SetState(Tuto.MINDMODE_OK);
 
         circleToken.HideClickToken(tokenClick);
         circleCross.HideClickToken(tokenClick);

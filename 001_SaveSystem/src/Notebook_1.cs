@@ -28,7 +28,7 @@ public class Notebook_1 : InteractiveObject
     {
         yield return new WaitForSeconds(0.01f);
 
-        R.get.ui.tuto.SetState(2);
+        R.get.ui.tuto.SetState(Tuto.TOKEN_OK);
 
         PlaySound("OpenBag");
         cap.DOLocalRotateQuaternion(Quaternion.Euler(new Vector3(-55f, 90f, -90f)), 0.7f).SetEase(Ease.InOutQuad);
@@ -46,7 +46,7 @@ public class Notebook_1 : InteractiveObject
         yield return new WaitForSeconds(0.6f);
         DeactivateAndSave();
         yield return new WaitForSeconds(0.5f);
-        R.get.ui.tuto.SetState(3);
+        R.get.ui.tuto.SetState(Tuto.CHARACTER_ON);
         EndAction();
     }
 }

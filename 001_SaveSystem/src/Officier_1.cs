@@ -37,7 +37,7 @@ public class Officier_1 : InteractiveCharacter {
             case "TokenLifeboat":
                 // At state 8 and above the "_Gore" variant of the token is checked and played
                 // instead.
-                if(level1.levelState >= 8) {
+                if(level1.levelState >= Level1.OFFICER_TREASON) {
                     if(CheckPath(token + "_Gore")) yield break;
                     
                     ShowDialogFrom(token + "_Gore", 0);
@@ -53,7 +53,7 @@ public class Officier_1 : InteractiveCharacter {
                 break;
 
             case "TokenFirepower":
-                if(level1.levelState >= 8) {
+                if(level1.levelState >= Level1.OFFICER_TREASON) {
                     if(CheckPath(token + "_Gore")) yield break;
                     
                     ShowDialogFrom(token + "_Gore", 0);

@@ -21,13 +21,13 @@ public class Peter_5 : InteractiveCharacter
         {
             case "TokenVillage":
                 // States 6 and 8 share the Nuna line, and state 7 has its own.
-                if(level5.levelState == 6 || level5.levelState == 8)
+                if(level5.levelState == Level5.PETER_NUNA_BACK || level5.levelState == Level5.PETER_PETER_ALONE)
                 {
                     if (CheckPath("TokenVillage_Nuna")) { yield break; }
                     ShowDialogFrom("TokenVillage_Nuna", 0);
                     yield return WaitForStep();
                 }
-                else if (level5.levelState == 7)
+                else if (level5.levelState == Level5.PETER_PETER_BACK)
                 {
                     if (CheckPath("TokenVillage_Alone")) { yield break; }
                     ShowDialogFrom("TokenVillage_Alone", 0);
@@ -44,13 +44,13 @@ public class Peter_5 : InteractiveCharacter
             case "TokenCamera":
                 // Only state 7 is matched exactly, so 8 or higher falls through to the "Taken"
                 // line.
-                if(level5.levelState == 7)
+                if(level5.levelState == Level5.PETER_PETER_BACK)
                 {
                     if (CheckPath("TokenCamera_Alone")) { yield break; }
                     ShowDialogFrom("TokenCamera_Alone", 0);
                     yield return WaitForStep();
                 }
-                else if (level5.levelState >= 3)
+                else if (level5.levelState >= Level5.PETER_NUNA_PICTURE)
                 {
                     if (CheckPath("TokenCamera_Taken")) { yield break; }
                     ShowDialogFrom("TokenCamera_Taken", 0);
@@ -67,7 +67,7 @@ public class Peter_5 : InteractiveCharacter
             case "TokenMeteorite":
                 // The meteorite token starts the same camera scene as John's; whichever runs first
                 // moves to state 3, and then the other gives only a short line.
-                if (level5.levelState >= 3)
+                if (level5.levelState >= Level5.PETER_NUNA_PICTURE)
                 {
                     if(CheckPath("TokenMeteorite_OkJohn")) { yield break; }
                     ShowDialogFrom("TokenMeteorite_OkJohn", 0);
@@ -87,7 +87,7 @@ public class Peter_5 : InteractiveCharacter
                     // The forced line ranges are one higher than John's (22 to 24, then from 25),
                     // so the two scripts are not interchangeable.
                     ShowDialogForceIDFromTo("Level5_Peter_Camera_Away", 22, 24);
-                    level5.SetState(3);
+                    level5.SetState(Level5.PETER_NUNA_PICTURE);
                     yield return WaitForStep();
                     HideFocus();
                     HideDialog();
@@ -101,7 +101,7 @@ public class Peter_5 : InteractiveCharacter
                 break;
 
             case "TokenOneHunter":
-                if (level5.levelState == 7)
+                if (level5.levelState == Level5.PETER_PETER_BACK)
                 {
                     if (CheckPath("TokenOneHunter_Alone")) { yield break; }
                     ShowDialogFrom("TokenOneHunter_Alone", 0);

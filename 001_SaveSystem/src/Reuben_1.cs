@@ -53,7 +53,7 @@ public class Reuben_1 : InteractiveCharacter {
 
                 // Showing Reuben the logbook sets state 8, which switches other crew to their
                 // "_Gore" and Woodruff dialogue.
-                level1.SetState(8);
+                level1.SetState(Level1.OFFICER_TREASON);
                 CompleteObjective("OfficerTreason");
                 break;
 
@@ -73,7 +73,7 @@ public class Reuben_1 : InteractiveCharacter {
             case "TokenLifeboat":
                 // At state 8 and above the "_Gore" variant of the token is checked and played
                 // instead.
-                if(level1.levelState >= 8) {
+                if(level1.levelState >= Level1.OFFICER_TREASON) {
                     if(CheckPath(token + "_Gore")) yield break;
 
                     ShowDialogFrom(token + "_Gore", 0);
@@ -89,7 +89,7 @@ public class Reuben_1 : InteractiveCharacter {
                 break;
 
             case "TokenFirepower":
-                if(level1.levelState >= 8) {
+                if(level1.levelState >= Level1.OFFICER_TREASON) {
                     if(CheckPath(token + "_Gore")) yield break;
 
                     ShowDialogFrom(token + "_Gore", 0);

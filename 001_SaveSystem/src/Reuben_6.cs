@@ -59,7 +59,7 @@ public class Reuben_6 : InteractiveCharacter
             
             case "TokenCannon":
                 // From state 4 on, the "_NoFire" line replaces the normal cannon dialogue.
-                if (level6.levelState >= 4)
+                if (level6.levelState >= Level6.TRYING_TO_SHOOT)
                 {
                     if (CheckPath(token + "_NoFire")) yield break;
 

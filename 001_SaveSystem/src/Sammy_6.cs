@@ -42,7 +42,7 @@ public class Sammy_6 : InteractiveCharacter
             case "TokenDarkness":
                 // From state 4 on, the darkness token gets the "_Lost" dialogue, and the first
                 // time it also opens plan 2.
-                if (level6.levelState >= 4)
+                if (level6.levelState >= Level6.TRYING_TO_SHOOT)
                 {
                     if (CheckPath(token + "_Lost")) yield break;
                     

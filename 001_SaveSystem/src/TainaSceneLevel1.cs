@@ -70,7 +70,7 @@ public class TainaSceneLevel1 : Scene
     {
         base.EndEnterScene();
 
-        if (parentLevelType.levelState == 0)
+        if (parentLevelType.levelState == Level1.TAINA_BASE)
         {
             dicoInteractions["Intro"].Resolve();
         }
@@ -83,7 +83,7 @@ public class TainaSceneLevel1 : Scene
     {
         switch (newState)
         {
-            case 2:
+            case Level1.TAINA_ON_BOAT:
             {
                 dicoCharacters["Taina"].transform.parent = tainaHolderBoat;
                 dicoCharacters["Taina"].transform.localPosition = Vector3.zero;
@@ -93,7 +93,7 @@ public class TainaSceneLevel1 : Scene
                 R.get.ui.shouldShowIntroRight = true;
                 break;
             }
-            case 3:
+            case Level1.PULLEY_UP:
             {
                 panier.DOLocalMove(upPositionPanier, 2.75f).SetEase(Ease.InOutSine);
                 corde.DOScale(upScaleCorde, 2.75f).SetEase(Ease.InOutSine);
@@ -102,7 +102,7 @@ public class TainaSceneLevel1 : Scene
                 dicoInteractions["Pulley2"].Activate();
                 break;
             }
-            case 9:
+            case Level1.WOODRUFF_CLOSED:
             {
                 skull1.SetActive(false);
                 skull2.SetActive(false);
@@ -115,18 +115,18 @@ public class TainaSceneLevel1 : Scene
     {
         switch (newState)
         {
-            case 1:
+            case Level1.TAINA_OK_INTRO:
             {
                 SetTainaIdle();
                 TainaHidePhone();
                 break;
             }
-            case 2:
+            case Level1.TAINA_ON_BOAT:
             {
                 SetOnState(newState);
                 break;
             }
-            case 3:
+            case Level1.PULLEY_UP:
             {
                 // Save restore snaps to end values instead of tweening the 2.75 s raise.
                 panier.localPosition = upPositionPanier;
@@ -139,12 +139,12 @@ public class TainaSceneLevel1 : Scene
 
                 break;
             }
-            case 5:
+            case Level1.WOODRUFF_OPENED:
             {
                 (R.get.level as Level1).sceneWoodruff.activated = true;
                 break;
             }
-            case 9:
+            case Level1.WOODRUFF_CLOSED:
             {
                 SetOnState(newState);
                 break;

@@ -59,7 +59,7 @@ public class TainaSceneLevel2 : Scene
         base.EndEnterScene();
         
         // The intro plays only at level state 0, and only after the base entry has finished.
-        if (parentLevelType.levelState == 0)
+        if (parentLevelType.levelState == Level2.TAINA_BASE)
         {
             dicoInteractions["Intro"].Resolve();
         }
@@ -73,7 +73,7 @@ public class TainaSceneLevel2 : Scene
     {
         switch (newState)
         {
-            case 5:
+            case Level2.BOX_OPENED:
                 R.get.audio.Play("Cardboard");
                 (dicoInteractions["Caisse"] as Caisse_2).OpenBox();
                 dicoCharacters["Sammy"].animator.SetTrigger("SetOnActivate");
@@ -90,11 +90,11 @@ public class TainaSceneLevel2 : Scene
     {
         switch (newState)
         {
-            case 1:
+            case Level2.TAINA_INTRO_FINISHED:
                 SetTainaIdle();
                 TainaHidePhone();
                 break;
-            case 5:
+            case Level2.BOX_OPENED:
                 (dicoInteractions["Caisse"] as Caisse_2).OpenBoxFromSave();
                 RefreshCassieActivation();
                 break;

@@ -91,10 +91,10 @@ public class TainaSceneLevel3 : Scene {
         base.EndEnterScene();
 
         // intro level
-        if(parentLevelType.messageState == 0 && !parentLevelType.okIntroTaina) {
+        if(parentLevelType.messageState == Level3.MESSAGE_BASE_V1 && !parentLevelType.okIntroTaina) {
             dicoInteractions["Intro"].Resolve();
         }
-        if(parentLevelType.messageState == 2 && !parentLevelType.okIntroTainaFilms) {
+        if(parentLevelType.messageState == Level3.MESSAGE_SULUK_SAVED_V3 && !parentLevelType.okIntroTainaFilms) {
             dicoInteractions["Intro"].Resolve();
         }
     }

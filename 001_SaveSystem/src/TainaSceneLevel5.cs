@@ -59,7 +59,7 @@ public class TainaSceneLevel5 : Scene
         {
             parentLevelType.SetState(Level5.PETER_PETER_ALONE);
         }
-        else if (parentLevelType.levelState == 0)
+        else if (parentLevelType.levelState == Level5.BASE)
         {
             dicoInteractions["Intro"].Resolve();
         }
@@ -126,7 +126,7 @@ public class TainaSceneLevel5 : Scene
         base.OnEnterPlan();
 
         // Plan 1 replays the intro until state 5, which IntroTaina_5 sets on its repeat branch.
-        if (currentPlanID == 1 && parentLevelType.levelState < 5)
+        if (currentPlanID == 1 && parentLevelType.levelState < Level5.TAINA_OK_INTRO_NUNA)
         {
             dicoInteractions["Intro"].Resolve();
         }

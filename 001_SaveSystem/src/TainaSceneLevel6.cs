@@ -226,7 +226,7 @@ public class TainaSceneLevel6 : Scene
         {
             dicoInteractions["Intro"].Resolve();
         }
-        else if (parentLevelType.levelState == 5 && !parentLevelType.okIntroTainaDestroyed && currentPlanID == 1)
+        else if (parentLevelType.levelState == Level6.DESTROYED && !parentLevelType.okIntroTainaDestroyed && currentPlanID == 1)
         {
             dicoInteractions["Intro"].Resolve();
         }
@@ -294,7 +294,7 @@ public class TainaSceneLevel6 : Scene
     
     public void SetTainaOnCrying()
     {
-        if (parentLevelType.levelState < 5)
+        if (parentLevelType.levelState < Level6.DESTROYED)
         {
             dicoCharacters["Taina"].animator.SetTrigger("SetOnCrying");
         }
@@ -302,7 +302,7 @@ public class TainaSceneLevel6 : Scene
 
     public void SetTainaOnSittingIdle()
     {
-        if (parentLevelType.levelState < 5)
+        if (parentLevelType.levelState < Level6.DESTROYED)
         {
             dicoCharacters["Taina"].animator.SetTrigger("SetOnSittingIdle");
         }

@@ -41,7 +41,7 @@ public class Taina_1 : InteractiveCharacter
                 {
                     // Before state 9 the skull token falls through to the plain "TokenSkull"
                     // sequence below.
-                    if (level1.levelState < 9)
+                    if (level1.levelState < Level1.WOODRUFF_CLOSED)
                     {
                         break;
                     }
@@ -69,7 +69,7 @@ public class Taina_1 : InteractiveCharacter
                 {
                     // Only state 3 gives the "_Skulls" variant; the else-if below repeats this
                     // test and must stay in sync.
-                    if (level1.levelState >= 3 && level1.levelState < 4)
+                    if (level1.levelState >= Level1.PULLEY_UP && level1.levelState < Level1.CLICK_SKULLS)
                     {
                         if (CheckPath(token + "_Skulls"))
                         {
@@ -116,7 +116,7 @@ public class Taina_1 : InteractiveCharacter
             else
             {
                 yield return new WaitForSeconds(0.5f);
-                R.get.ui.tuto.SetState(9);
+                R.get.ui.tuto.SetState(Tuto.FOCUS_ON);
                 yield return WaitForQuitFocus();
                 yield return new WaitForSeconds(0.35f);
             }
@@ -146,7 +146,7 @@ public class Taina_1 : InteractiveCharacter
 
             // Only the first pass (state below 5) completes the objective and opens the Woodruff
             // scene, ending the interaction.
-            if (level1.levelState < 5)
+            if (level1.levelState < Level1.WOODRUFF_OPENED)
             {
                 yield return new WaitForSeconds(0.95f);
                 CompleteObjective("LearnResearch");
@@ -166,7 +166,7 @@ public class Taina_1 : InteractiveCharacter
             level1.EndLevel();
             shouldExit = true;
         }
-        else if (token == "TokenArchaeology" && level1.levelState >= 3 && level1.levelState < 4)
+        else if (token == "TokenArchaeology" && level1.levelState >= Level1.PULLEY_UP && level1.levelState < Level1.CLICK_SKULLS)
         {
             ShowDialogFrom(token + "_Skulls", 0);
             yield return WaitForStep();
@@ -199,7 +199,7 @@ public class Taina_1 : InteractiveCharacter
         if (idActionFocus == "Teeth" && !okTeeth)
         {
             okTeeth = true;
-            R.get.ui.tuto.SetState(10);
+            R.get.ui.tuto.SetState(Tuto.FOCUS_OK);
             ShowDialogFrom("TokenSkull_Officer_Filling", 0);
             yield return WaitForStep();
             HideDialog();
@@ -210,7 +210,7 @@ public class Taina_1 : InteractiveCharacter
         else if (idActionFocus == "Hole" && !okHole)
         {
             okHole = true;
-            R.get.ui.tuto.SetState(10);
+            R.get.ui.tuto.SetState(Tuto.FOCUS_OK);
             ShowDialogFrom("TokenSkull_Officer_Bullet", 0);
             yield return WaitForStep();
             HideDialog();

@@ -65,7 +65,7 @@ public class Taina_2 : InteractiveCharacter
             case "TokenBox":
                 // State 4 means Sammy has refused three times; only then does TokenBox open the
                 // box.
-                if (level2.levelState >= 4)
+                if (level2.levelState >= Level2.SAMMY_REFUSAL_3)
                 {
                     if (CheckPath(token + "_Ok"))
                         yield break;
@@ -75,7 +75,7 @@ public class Taina_2 : InteractiveCharacter
 
                     // The opening sequence runs only on the first success; later TokenBox gives
                     // skip to line 19.
-                    if (level2.levelState == 4)
+                    if (level2.levelState == Level2.SAMMY_REFUSAL_3)
                     {
                         yield return new WaitForSeconds(0.2f);
                         // Saving pauses between the state change and the end of the dialogue, so a
@@ -96,7 +96,7 @@ public class Taina_2 : InteractiveCharacter
                 {
                     // Each refusal moves the state up by one: state 2 to 3, state 3 to 4, any
                     // other state to 2.
-                    if(level2.levelState == 3)
+                    if(level2.levelState == Level2.SAMMY_REFUSAL_2)
                     {
                         if (CheckPath("TokenBox_2"))
                             yield break;
@@ -104,7 +104,7 @@ public class Taina_2 : InteractiveCharacter
                         yield return WaitForStep();
                         level2.SetState(Level2.SAMMY_REFUSAL_3);
                     }
-                    else if (level2.levelState == 2)
+                    else if (level2.levelState == Level2.SAMMY_REFUSAL_1)
                     {
                         if (CheckPath("TokenBox_1"))
                             yield break;
@@ -135,7 +135,7 @@ public class Taina_2 : InteractiveCharacter
 
                 // The Woodruff scene is opened only once; from WOODRUFF_OPENED on, the token just
                 // gives its dialogue.
-                if (level2.levelState < 6)
+                if (level2.levelState < Level2.WOODRUFF_OPENED)
                 {
                     
                     yield return new WaitForSeconds(0.95f);

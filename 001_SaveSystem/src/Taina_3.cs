@@ -160,7 +160,7 @@ public class Taina_3 : InteractiveCharacter
     }
 
     // Show Woodruff's Cabin
-    if (level3.messageState == 0 && !level3.okOpenedWoodruff)
+    if (level3.messageState == Level3.MESSAGE_BASE_V1 && !level3.okOpenedWoodruff)
     {
      yield return new WaitForSeconds(0.45f);
 				

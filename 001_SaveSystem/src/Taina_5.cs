@@ -65,7 +65,7 @@ public class Taina_5 : InteractiveCharacter
                 // The phone branches are checked from the latest state down: from state 9 the
                 // crater ending, from PETER_NUNA_PICTURE the blank video, and before that the
                 // first viewing.
-                if (level5.levelState >= 9)
+                if (level5.levelState >= Level5.PETER_CLOSED)
                 {
                     // Saving is paused across the ending so no partial progress is written, and
                     // resumes just before EndLevel.
@@ -175,7 +175,7 @@ public class Taina_5 : InteractiveCharacter
 
                     // Peter's scene opens only on this first pass, while the state is still below
                     // 2.
-                    if (level5.levelState < 2)
+                    if (level5.levelState < Level5.PETER_OPENED)
                     {
                         yield return new WaitForSeconds(0.6f);
                         level5.OpenPeter();

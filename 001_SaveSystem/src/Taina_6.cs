@@ -46,7 +46,7 @@ public class Taina_6 : InteractiveCharacter
             case "TokenObjective":
                 // In state 5 this closes the chapter: saving resumes before CloseTaina, and
                 // shouldExit is set after it.
-                if (level6.levelState == 5)
+                if (level6.levelState == Level6.DESTROYED)
                 {
                     if (CheckPath(token + "_Final")) yield break;
                     

@@ -25,9 +25,9 @@ public class William_1 : InteractiveCharacter {
             case "TokenLogbook":
                 // From state 8 the logbook uses the Woodruff dialogue set; below 8 the plain token
                 // set is used.
-                if(level1.levelState >= 8 && CheckPath("TokenLogbook_Woodruff")) yield break;
+                if(level1.levelState >= Level1.OFFICER_TREASON && CheckPath("TokenLogbook_Woodruff")) yield break;
 
-                if(level1.levelState < 8) {
+                if(level1.levelState < Level1.OFFICER_TREASON) {
                     if(CheckPath(token)) yield break;
 
                     ShowDialogFrom(token, 0);
@@ -43,7 +43,7 @@ public class William_1 : InteractiveCharacter {
             case "TokenSurvivors":
                 // Below state 6 the Plan3 set plays and moves the level to state 6, so it can run
                 // only once.
-                if(level1.levelState < 6) {
+                if(level1.levelState < Level1.STERN_ACCESS) {
                     if(CheckPath("TokenSurvivors_Plan3")) yield break;
 
                     ShowDialogFromTo("TokenSurvivors_Plan3", 0, 2);
@@ -57,7 +57,7 @@ public class William_1 : InteractiveCharacter {
                     ShowDialogFrom("TokenSurvivors_Plan3", 3);
                     yield return WaitForStep();
 
-                    level1.SetState(6);
+                    level1.SetState(Level1.STERN_ACCESS);
                 }
                 else {
                     // From state 6 on, the answer depends on whether Reuben has already been given
@@ -81,7 +81,7 @@ public class William_1 : InteractiveCharacter {
             case "TokenLifeboat":
                 // At state 8 and above the "_Gore" variant of the token is checked and played
                 // instead.
-                if(level1.levelState >= 8) {
+                if(level1.levelState >= Level1.OFFICER_TREASON) {
                     if(CheckPath(token + "_Gore")) yield break;
 
                     ShowDialogFrom(token + "_Gore", 0);
@@ -97,7 +97,7 @@ public class William_1 : InteractiveCharacter {
                 break;
 
             case "TokenFirepower":
-                if(level1.levelState >= 8) {
+                if(level1.levelState >= Level1.OFFICER_TREASON) {
                     if(CheckPath(token + "_Gore")) yield break;
 
                     ShowDialogFrom(token + "_Gore", 0);

@@ -49,7 +49,7 @@ public class Window_1 : InteractiveObject {
                 yield return new WaitForSeconds(0.8f);
 
                 // Only window 1 moves the level to state 7.
-                if(idWindow == 1) level1.SetState(7);
+                if(idWindow == 1) level1.SetState(Level1.OPENED_WINDOW);
 
                 DeactivateAndSave();
                 parentScene.CheckPersoNotifs();

@@ -59,12 +59,12 @@ public class WoodruffSceneLevel1 : Scene
     {
         switch (newState)
         {
-            case 6:
+            case Level1.STERN_ACCESS:
                 listPlans[2].activated = true;
                 R.get.ui.shouldShowIntroRight = true;
 
                 break;
-            case 7:
+            case Level1.OPENED_WINDOW:
                 dicoInteractions["Logbook"].Activate();
                 break;
         }
@@ -78,14 +78,14 @@ public class WoodruffSceneLevel1 : Scene
     {
         switch (newState)
         {
-            case 6:
+            case Level1.STERN_ACCESS:
                 SetOnState(newState);
                 break;
-            case 7:
+            case Level1.OPENED_WINDOW:
                 ((Window_1)dicoInteractions["Window1"]).OpenInstant();
                 dicoInteractions["Logbook"].Activate();
                 break;
-            case 9:
+            case Level1.WOODRUFF_CLOSED:
                 ((Level1)R.get.level).CloseWoodruffFromSave();
                 break;
         }
@@ -122,7 +122,7 @@ public class WoodruffSceneLevel1 : Scene
                 dicoInteractions["Window4"].Activate();
 
             // From state 7 the logbook replaces Window1 as the interaction on plan 2.
-            if (parentLevelType.levelState >= 7)
+            if (parentLevelType.levelState >= Level1.OPENED_WINDOW)
             {
                 dicoInteractions["Logbook"].Activate();
                 dicoInteractions["Window1"].Deactivate();

@@ -49,7 +49,7 @@ public class WoodruffSceneLevel2 : Scene
 
   // The intro plays only while the parent level state is below 7. From 7 onward, entering the
   // scene skips it.
-  if (parentLevelType.levelState < 7)
+  if (parentLevelType.levelState < Level2.WOODRUFF_INTRO)
   {
    dicoInteractions["Intro"].Resolve();
   }
@@ -58,7 +58,7 @@ public class WoodruffSceneLevel2 : Scene
  public void SetOnState(int newState)
  {
   // Only state 6 changes anything here. Any other value leaves the scene's activation unchanged.
-  if (newState == 6)
+  if (newState == Level2.WOODRUFF_OPENED)
   {
    activated = true;
   }
@@ -66,7 +66,7 @@ public class WoodruffSceneLevel2 : Scene
 
  public void SetOnStateFromSave(int newState)
  {
-  if (newState == 6)
+  if (newState == Level2.WOODRUFF_OPENED)
   {
    activated = true;
   }

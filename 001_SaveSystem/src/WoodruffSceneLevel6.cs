@@ -99,7 +99,7 @@ public class WoodruffSceneLevel6 : Scene
     {
         switch (newState)
         {
-            case 4:
+            case Level6.TRYING_TO_SHOOT:
                 // Fire
                 dicoCharacters["William"].transform.parent = holderWilliamFire;
                 dicoCharacters["William"].transform.localPosition = Vector3.zero;
@@ -119,7 +119,7 @@ public class WoodruffSceneLevel6 : Scene
                 cannonBase.SetActive(false);
                 materiel.SetActive(true);
                 break;
-            case 5:
+            case Level6.DESTROYED:
                 // Destroyed
 
                 // ENVIRONMENT
@@ -207,7 +207,7 @@ public class WoodruffSceneLevel6 : Scene
     {
         switch (newState)
         {
-            case 4:
+            case Level6.TRYING_TO_SHOOT:
                 // Fire
                 dicoCharacters["William"].transform.parent = holderWilliamFire;
                 dicoCharacters["William"].transform.localPosition = Vector3.zero;
@@ -227,7 +227,7 @@ public class WoodruffSceneLevel6 : Scene
                 cannonBase.SetActive(false);
                 materiel.SetActive(true);
                 break;
-            case 5:
+            case Level6.DESTROYED:
                 // Destroyed
 
                 // ENVIRONMENT
@@ -301,15 +301,15 @@ public class WoodruffSceneLevel6 : Scene
     public override void EndEnterPlan()
     {
         base.EndEnterPlan();
-        if(parentLevelType.levelState == 0)
+        if(parentLevelType.levelState == Level6.WOODRUFF_BASE)
         {
             dicoInteractions["Intro"].Resolve();
         }
-        else if(parentLevelType.levelState == 1 && currentPlanID == 1)
+        else if(parentLevelType.levelState == Level6.WOODRUFF_OK_INTRO && currentPlanID == 1)
         {
             dicoInteractions["Intro"].Resolve();
         }
-        else if(parentLevelType.levelState == 5 && currentPlanID == 2 && !parentLevelType.okIntroWoodruffDestroyed)
+        else if(parentLevelType.levelState == Level6.DESTROYED && currentPlanID == 2 && !parentLevelType.okIntroWoodruffDestroyed)
         {
             dicoInteractions["Intro"].Resolve();
         }
@@ -364,7 +364,7 @@ public class WoodruffSceneLevel6 : Scene
         }
 
         // Ambiance 1 is used from state 5 on, ambiance 0 before.
-        if (parentLevelType.levelState >= 5)
+        if (parentLevelType.levelState >= Level6.DESTROYED)
         {
             currentPlan.PlayAmbiance(1);
         }

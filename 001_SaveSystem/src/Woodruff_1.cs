@@ -77,7 +77,7 @@ public class Woodruff_1 : InteractiveCharacter
             case "TokenLogbook":
                 // From level state 8 on, each token switches to its later-chapter variant (the
                 // "_Reuben" or "_Gore" suffix).
-                if (level1.levelState >= 8)
+                if (level1.levelState >= Level1.OFFICER_TREASON)
                 {
                     if (CheckPath(token + "_Reuben"))
                         yield break;
@@ -96,7 +96,7 @@ public class Woodruff_1 : InteractiveCharacter
                 }
                 break;
             case "TokenLifeboat":
-                if (level1.levelState >= 8)
+                if (level1.levelState >= Level1.OFFICER_TREASON)
                 {
                     if (CheckPath(token + "_Gore"))
                         yield break;
@@ -112,7 +112,7 @@ public class Woodruff_1 : InteractiveCharacter
                 }
                 break;
             case "TokenFirepower":
-                if (level1.levelState >= 8)
+                if (level1.levelState >= Level1.OFFICER_TREASON)
                 {
                     if (CheckPath(token + "_Gore"))
                         yield break;

@@ -49,7 +49,7 @@ public class Woodruff_2 : InteractiveCharacter
     ShowDialogFromTo(token, 0, 3);
     yield return WaitForStep();
 
-    R.get.ui.tuto.SetState(11);
+    R.get.ui.tuto.SetState(Tuto.CROSS_ON);
     ShowDialogFrom(token, 4);
     yield return WaitForStep();
     HideMindMode();

@@ -56,7 +56,7 @@ public class Woodruff_3 : InteractiveCharacter {
                 CompleteObjective("SulukDisease");
                 // Message state 2 is what makes Taina's scene replay its intro
                 // (okIntroTainaFilms).
-                level3.ChangeMessage(2);
+                level3.ChangeMessage(Level3.MESSAGE_SULUK_SAVED_V3);
 
                 yield return new WaitForSeconds(0.8f);
 
@@ -72,7 +72,7 @@ public class Woodruff_3 : InteractiveCharacter {
                 HideMindMode();
                 CompleteObjective("WriteMessage");
                 // Message state 1 follows poisoning; the scene button notifies.
-                level3.ChangeMessage(1);
+                level3.ChangeMessage(Level3.MESSAGE_UNKNOWN_DISEASE_V2);
                 R.get.ui.buttonScene.SetNotif(true, true);
                 break;
 

@@ -27,7 +27,7 @@ public class Woodruff_6 : InteractiveCharacter
             case "TokenObjective":
                 // State 5 is the destroyed camp, so the objective token plays the final sequence
                 // instead of the usual dialogue.
-                if (level6.levelState == 5)
+                if (level6.levelState == Level6.DESTROYED)
                 {
                     // When CheckPath handles the token, the coroutine stops here and
                     // EndActionToken is not reached.
@@ -105,7 +105,7 @@ public class Woodruff_6 : InteractiveCharacter
                     HideMindMode();
                     R.get.ui.buttonScene.SetNotif(true, true);
                     CompleteObjective("FireCanon");
-                    level6.SetState(4);
+                    level6.SetState(Level6.TRYING_TO_SHOOT);
                 }
                 break;
             case "TokenBear":
@@ -123,7 +123,7 @@ public class Woodruff_6 : InteractiveCharacter
                     HideMindMode();
                     R.get.ui.buttonScene.SetNotif(true, true);
                     CompleteObjective("FireCanon");
-                    level6.SetState(4);
+                    level6.SetState(Level6.TRYING_TO_SHOOT);
                 }
                 break;
             case "TokenIsland":
@@ -137,7 +137,7 @@ public class Woodruff_6 : InteractiveCharacter
                 HideFocus();
                 // The exploration objective completes only before state 3. Later visits just
                 // replay the dialogue.
-                if (level6.levelState < 3)
+                if (level6.levelState < Level6.TAINA_PETER_OPENED)
                 {
                     CompleteObjective("WoodruffExplore");
                     yield return new WaitForSeconds(2.5f);

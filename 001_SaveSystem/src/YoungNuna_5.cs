@@ -24,7 +24,7 @@ public class YoungNuna_5 : InteractiveCharacter
         switch (token)
         {
             case "TokenCamera":
-                if (level5.levelState >= 7)
+                if (level5.levelState >= Level5.PETER_PETER_BACK)
                 {
                     if (CheckPath("TokenCamera_Back")) { yield break; }
                     ShowDialogFrom("TokenCamera_Back", 0);
@@ -41,7 +41,7 @@ public class YoungNuna_5 : InteractiveCharacter
             case "TokenMeteorite":
                 // In state 7 the meteorite line does not set okMeteoriteOnNuna, but the anchor
                 // line does set okAnchorOnNuna.
-                if (level5.levelState == 7)
+                if (level5.levelState == Level5.PETER_PETER_BACK)
                 {
                     if (CheckPath("TokenMeteorite_Alone")) { yield break; }
                     ShowDialogFrom("TokenMeteorite_Alone", 0);
@@ -57,7 +57,7 @@ public class YoungNuna_5 : InteractiveCharacter
                 break;
 
             case "TokenAnchor":
-                if (level5.levelState == 7)
+                if (level5.levelState == Level5.PETER_PETER_BACK)
                 {
                     if (CheckPath("TokenAnchor_Alone")) { yield break; }
                     ShowDialogFrom("TokenAnchor_Alone", 0);
@@ -99,7 +99,7 @@ public class YoungNuna_5 : InteractiveCharacter
                 break;
 
             case "TokenOneHunter":
-                if (level5.levelState == 7)
+                if (level5.levelState == Level5.PETER_PETER_BACK)
                 {
                     if (CheckPath("TokenOneHunter_Alone")) { yield break; }
                     ShowDialogFrom("TokenOneHunter_Alone", 0);

@@ -191,7 +191,7 @@ namespace SaveSystem
             if (!HasSaveFile()){
                 return false;
             }
-            if(gameState.Level1State.levelState >= 1){
+            if(gameState.Level1State.levelState >= Level1.TAINA_OK_INTRO){
                 return true;
             } else {
                 return false;
@@ -206,13 +206,13 @@ namespace SaveSystem
             // started.
             switch(num){
                 case 1:
-                    if(gameState.Level1State.levelState >= 1){
+                    if(gameState.Level1State.levelState >= Level1.TAINA_OK_INTRO){
                         return true;
                     } else {
                         return false;
                     }
                 case 2:
-                    if(gameState.Level2State.levelState >= 1){
+                    if(gameState.Level2State.levelState >= Level2.TAINA_INTRO_FINISHED){
                         return true;
                     } else {
                         return false;
@@ -230,13 +230,13 @@ namespace SaveSystem
                         return false;
                     }
                 case 5:
-                    if(gameState.Level5State.levelState >= 1){
+                    if(gameState.Level5State.levelState >= Level5.TAINA_OK_INTRO){
                         return true;
                     } else {
                         return false;
                     }
                 case 6:
-                    if(gameState.Level6State.levelState >= 1){
+                    if(gameState.Level6State.levelState >= Level6.WOODRUFF_OK_INTRO){
                         return true;
                     } else {
                         return false;
