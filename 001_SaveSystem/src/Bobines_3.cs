@@ -17,11 +17,11 @@ public class Bobines_3 : InteractiveObject
 
  public override System.Collections.IEnumerator ResolveCoroutine()
  {
-  yield return new WaitForSeconds(0.01f); // State
+  yield return new WaitForSeconds(0.01f);
   
   ShowFocus("Bobines");
   
-  yield return new WaitForSeconds(0.5f); // State
+  yield return new WaitForSeconds(0.5f);
 
   ShowDialogFrom(0);
   yield return WaitForStep();

@@ -14,7 +14,7 @@ public class Canisters_3 : InteractiveObject
 
  public override System.Collections.IEnumerator ResolveCoroutine()
  {
-  yield return new WaitForSeconds(0.01f); // State
+  yield return new WaitForSeconds(0.01f);
 
   ShowFocusAllowQuit("Negative");
 
@@ -28,11 +28,11 @@ public class Canisters_3 : InteractiveObject
   // token. The first one collected only grants its shard.
   if (level3.okShardFilm && level3.okShardCanisters)
   {
-   yield return new WaitForSeconds(0.3f); // State
+   yield return new WaitForSeconds(0.3f);
    
    UnlockToken("TokenNegative", "");
 
-   yield return new WaitForSeconds(1.5f); // State
+   yield return new WaitForSeconds(1.5f);
   }
 
   DeactivateAndSave();

@@ -17,7 +17,7 @@ public class Film_3 : InteractiveObject
 
  public override System.Collections.IEnumerator ResolveCoroutine()
  {
-  yield return new WaitForSeconds(0.01f); // State
+  yield return new WaitForSeconds(0.01f);
 
   ShowFocusAllowQuit("Film");
 
@@ -30,11 +30,11 @@ public class Film_3 : InteractiveObject
   // This check mirrors Canisters_3, so collection order does not matter.
   if (level3.okShardFilm && level3.okShardCanisters)
   {
-   yield return new WaitForSeconds(0.3f); // State
+   yield return new WaitForSeconds(0.3f);
    
    UnlockToken("TokenNegative", "");
    
-   yield return new WaitForSeconds(1.5f); // State
+   yield return new WaitForSeconds(1.5f);
   }
 
   DeactivateAndSave();

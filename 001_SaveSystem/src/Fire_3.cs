@@ -29,7 +29,7 @@ public class Fire_3 : InteractiveObject
 
  public override System.Collections.IEnumerator ResolveCoroutine()
  {
-  yield return new WaitForSeconds(0.1f); // State
+  yield return new WaitForSeconds(0.1f);
 
   // Scales by 1.14 overall and the height by a further 1.5. For example, a height of 1 becomes
   // 1.71.
@@ -41,19 +41,19 @@ public class Fire_3 : InteractiveObject
 
   PlaySound("Fire");
 
-  yield return new WaitForSeconds(0.25f); // State
+  yield return new WaitForSeconds(0.25f);
 
   // The two waits add up to 0.42s. That is just before the 0.45s grow tween ends, and the shrink
   // back to the stored base scale starts then.
-  yield return new WaitForSeconds(0.17f); // State
+  yield return new WaitForSeconds(0.17f);
 
   // The return goes to baseScale rather than back to the grown value, so repeated clicks never
   // accumulate size.
   fire.DOScale(baseScale, 0.6f).SetEase(Ease.OutQuad);
 
-  yield return new WaitForSeconds(0.4f); // State
+  yield return new WaitForSeconds(0.4f);
 
-  yield return new WaitForSeconds(0.2f); // State
+  yield return new WaitForSeconds(0.2f);
 
   EndAction();
  }

@@ -14,7 +14,7 @@ public class IntroTaina_3 : InteractiveObject
 
  public override System.Collections.IEnumerator ResolveCoroutine()
  {
-  yield return new WaitForSeconds(0.75f); // State
+  yield return new WaitForSeconds(0.75f);
 
   // Version 2 of the message, MESSAGE_SULUK_SAVED_V3, replaces the first-meeting intro with the
   // OkWoodruff conversation.
@@ -26,7 +26,7 @@ public class IntroTaina_3 : InteractiveObject
    
    HideDialog();
 
-   yield return new WaitForSeconds(0.35f); // State
+   yield return new WaitForSeconds(0.35f);
 
    // Sammy stands up between line 8 and line 9, while the dialogue is hidden.
    level3.SetOkIntroTainaFilms();
@@ -36,7 +36,7 @@ public class IntroTaina_3 : InteractiveObject
 
    HideDialog();
 
-   yield return new WaitForSeconds(0.35f); // State
+   yield return new WaitForSeconds(0.35f);
 
    ShowDialogFrom("OkWoodruff", 10);
    

@@ -17,7 +17,7 @@ public class Inukshuk_3 : InteractiveObject
 
  public override System.Collections.IEnumerator ResolveCoroutine()
  {
-  yield return new WaitForSeconds(0.01f); // State
+  yield return new WaitForSeconds(0.01f);
 
   // Grants the token with no close-up and deactivates the object afterwards so it is collected
   // only once.

@@ -16,7 +16,7 @@ public class MatosBarque_3 : InteractiveObject
 
  public override System.Collections.IEnumerator ResolveCoroutine()
  {
-  yield return new WaitForSeconds(0.01f); // State
+  yield return new WaitForSeconds(0.01f);
 
   ShowDialogFrom(0);
   yield return WaitForStep();

@@ -14,7 +14,7 @@ public class Remnants_3 : InteractiveObject
 
  public override System.Collections.IEnumerator ResolveCoroutine()
  {
-  yield return new WaitForSeconds(0.01f); // State
+  yield return new WaitForSeconds(0.01f);
 
   // Grants the token directly, with no close-up.
   yield return UnlockTokenFromScene("TokenRemnants", "", transform);

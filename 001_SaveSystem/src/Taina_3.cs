@@ -41,22 +41,22 @@ public class Taina_3 : InteractiveCharacter
      HideDialog();
      HideMindMode();
      
-     yield return new WaitForSeconds(0.45f); // State
+     yield return new WaitForSeconds(0.45f);
 			 
      ShowFocus("Message3");
 		 
-     yield return new WaitForSeconds(0.45f); // State
+     yield return new WaitForSeconds(0.45f);
 	
      ShowDialogFromTo("TokenMessage_v3", 1, 5);
      yield return WaitForStep();
 
      HideDialog();
 		 
-     yield return new WaitForSeconds(0.25f); // State
+     yield return new WaitForSeconds(0.25f);
 			 
      HideFocus();
 			 
-     yield return new WaitForSeconds(0.35f); // State
+     yield return new WaitForSeconds(0.35f);
 			 
      ShowDialogFrom("TokenMessage_v3", 6);
      yield return WaitForStep();
@@ -78,25 +78,25 @@ public class Taina_3 : InteractiveCharacter
      // play before line 2.
      parentSceneType.SetSammyOnSitToStand();
 
-     yield return new WaitForSeconds(1.4f); // State
+     yield return new WaitForSeconds(1.4f);
 
      ShowDialog(token, 2);
      yield return WaitForStep();
 		 
      HideDialog();
 
-     yield return new WaitForSeconds(0.5f); // State
+     yield return new WaitForSeconds(0.5f);
 
      ShowDialog(token, 3);
      yield return WaitForStep();
 		 
      HideDialog();
 		 
-     yield return new WaitForSeconds(0.45f); // State
+     yield return new WaitForSeconds(0.45f);
 			 
      ShowFocus("Message2");
 		 
-     yield return new WaitForSeconds(0.45f); // State
+     yield return new WaitForSeconds(0.45f);
 
      ShowDialogFrom("TokenMessage_v2", 0);
      yield return WaitForStep();
@@ -125,25 +125,25 @@ public class Taina_3 : InteractiveCharacter
      HideMindMode();
      parentSceneType.SetSammyOnSitToStand();
 
-     yield return new WaitForSeconds(1.4f); // State
+     yield return new WaitForSeconds(1.4f);
 
      ShowDialog(token, 2);
      yield return WaitForStep();
 		 
      HideDialog();
 
-     yield return new WaitForSeconds(0.5f); // State
+     yield return new WaitForSeconds(0.5f);
 
      ShowDialog(token, 3);
      yield return WaitForStep();
 		 
      HideDialog();
 
-     yield return new WaitForSeconds(0.45f); // State
+     yield return new WaitForSeconds(0.45f);
 
      ShowFocus("Message1");
 
-     yield return new WaitForSeconds(0.45f); // State
+     yield return new WaitForSeconds(0.45f);
 
      ShowDialogFrom("TokenMessage_v1", 0);
      yield return WaitForStep();
@@ -186,11 +186,11 @@ public class Taina_3 : InteractiveCharacter
      HideDialog();
      HideMindMode();
      
-     yield return new WaitForSeconds(0.35f); // State
+     yield return new WaitForSeconds(0.35f);
 			 
      ShowFocus("Newspaper");
 		 
-     yield return new WaitForSeconds(0.45f); // State
+     yield return new WaitForSeconds(0.45f);
 
      ShowDialogFromTo(token + "_Film", 1, 2);
      yield return WaitForStep();
@@ -243,7 +243,7 @@ public class Taina_3 : InteractiveCharacter
      HideDialog();
      HideMindMode();
 
-     yield return new WaitForSeconds(0.3f); // State
+     yield return new WaitForSeconds(0.3f);
 
      ShowFocus("CansInteractive");
 
@@ -258,7 +258,7 @@ public class Taina_3 : InteractiveCharacter
 
      yield return WaitForQuitFocus();
 
-     yield return new WaitForSeconds(0.3f); // State
+     yield return new WaitForSeconds(0.3f);
 
      ShowDialogFrom("TokenCans_OkMessage", 9);
      yield return WaitForStep();
@@ -291,11 +291,11 @@ public class Taina_3 : InteractiveCharacter
     HideMindMode();
     HideDialog();
 
-    yield return new WaitForSeconds(0.4f); // State
+    yield return new WaitForSeconds(0.4f);
 
     ShowFocus("Film");
 
-    yield return new WaitForSeconds(0.4f); // State
+    yield return new WaitForSeconds(0.4f);
 
     ShowDialogFromTo("TokenNegative", 1, 3);
     yield return WaitForStep();
@@ -303,14 +303,14 @@ public class Taina_3 : InteractiveCharacter
     HideFocus();
     HideDialog();
     
-    yield return new WaitForSeconds(0.4f); // State
+    yield return new WaitForSeconds(0.4f);
 
     ShowDialog("TokenNegative", 4);
     yield return WaitForStep();
 
     HideDialog();
 
-    yield return new WaitForSeconds(0.3f); // State
+    yield return new WaitForSeconds(0.3f);
 
     ShowFocus("NegativeInteractive");
 
@@ -325,7 +325,7 @@ public class Taina_3 : InteractiveCharacter
 
     yield return WaitForQuitFocus();
 
-    yield return new WaitForSeconds(0.3f); // State
+    yield return new WaitForSeconds(0.3f);
 
     ShowDialogFrom("TokenNegative", 8);
     yield return WaitForStep();
@@ -351,7 +351,7 @@ public class Taina_3 : InteractiveCharacter
   var hasQuit = false;
   var mousePos = Input.mousePosition;
 
-  yield return new WaitForSeconds(0.01f); // State
+  yield return new WaitForSeconds(0.01f);
 
   // Each focus action fires only once per reset flag. Other IDs go straight to EndActionFocus.
   if (idActionFocus == "Lid" && okLid == false)
@@ -363,7 +363,7 @@ public class Taina_3 : InteractiveCharacter
    
    HideDialog();
    
-   yield return new WaitForSeconds(0.3f); // State
+   yield return new WaitForSeconds(0.3f);
 
    QuitFocus();
    hasQuit = true;
@@ -377,7 +377,7 @@ public class Taina_3 : InteractiveCharacter
    
    HideDialog();
    
-   yield return new WaitForSeconds(0.3f); // State
+   yield return new WaitForSeconds(0.3f);
 
    QuitFocus();
    hasQuit = true;
