@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using MBMC;
 using UnityEngine;
 
 /// <summary>

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using DG.Tweening;
-using R2;
 using Sirenix.OdinInspector;
 using UnityEngine;
 using UnityEngine.Audio;

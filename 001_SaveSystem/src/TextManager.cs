@@ -4,7 +4,6 @@ using System;
 using System.Linq;
 
 using Object = UnityEngine.Object;
-using R2;
 
 public class TextManager : MonoBehaviour
 {

@@ -1,4 +1,4 @@
-// Stand-in for Mesh Baker (MB3_MeshBaker, namespace MBMC): the baker component is there to be found
+// Stand-in for Mesh Baker (MB3_MeshBaker): the baker component is there to be found
 // and holds the objects that it is given to combine; it bakes nothing.
 using System.Collections.Generic;
 using UnityEngine;
@@ -6,10 +6,4 @@ using UnityEngine;
 public class MB3_MeshBaker : MonoBehaviour
 {
 	public List<GameObject> objectsToCombine = new List<GameObject>();
-}
-
-namespace MBMC
-{
-	// Imported by the game, no member used.
-	static class Placeholder { }
 }
