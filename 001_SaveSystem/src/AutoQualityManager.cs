@@ -29,9 +29,9 @@ public class AutoQualityManager : MonoBehaviour
 		// 2340x1080.
 		if (_startWidth < _startHeight)
 		{
-			int c = _startHeight;
+			int oldHeight = _startHeight;
 			_startHeight = _startWidth;
-			_startWidth = c;
+			_startWidth = oldHeight;
 		}
 
 		fpsQueue = new Queue<int>(fpsQueueCount);
@@ -45,7 +45,7 @@ public class AutoQualityManager : MonoBehaviour
 		int fps = Mathf.FloorToInt(1.0f / Time.unscaledDeltaTime);
 		fpsQueue.Enqueue(fps);
 
-		float qa = GetQueueAverage();
+		float averageFps = GetQueueAverage();
 
 		// No change is judged until 30 samples exist; after that the window slides by one frame
 		// each frame.
@@ -55,11 +55,11 @@ public class AutoQualityManager : MonoBehaviour
 
 			// Average at or below 32 lowers, at or above 38 raises; between the two nothing
 			// changes.
-			if (qa <= decreaseBelow)
+			if (averageFps <= decreaseBelow)
 			{
 				UpdateQuality(-1);
 			}
-			else if (qa >= increaseOver)
+			else if (averageFps >= increaseOver)
 			{
 				UpdateQuality(1);
 			}
@@ -114,55 +114,55 @@ public class AutoQualityManager : MonoBehaviour
 		fpsQueue.Clear();
 		
 		float scaleFactor = 1f;
-		int qualityLevel = 5;
+		int unityQualityLevel = 5;
 
 		switch (autoQualityLevel)
 		{
 			case 0:
-			qualityLevel = 0;
+			unityQualityLevel = 0;
 			scaleFactor = 0.6f;
 			break;
 			case 1:
-			qualityLevel = 0;
+			unityQualityLevel = 0;
 			scaleFactor = 0.65f;
 			break;
 			case 2:
-			qualityLevel = 0;
+			unityQualityLevel = 0;
 			scaleFactor = 0.7f;
 			break;
 			case 3:
-			qualityLevel = 1;
+			unityQualityLevel = 1;
 			scaleFactor = 0.7f;
 			break;
 			case 4:
-			qualityLevel = 1;
+			unityQualityLevel = 1;
 			scaleFactor = 0.8f;
 			break;
 			case 5:
-			qualityLevel = 2;
+			unityQualityLevel = 2;
 			scaleFactor = 0.8f;
 			break;
 			case 6:
-			qualityLevel = 2;
+			unityQualityLevel = 2;
 			scaleFactor = 0.9f;
 			break;
 			case 7:
-			qualityLevel = 2;
+			unityQualityLevel = 2;
 			break;
 			case 8:
-			qualityLevel = 3;
+			unityQualityLevel = 3;
 			break;
 			case 9:
-			qualityLevel = 4;
+			unityQualityLevel = 4;
 			break;
 			case 10:
-			qualityLevel = 5;
+			unityQualityLevel = 5;
 			break;
 		}
 
 		// Level 7 and above keep scale 1; level 0 on a 2340x1080 base gives 1404x648.
 		Screen.SetResolution(Mathf.FloorToInt(_startWidth * scaleFactor), Mathf.FloorToInt(_startHeight * scaleFactor), FullScreenMode.FullScreenWindow);
-		QualitySettings.SetQualityLevel(qualityLevel);
+		QualitySettings.SetQualityLevel(unityQualityLevel);
 	}
 
 	private float GetQueueAverage()

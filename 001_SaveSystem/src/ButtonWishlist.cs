@@ -58,9 +58,9 @@ public class ButtonWishlist : ScaleButton
         var width = texts[0].GetRenderedValues().x;
 
         sprites[0].size = new Vector3(width + 2.9f, sprites[0].size.y);
-        var newCenter = -sprites[0].size.x / 2 + 1.9f;
+        var textX = -sprites[0].size.x / 2 + 1.9f;
         
-        texts[0].transform.localPosition = new Vector3(newCenter, texts[0].transform.localPosition.y,
+        texts[0].transform.localPosition = new Vector3(textX, texts[0].transform.localPosition.y,
             texts[0].transform.localPosition.z);
 
         // The collider is 90 % of the sprite, so clicks near the rounded edges miss.

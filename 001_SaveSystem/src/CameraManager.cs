@@ -106,23 +106,23 @@ public class CameraManager: MonoBehaviour
                 curvedEvalY *= -1;
             }
 
-            Vector3 cameraPositionOffset = new Vector3();
+            Vector3 targetPosition = new Vector3();
 
             if (!frozenMouseMove)
             {
-                cameraPositionOffset = new Vector3(planPos.x + (curvedEvalX * tiltAmount) * orthoMult, planPos.y + (curvedEvalY * tiltAmount) * orthoMult, planPos.z);
+                targetPosition = new Vector3(planPos.x + (curvedEvalX * tiltAmount) * orthoMult, planPos.y + (curvedEvalY * tiltAmount) * orthoMult, planPos.z);
                 // Both branches ease the dolly toward the scene's dolly position; only the target
                 // offset differs.
                 virtualCamBody.m_PathPosition = DTween.Step(virtualCamBody.m_PathPosition, R.get.level.currentScene.cameraDollyPos, ref tweenCameraPathPosition, 25);
             }
             else
             {
-                cameraPositionOffset = R.get.level.currentScene.currentPlan.transform.position;
+                targetPosition = R.get.level.currentScene.currentPlan.transform.position;
                 virtualCamBody.m_PathPosition = DTween.Step(virtualCamBody.m_PathPosition, R.get.level.currentScene.cameraDollyPos, ref tweenCameraPathPosition, 25);
             }
 
             // Springs the target toward the offset each frame instead of snapping.
-            cameraTarget.position = DTween.Step(cameraTarget.position, cameraPositionOffset, ref tweenCameraTargetPosition, 15);
+            cameraTarget.position = DTween.Step(cameraTarget.position, targetPosition, ref tweenCameraTargetPosition, 15);
 
         }
     }

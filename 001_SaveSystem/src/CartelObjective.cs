@@ -91,15 +91,15 @@ public class CartelObjective: MonoBehaviour
         desc.ForceMeshUpdate();
         
         // Space for text is the initial back width minus 1.95 units of padding.
-        var maxX = maxSizeX - 1.95f;
+        var maxTextWidth = maxSizeX - 1.95f;
 
-        var x = desc.GetRenderedValues(false).x;
+        var textWidth = desc.GetRenderedValues(false).x;
 
         // Text that does not fit switches to the second sprite at height 1.4 and wraps at about
         // 1.4 units per line, e.g. 7 units of text gives a width of 6.95, capped at maxSizeX.
-        if (x > maxX) {
+        if (textWidth > maxTextWidth) {
             backCartel.sprite = backCartel2;
-            backCartel.size = new Vector2((x / 1.4f) + 1.95f, 1.4f);
+            backCartel.size = new Vector2((textWidth / 1.4f) + 1.95f, 1.4f);
             if (backCartel.size.x > maxSizeX) {
                 backCartel.size = new Vector2(maxSizeX, backCartel.size.y); 
             }
@@ -115,7 +115,7 @@ public class CartelObjective: MonoBehaviour
         } else{
             // Short text gets the first sprite at its initial height, 2.15 units wider than the text.
             backCartel.sprite = backCartel1;
-            backCartel.size = new Vector2(x + 2.15f, baseSizeY);
+            backCartel.size = new Vector2(textWidth + 2.15f, baseSizeY);
             desc.enableAutoSizing = false;
             desc.transform.localPosition = new Vector3(backCartel.transform.localPosition.x+1.04f, backCartel.size.y*0.24f, desc.transform.localPosition.z);
         }

@@ -199,13 +199,12 @@ public class ChapterButton : UIButton
 
         background.size = new Vector2(textWidth + 1, textHeight + 0.2f);
         // Magic numbers here again but it's necessary to center the text
-        Vector3 backgroundSize = background.size * 1.16f;
+        Vector3 colliderSize = background.size * 1.16f;
         // The collider is offset to 45% of its width, which suggests the text's pivot is near its
         // left edge rather than centered.
-        Vector3 colliderCenter = new Vector3(backgroundSize.x * 0.45f, col.center.y, col.center.z);
-        col.center = colliderCenter;
+        col.center = new Vector3(colliderSize.x * 0.45f, col.center.y, col.center.z);
 
-        col.size = backgroundSize;
+        col.size = colliderSize;
     }
 
 

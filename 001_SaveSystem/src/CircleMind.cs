@@ -121,7 +121,7 @@ public class CircleMind : MonoBehaviour
 
         }
 
-        // Example with 3 rings and baseRadius 10: radius 15, temp 15 / 3 * 0.975 = 4.875, so ring
+        // Example with 3 rings and baseRadius 10: radius 15, ringSpacing 15 / 3 * 0.975 = 4.875, so ring
         // IDs 0, 1, 2 get 15, 10.125 and 5.25.
         float temp = (float)radius / (float)circleCount;
         temp *= 0.975f;
@@ -385,34 +385,34 @@ public class CircleMind : MonoBehaviour
 
             if (rotation.z > 0)
             {
-                Vector3 temp = new Vector3(Input.mousePosition.x, 0, 0);
+                Vector3 mouseXPoint = new Vector3(Input.mousePosition.x, 0, 0);
 
                 if (dragDirection == 1)
                 {
-                    mouseReferenceForSens = temp;
+                    mouseReferenceForSens = mouseXPoint;
                 }
                     
                 dragDirection = 0;
 
                 // The idle spin direction flips only after a drag of more than 70 pixels
                 // horizontally in one direction since the last reversal.
-                if (Vector3.Distance(mouseReferenceForSens, temp) > 70)
+                if (Vector3.Distance(mouseReferenceForSens, mouseXPoint) > 70)
                 {
                     sensRotation = 1;
                 }
             }
             else if (rotation.z < 0)
             {
-                Vector3 temp = new Vector3(Input.mousePosition.x, 0, 0);
+                Vector3 mouseXPoint = new Vector3(Input.mousePosition.x, 0, 0);
 
                 if (dragDirection == 0)
                 {
-                    mouseReferenceForSens = temp;
+                    mouseReferenceForSens = mouseXPoint;
                 }
                     
                 dragDirection = 1;
 
-                if (Vector3.Distance(mouseReferenceForSens, temp) > 70)
+                if (Vector3.Distance(mouseReferenceForSens, mouseXPoint) > 70)
                 {
                     sensRotation = -1;
                 }

@@ -118,73 +118,73 @@ public class DataDownloader : MonoBehaviour
 			{
 				dicoDialogs[nameData][key] = new List<List<string>>();
 			}
-			List<string> list = new List<string>();
-			list.AddRange(line);
-			dicoDialogs[nameData][key].Add(list);
+			List<string> row = new List<string>();
+			row.AddRange(line);
+			dicoDialogs[nameData][key].Add(row);
 			return;
 		}
 		if (line[1] == "Token")
 		{
 			// Prefixes the dataset's part before '_', e.g. dataset "Level1_Taina" with ID "Key_3"
 			// gives "Level1_Key".
-			string key2 = nameData.Split('_')[0] + "_" + line[2].Split('+')[0].Split('_')[0];
-			if (!dicoText.ContainsKey(key2))
+			string tokenKey = nameData.Split('_')[0] + "_" + line[2].Split('+')[0].Split('_')[0];
+			if (!dicoText.ContainsKey(tokenKey))
 			{
-				dicoText[key2] = new List<string>();
+				dicoText[tokenKey] = new List<string>();
 			}
-			List<string> list2 = new List<string>();
-			list2.AddRange(line);
+			List<string> row = new List<string>();
+			row.AddRange(line);
 			// For tokens, names, focus, texts, objectives and tales, a later row with the same key
 			// replaces the earlier one.
-			dicoText[key2] = list2;
+			dicoText[tokenKey] = row;
 			return;
 		}
 		if (line[1] == "Character")
 		{
-			string text = line[2].Trim();
-			if (!dicoNames[nameData].ContainsKey(text))
+			string characterKey = line[2].Trim();
+			if (!dicoNames[nameData].ContainsKey(characterKey))
 			{
-				dicoNames[nameData][text] = new List<string>();
+				dicoNames[nameData][characterKey] = new List<string>();
 			}
-			List<string> list3 = new List<string>();
-			list3.AddRange(line);
-			dicoNames[nameData][text] = list3;
+			List<string> row = new List<string>();
+			row.AddRange(line);
+			dicoNames[nameData][characterKey] = row;
 			return;
 		}
 		if (line[1] == "Focus")
 		{
-			string text2 = line[2].Trim();
-			if (!dicoFocus[nameData].ContainsKey(text2))
+			string focusKey = line[2].Trim();
+			if (!dicoFocus[nameData].ContainsKey(focusKey))
 			{
-				dicoFocus[nameData][text2] = new List<string>();
+				dicoFocus[nameData][focusKey] = new List<string>();
 			}
-			List<string> list4 = new List<string>();
-			list4.AddRange(line);
-			dicoFocus[nameData][text2] = list4;
+			List<string> row = new List<string>();
+			row.AddRange(line);
+			dicoFocus[nameData][focusKey] = row;
 			return;
 		}
 		if (line[1] == "Text")
 		{
-			string text3 = line[2].Trim();
-			if (!dicoText.ContainsKey(text3))
+			string textKey = line[2].Trim();
+			if (!dicoText.ContainsKey(textKey))
 			{
-				dicoText[text3] = new List<string>();
+				dicoText[textKey] = new List<string>();
 			}
-			List<string> list5 = new List<string>();
-			list5.AddRange(line);
-			dicoText[text3] = list5;
+			List<string> row = new List<string>();
+			row.AddRange(line);
+			dicoText[textKey] = row;
 			return;
 		}
 		if (line[1] == "Obj")
 		{
-			string text4 = line[2].Trim();
-			if (!dicoObj.ContainsKey(text4))
+			string objKey = line[2].Trim();
+			if (!dicoObj.ContainsKey(objKey))
 			{
-				dicoObj[text4] = new List<string>();
+				dicoObj[objKey] = new List<string>();
 			}
-			List<string> list6 = new List<string>();
-			list6.AddRange(line);
-			dicoObj[text4] = list6;
+			List<string> row = new List<string>();
+			row.AddRange(line);
+			dicoObj[objKey] = row;
 		}
 		else
 		{
@@ -193,14 +193,14 @@ public class DataDownloader : MonoBehaviour
 			{
 				return;
 			}
-			string text5 = line[2].Trim();
-			if (!dicoText.ContainsKey(text5))
+			string taleKey = line[2].Trim();
+			if (!dicoText.ContainsKey(taleKey))
 			{
-				dicoText[text5] = new List<string>();
+				dicoText[taleKey] = new List<string>();
 			}
-			List<string> list7 = new List<string>();
-			list7.AddRange(line);
-			dicoText[text5] = list7;
+			List<string> row = new List<string>();
+			row.AddRange(line);
+			dicoText[taleKey] = row;
 		}
 	}
 
@@ -216,37 +216,37 @@ public class DataDownloader : MonoBehaviour
 		}
 		GameTextData gameTextData = new GameTextData();
 		gameTextData.texts = new List<TextData>();
-		foreach (KeyValuePair<string, List<string>> item in dicoText)
+		foreach (KeyValuePair<string, List<string>> textEntry in dicoText)
 		{
-			TextData item2 = default(TextData);
-			item2.ID = item.Key;
-			List<string> value = item.Value;
+			TextData textData = default(TextData);
+			textData.ID = textEntry.Key;
+			List<string> row = textEntry.Value;
 			// Language columns alternate after the drop: FR 4, EN 6, DE 8, ES 10, PO 12; every row
 			// needs at least 13 cells.
-			item2.textFR = value[4].Trim();
-			item2.textEN = value[6].Trim();
-			item2.textDE = value[8].Trim();
-			item2.textES = value[10].Trim();
-			item2.textPO = value[12].Trim();
-			gameTextData.texts.Add(item2);
+			textData.textFR = row[4].Trim();
+			textData.textEN = row[6].Trim();
+			textData.textDE = row[8].Trim();
+			textData.textES = row[10].Trim();
+			textData.textPO = row[12].Trim();
+			gameTextData.texts.Add(textData);
 		}
 		ObjectivesData objectivesData = new ObjectivesData();
 		objectivesData.objs = new List<ObjectiveData>();
-		foreach (KeyValuePair<string, List<string>> item3 in dicoObj)
+		foreach (KeyValuePair<string, List<string>> objEntry in dicoObj)
 		{
-			ObjectiveData item4 = default(ObjectiveData);
-			item4.ID = item3.Key;
+			ObjectiveData objective = default(ObjectiveData);
+			objective.ID = objEntry.Key;
 			// Objective keys must start with five characters and a number before '_', e.g.
 			// "Level3_obj" gives level 3; otherwise int.Parse throws.
-			item4.level = int.Parse(item4.ID.Split('_')[0].Substring(5));
-			List<string> value = item3.Value;
-			item4.scene = value[3].Trim();
-			item4.textFR = value[4].Trim();
-			item4.textEN = value[6].Trim();
-			item4.textDE = value[8].Trim();
-			item4.textES = value[10].Trim();
-			item4.textPO = value[12].Trim();
-			objectivesData.objs.Add(item4);
+			objective.level = int.Parse(objective.ID.Split('_')[0].Substring(5));
+			List<string> row = objEntry.Value;
+			objective.scene = row[3].Trim();
+			objective.textFR = row[4].Trim();
+			objective.textEN = row[6].Trim();
+			objective.textDE = row[8].Trim();
+			objective.textES = row[10].Trim();
+			objective.textPO = row[12].Trim();
+			objectivesData.objs.Add(objective);
 		}
 		AssetDatabase.CreateAsset(gameTextData, "Assets/Resources/GameText.asset");
 		AssetDatabase.CreateAsset(objectivesData, "Assets/Resources/Objectives.asset");
@@ -259,88 +259,88 @@ public class DataDownloader : MonoBehaviour
 		sceneData.names = new List<TextData>();
 		foreach (KeyValuePair<string, List<List<string>>> dicoAction in dicoActions)
 		{
-			ActionData item = default(ActionData);
-			item.lines = new List<LineData>();
-			List<List<string>> value = dicoAction.Value;
-			for (int i = 0; i < value.Count; i++)
+			ActionData actionData = default(ActionData);
+			actionData.lines = new List<LineData>();
+			List<List<string>> rows = dicoAction.Value;
+			for (int i = 0; i < rows.Count; i++)
 			{
 				// Trims the row type in place, changing the stored row.
-				value[i][1] = value[i][1].Trim();
-				if (!(value[i][1] == "Dialog") && !(value[i][1] == "Choice") && !(value[i][1] == "VO"))
+				rows[i][1] = rows[i][1].Trim();
+				if (!(rows[i][1] == "Dialog") && !(rows[i][1] == "Choice") && !(rows[i][1] == "VO"))
 				{
 					continue;
 				}
-				LineData item2 = default(LineData);
+				LineData lineData = default(LineData);
 				// Line ID is the dataset name plus the row ID, e.g. "Level1_Taina_12".
-				item2.ID = sceneName + "_" + value[i][2].Trim();
-				item2.perso = value[i][3].Trim();
-				item2.textFR = value[i][4].Trim();
-				item2.textEN = value[i][6].Trim();
-				item2.textDE = value[i][8].Trim();
-				item2.textES = value[i][10].Trim();
-				item2.textPO = value[i][12].Trim();
-				if (value[i][1] == "VO")
+				lineData.ID = sceneName + "_" + rows[i][2].Trim();
+				lineData.perso = rows[i][3].Trim();
+				lineData.textFR = rows[i][4].Trim();
+				lineData.textEN = rows[i][6].Trim();
+				lineData.textDE = rows[i][8].Trim();
+				lineData.textES = rows[i][10].Trim();
+				lineData.textPO = rows[i][12].Trim();
+				if (rows[i][1] == "VO")
 				{
-					item2.isVO = true;
+					lineData.isVO = true;
 				}
-				string text = value[i][5].Trim();
+				string tokenCell = rows[i][5].Trim();
 				// Column 5 holds a token action such as "ADD_key"; without '_' the line has no
 				// token.
-				if (text != null && text != "" && text.Contains("_"))
+				if (tokenCell != null && tokenCell != "" && tokenCell.Contains("_"))
 				{
-					if (text.Split('_')[0] == "ADD")
+					if (tokenCell.Split('_')[0] == "ADD")
 					{
-						item2.tokenAction = TokenActionType.Add;
+						lineData.tokenAction = TokenActionType.Add;
 					}
-					else if (text.Split('_')[0] == "ADDCROSS")
+					else if (tokenCell.Split('_')[0] == "ADDCROSS")
 					{
-						item2.tokenAction = TokenActionType.AddCross;
+						lineData.tokenAction = TokenActionType.AddCross;
 					}
-					else if (text.Split('_')[0] == "ADDSHARD")
+					else if (tokenCell.Split('_')[0] == "ADDSHARD")
 					{
-						item2.tokenAction = TokenActionType.AddShard;
+						lineData.tokenAction = TokenActionType.AddShard;
 						// ADDSHARD takes a 1-based shard number, stored 0-based:
 						// "ADDSHARD_key_2_5" gives shard 1 of 5.
-						item2.tokenShardID = int.Parse(text.Split('_')[2]) - 1;
-						item2.tokenShardTotal = int.Parse(text.Split('_')[3]);
+						lineData.tokenShardID = int.Parse(tokenCell.Split('_')[2]) - 1;
+						lineData.tokenShardTotal = int.Parse(tokenCell.Split('_')[3]);
 					}
-					else if (text.Split('_')[0] == "REMOVE")
+					else if (tokenCell.Split('_')[0] == "REMOVE")
 					{
-						item2.tokenAction = TokenActionType.Remove;
+						lineData.tokenAction = TokenActionType.Remove;
 					}
 					// The token name is always the second '_' part, even when the prefix matches
 					// no known action.
-					item2.token = text.Split('_')[1];
+					lineData.token = tokenCell.Split('_')[1];
 				}
-				item.lines.Add(item2);
+				actionData.lines.Add(lineData);
 			}
-			sceneData.actions.Add(item);
+			sceneData.actions.Add(actionData);
 		}
 		// Names and focus texts exist only for datasets read through ReadRawData; any other
 		// sceneName throws here.
-		foreach (KeyValuePair<string, List<string>> item3 in dicoNames[sceneName])
+		foreach (KeyValuePair<string, List<string>> nameEntry in dicoNames[sceneName])
 		{
-			TextData item4 = default(TextData);
-			item4.ID = sceneName + "_" + item3.Key;
-			List<string> value2 = item3.Value;
-			item4.textFR = value2[4].Trim();
-			item4.textEN = value2[6].Trim();
-			item4.textDE = value2[8].Trim();
-			item4.textES = value2[10].Trim();
-			item4.textPO = value2[12].Trim();
-			sceneData.names.Add(item4);
+			TextData nameText = default(TextData);
+			nameText.ID = sceneName + "_" + nameEntry.Key;
+			List<string> row = nameEntry.Value;
+			nameText.textFR = row[4].Trim();
+			nameText.textEN = row[6].Trim();
+			nameText.textDE = row[8].Trim();
+			nameText.textES = row[10].Trim();
+			nameText.textPO = row[12].Trim();
+			sceneData.names.Add(nameText);
 		}
-		foreach (KeyValuePair<string, List<string>> item5 in dicoFocus[sceneName])
+		foreach (KeyValuePair<string, List<string>> focusEntry in dicoFocus[sceneName])
 		{
-			TextData item6 = default(TextData);
-			item6.ID = sceneName + "_" + item5.Key;
-			List<string> value3 = item5.Value;
-			item6.textFR = value3[4].Trim();
-			item6.textEN = value3[6].Trim();
-			item6.textDE = value3[8].Trim();
-			item6.textES = value3[10].Trim();
-			item6.textPO = value3[12].Trim();
-			sceneData.texts.Add(item6);
+			TextData focusText = default(TextData);
+			focusText.ID = sceneName + "_" + focusEntry.Key;
+			List<string> row = focusEntry.Value;
+			focusText.textFR = row[4].Trim();
+			focusText.textEN = row[6].Trim();
+			focusText.textDE = row[8].Trim();
+			focusText.textES = row[10].Trim();
+			focusText.textPO = row[12].Trim();
+			sceneData.texts.Add(focusText);
 		}
 		// Kept apart from GameText and Objectives, whose datasets also pass here.
 		AssetDatabase.CreateAsset(sceneData, "Assets/Resources/SceneData/" + sceneName + ".asset");

@@ -32,17 +32,17 @@ public class Fire_4 : InteractiveObject
 
         // The scale is taken from the current size, so a click before the flames shrink back grows
         // them further, but they still return to the base scale.
-        Vector3 v3 = fire1.localScale * 1.14f;
-        v3.y *= 1.2f;
-        fire1.DOScale(v3, 0.35f).SetEase(Ease.InCubic);
+        Vector3 grownScale1 = fire1.localScale * 1.14f;
+        grownScale1.y *= 1.2f;
+        fire1.DOScale(grownScale1, 0.35f).SetEase(Ease.InCubic);
 
         PlaySound("Fire");
 
         yield return new WaitForSeconds(0.1f);
 
-        Vector3 v9 = fire2.localScale * 1.14f;
-        v9.y *= 1.2f;
-        fire2.DOScale(v9, 0.35f).SetEase(Ease.InCubic);
+        Vector3 grownScale2 = fire2.localScale * 1.14f;
+        grownScale2.y *= 1.2f;
+        fire2.DOScale(grownScale2, 0.35f).SetEase(Ease.InCubic);
 
         yield return new WaitForSeconds(0.1f);
 

@@ -16,7 +16,7 @@ public class FocusCarnetPage_1 : MonoBehaviour
     [HideInInspector]
     public int baseSortingOrder;
 
-    Focus carnet;
+    Focus parentFocus;
 
     [HideInInspector]
     public bool current = false;
@@ -27,7 +27,7 @@ public class FocusCarnetPage_1 : MonoBehaviour
         group = transform.GetComponent<SortingGroup>();
         // The collider starts disabled, so the page ignores clicks until it is enabled.
         col.enabled = false;
-        carnet = transform.parent.parent.GetComponent<Focus>();
+        parentFocus = transform.parent.parent.GetComponent<Focus>();
         baseSortingOrder = group.sortingOrder;
     }
 
@@ -39,7 +39,7 @@ public class FocusCarnetPage_1 : MonoBehaviour
             R.get.interactionManager.HasClickedOnSomething();
         }
 
-        carnet.ClickPage(this);
+        parentFocus.ClickPage(this);
     }
 
     protected virtual void OnMouseOver()

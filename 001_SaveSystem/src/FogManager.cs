@@ -73,12 +73,12 @@ public class FogManager : MonoBehaviour
     public void SetAllMatsTransparent(bool transparent)
     {
         // Shader integer flag: 1 for transparent, 0 for opaque.
-        var realBool = 0;
-        if (transparent) { realBool = 1; }
+        int transparentFlag = 0;
+        if (transparent) { transparentFlag = 1; }
 
         foreach (var mat in listMaterials)
         {
-            mat.SetInt("_Transparent", realBool);
+            mat.SetInt("_Transparent", transparentFlag);
         }
     }
 

@@ -303,11 +303,11 @@ public class HUDButton : MonoBehaviour {
 
         // Tilts 4 degrees past the rest angle. For RotateRight the sign of the whole angle is
         // flipped, not just the offset: a rest angle of 10 gives 14, or -14 for RotateRight.
-        float clockwise = baseBackRotZ + 4;
+        float hoverAngleZ = baseBackRotZ + 4;
         if(ID == "RotateRight") {
-            clockwise *= -1;
+            hoverAngleZ *= -1;
         }
-        background.transform.DOLocalRotate(new Vector3(0, 0, clockwise), 0.25f, RotateMode.Fast).SetEase(Ease.OutCubic).SetId($"{transform.name}Hover");
+        background.transform.DOLocalRotate(new Vector3(0, 0, hoverAngleZ), 0.25f, RotateMode.Fast).SetEase(Ease.OutCubic).SetId($"{transform.name}Hover");
 
         notif.transform.DOScale(1.03f, 0.15f).SetEase(Ease.OutCubic).SetId($"{transform.name}Hover");
 

@@ -400,13 +400,13 @@ public class Level6 : Level
         okTainaCrying = true;
     }
 
-    public void SetOkTainaCryingFromSave(int levelStateTemp)
+    public void SetOkTainaCryingFromSave(int savedLevelState)
     {
         okTainaCrying = true;
 
         // The crying pose is restored only for saves from before the DESTROYED state; later states
         // keep the destroyed layout.
-        if (levelStateTemp < DESTROYED)
+        if (savedLevelState < DESTROYED)
         {
             sceneTaina.dicoCharacters["Taina"].SetCurrentAnim("Sitting_Crying");
         }

@@ -577,16 +577,16 @@ public class MainMenu : MonoBehaviour
         titleChapterSelection.enabled = true;
         titleChapterSelection.alpha = 0;
         titleChapterSelection.DOFade(1, 0.25f).SetEase(Ease.OutSine);
-        // The highest played level decides which chapters are unlocked. Chapter k unlocks when num
-        // is at least k. Path k-1, the link into chapter k, shows only then. For example, num 3
+        // The highest played level decides which chapters are unlocked. Chapter k unlocks when highestPlayedLevel
+        // is at least k. Path k-1, the link into chapter k, shows only then. For example, highestPlayedLevel 3
         // unlocks chapters 1 to 3 and shows paths 1 and 2.
-        int num = R.get.save.GetHighestPlayedLevel();
+        int highestPlayedLevel = R.get.save.GetHighestPlayedLevel();
         yield return new WaitForSeconds(0.15f);
         // Chapter 1 is always unlocked, even when no level has been played.
         chapter1.unlocked = true;
         chapter1.Show();
         yield return new WaitForSeconds(0.1f);
-        if (num >= 2)
+        if (highestPlayedLevel >= 2)
         {
             chapter2.unlocked = true;
             path1.enabled = true;
@@ -596,7 +596,7 @@ public class MainMenu : MonoBehaviour
         // Show, so each button shows in its final state.
         chapter2.Show();
         yield return new WaitForSeconds(0.1f);
-        if (num >= 3)
+        if (highestPlayedLevel >= 3)
         {
             chapter3.unlocked = true;
             path2.enabled = true;
@@ -604,7 +604,7 @@ public class MainMenu : MonoBehaviour
         }
         chapter3.Show();
         yield return new WaitForSeconds(0.1f);
-        if (num >= 4)
+        if (highestPlayedLevel >= 4)
         {
             chapter4.unlocked = true;
             path3.enabled = true;
@@ -612,7 +612,7 @@ public class MainMenu : MonoBehaviour
         }
         chapter4.Show();
         yield return new WaitForSeconds(0.1f);
-        if (num >= 5)
+        if (highestPlayedLevel >= 5)
         {
             chapter5.unlocked = true;
             path4.enabled = true;
@@ -620,7 +620,7 @@ public class MainMenu : MonoBehaviour
         }
         chapter5.Show();
         yield return new WaitForSeconds(0.1f);
-        if (num >= 6)
+        if (highestPlayedLevel >= 6)
         {
             chapter6.unlocked = true;
             path5.enabled = true;

@@ -110,13 +110,13 @@ public class MindMode : MonoBehaviour {
         Renderer[] rendList = currentPerso.GetComponentsInChildren<Renderer>();
         // Every renderer of the copy gets the same texture, read as "_TextureA" from the first
         // renderer of the original.
-        Material unlitMatTexture = character.transform.GetComponentInChildren<Renderer>().sharedMaterial;
+        Material originalMaterial = character.transform.GetComponentInChildren<Renderer>().sharedMaterial;
 
         for (int i = 0; i < rendList.Length; i++) {
             // Assigning .material gives each renderer its own instance, so setting the texture
             // never touches unlitMat itself.
             rendList[i].material = unlitMat;
-            rendList[i].material.mainTexture = unlitMatTexture.GetTexture("_TextureA");
+            rendList[i].material.mainTexture = originalMaterial.GetTexture("_TextureA");
         }
 
         currentBaseCharacter.Hide();

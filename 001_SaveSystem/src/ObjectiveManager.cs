@@ -72,15 +72,15 @@ public class ObjectiveManager : MonoBehaviour
 		}
 	}
 
-	public void CompleteObjective(string obj)
+	public void CompleteObjective(string shortName)
 	{
-		CompleteObjectiveFromSave(obj);
+		CompleteObjectiveFromSave(shortName);
 	}
 
-	public void CompleteObjectiveFromSave(string obj)
+	public void CompleteObjectiveFromSave(string shortName)
 	{
 		// Callers pass the short name; the key is built as "Level{ID}_{name}", e.g. "Level2_door".
-		string id = "Level" + R.get.level.ID.ToString() + "_" + obj;
+		string id = "Level" + R.get.level.ID.ToString() + "_" + shortName;
 
 		if (dicoObjs.ContainsKey(id))
 		{
@@ -95,9 +95,9 @@ public class ObjectiveManager : MonoBehaviour
 		CheckObjectives();
 	}
 
-	public void ResetObjective(string obj)
+	public void ResetObjective(string shortName)
 	{
-		string id = "Level" + R.get.level.ID.ToString() + "_" + obj;
+		string id = "Level" + R.get.level.ID.ToString() + "_" + shortName;
 
 		if (dicoObjs.ContainsKey(id))
 		{

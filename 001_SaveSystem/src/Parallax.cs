@@ -52,16 +52,16 @@ public class Parallax : MonoBehaviour
             float offsetBG = 0.9f;
             float offsetElevation = 0.425f;
             // Cubic ease-out: a pointer halfway out gives 1-0.5^3 = 0.875 of the full offset.
-            float xSqr = 1.0f - Mathf.Pow(1.0f - dist.x, 3);
-            float ySqr = 1.0f - Mathf.Pow(1.0f - dist.y, 3);
+            float xEase = 1.0f - Mathf.Pow(1.0f - dist.x, 3);
+            float yEase = 1.0f - Mathf.Pow(1.0f - dist.y, 3);
 
             if (dir.x < 0f)
             {
-                xSqr *= -1;
+                xEase *= -1;
             }
             if (dir.y < 0f)
             {
-                ySqr *= -1;
+                yEase *= -1;
             }
 
             // Each later layer moves less; with 4 sprites the step is 0.9/5.5 ≈ 0.164, so layer 0
@@ -73,7 +73,7 @@ public class Parallax : MonoBehaviour
             {
                 float xOffset = offsetBG - (decalX * i);
                 float yOffset = offsetElevation - (decalY * i);
-                Vector3 newPos = new Vector3(listBasePos[i].x + (xSqr * xOffset), listBasePos[i].y + (ySqr * yOffset), listBasePos[i].z);
+                Vector3 newPos = new Vector3(listBasePos[i].x + (xEase * xOffset), listBasePos[i].y + (yEase * yOffset), listBasePos[i].z);
                 // Moves 5×deltaTime of the remaining distance each frame, clamped so a long frame
                 // cannot overshoot.
                 listSprites[i].transform.localPosition = Vector3.Lerp(listSprites[i].transform.localPosition, newPos, Mathf.Clamp01(Time.deltaTime * 5f));

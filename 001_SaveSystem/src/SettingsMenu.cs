@@ -30,7 +30,7 @@ public class SettingsMenu : MonoBehaviour, IShowableSlow, IHideable, IHideableIn
     private UIButton rateGameIOSButton;
     private UIButton googlePlayButton;
     private UIButton rateGameAndroidButton;
-    private UIConfirmationPrompt confimation;
+    private UIConfirmationPrompt confirmation;
     private DebugSettings simulatingSettings;
     private bool applyLanguageOnClose;
 
@@ -49,8 +49,8 @@ public class SettingsMenu : MonoBehaviour, IShowableSlow, IHideable, IHideableIn
         quitButton.Init();
         title = base.transform.Find("SettingsTitle").GetComponent<TextMeshPro>();
         this.title.text = R.get.textManager.GetText("MainMenu_ButtonSettings");
-        confimation = base.transform.Find("Confirmation").GetComponent<UIConfirmationPrompt>();
-        confimation.Init();
+        confirmation = base.transform.Find("Confirmation").GetComponent<UIConfirmationPrompt>();
+        confirmation.Init();
         langComboBox = base.transform.Find("VerticalListSettings/Language").GetComponent<UIComboBox>();
         langComboBox.Init(R.get.textManager.GetAvailableLanguagesStringArray(), R.get.textManager.GetIdFromLanguage(R.get.textManager.lang));
         // Each Init call adds another listener, so calling Init twice would apply each change
@@ -59,13 +59,13 @@ public class SettingsMenu : MonoBehaviour, IShowableSlow, IHideable, IHideableIn
             OnLanguageValueChange(value);
         });
         helpComboBox = base.transform.Find("VerticalListSettings/Help").GetComponent<UIComboBox>();
-        string[] array = new string[] {
+        string[] helpOptionTextIds = new string[] {
             "SettingsMenu_ConfirmationNo",
             "SettingsMenu_ConfirmationYes"
         };
         // The help index follows the array order: 0 means no and 1 means yes, which is the
         // default.
-        helpComboBox.Init(array, R.get.settings.settingsValues.help, true);
+        helpComboBox.Init(helpOptionTextIds, R.get.settings.settingsValues.help, true);
         helpComboBox.OnValueChange.AddListener(delegate (int value) {
             R.get.settings.SetAndApplyHelp(value);
         });
@@ -82,7 +82,7 @@ public class SettingsMenu : MonoBehaviour, IShowableSlow, IHideable, IHideableIn
         resetSaveButton = base.transform.Find("VerticalListSettings/ResetSave").GetComponent<UIButton>();
         resetSaveButton.Init();
         resetSaveButton.callback.AddListener(delegate () {
-            confimation.Show(R.get.textManager.GetText("SettingsMenu_ResetSaveConfirmation"), delegate () {
+            confirmation.Show(R.get.textManager.GetText("SettingsMenu_ResetSaveConfirmation"), delegate () {
                 // Holding Left Shift while confirming passes true to ResetProgress. The main menu
                 // is then reloaded.
                 R.get.save.ResetProgress(UnityEngine.Input.GetKey(KeyCode.LeftShift));
@@ -190,11 +190,11 @@ public class SettingsMenu : MonoBehaviour, IShowableSlow, IHideable, IHideableIn
             R.get.settings.SetAndApplyResolution(value);
         });
         // The order must match the display values: index 1 is fullscreen.
-        string[] array = new string[] {
+        string[] displayOptionTextIds = new string[] {
             "SettingsMenu_DisplayOptionWindowed",
             "SettingsMenu_DisplayOptionFullscreen"
         };
-        displayComboBox.Init(array, R.get.settings.settingsValues.display, true);
+        displayComboBox.Init(displayOptionTextIds, R.get.settings.settingsValues.display, true);
         displayComboBox.OnValueChange.AddListener(delegate (int value) {
             R.get.settings.SetAndApplyDisplay(value);
         });
@@ -253,7 +253,7 @@ public class SettingsMenu : MonoBehaviour, IShowableSlow, IHideable, IHideableIn
     private IEnumerator AnimHide()
     {
         R.get.postProcess.HidePostUI();
-        confimation.Hide();
+        confirmation.Hide();
         menuList.Hide();
         quitButton.Hide();
         title.DOFade(0f, 0.15f).SetEase(Ease.OutQuad);
@@ -272,7 +272,7 @@ public class SettingsMenu : MonoBehaviour, IShowableSlow, IHideable, IHideableIn
         {
             R.get.postProcess.HidePostUI();
         }
-        confimation.HideInstant();
+        confirmation.HideInstant();
         menuList.HideInstant();
         quitButton.HideInstant();
         title.alpha = 0f;

@@ -78,16 +78,16 @@ public class SoundManager : SerializedMonoBehaviour
 				SoundAsset s = soundAsset;
 				
 				AudioSource audioSource = gameObject.AddComponent<AudioSource>();
-				audioSource.clip = s.clip;
+				audioSource.clip = soundAsset.clip;
 				audioSource.playOnAwake = false;
-				audioSource.loop = s.loop;
+				audioSource.loop = soundAsset.loop;
 				// FindMatchingGroups takes a path substring, and index 0 is the first match. An
 				// enum name that matches no group throws here.
-				audioSource.outputAudioMixerGroup = mixer.FindMatchingGroups(s.mixerGroup.ToString())[0];
+				audioSource.outputAudioMixerGroup = mixer.FindMatchingGroups(soundAsset.mixerGroup.ToString())[0];
 
 				// The indexer overwrites the entry, so a duplicate name keeps the last asset. The
 				// earlier AudioSource stays attached but is unreachable.
-				sounds[s.name] = audioSource;
+				sounds[soundAsset.name] = audioSource;
 			}
         }
     }

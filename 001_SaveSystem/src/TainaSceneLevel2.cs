@@ -36,7 +36,7 @@ public class TainaSceneLevel2 : Scene
         base.Init();
         parentLevelType = parentLevel as Level2;
 
-        // Plan 1 starts active. The box stays off here until RefreshCassieActivation turns it on
+        // Plan 1 starts active. The box stays off here until RefreshCaisseActivation turns it on
         // while plan 1 is current.
         listPlans[1].activated = true;
         dicoInteractions["Caisse"].Deactivate();
@@ -77,7 +77,7 @@ public class TainaSceneLevel2 : Scene
                 R.get.audio.Play("Cardboard");
                 (dicoInteractions["Caisse"] as Caisse_2).OpenBox();
                 dicoCharacters["Sammy"].animator.SetTrigger("SetOnActivate");
-                RefreshCassieActivation();
+                RefreshCaisseActivation();
                 break;
         }
     }
@@ -96,7 +96,7 @@ public class TainaSceneLevel2 : Scene
                 break;
             case Level2.BOX_OPENED:
                 (dicoInteractions["Caisse"] as Caisse_2).OpenBoxFromSave();
-                RefreshCassieActivation();
+                RefreshCaisseActivation();
                 break;
         }
     }
@@ -130,19 +130,19 @@ public class TainaSceneLevel2 : Scene
     public override void OnEnterPlan()
     {
         base.OnEnterPlan();
-        RefreshCassieActivation();
+        RefreshCaisseActivation();
     }
 
-    public void RefreshCassieActivation()
+    public void RefreshCaisseActivation()
     {
-        Token tokenBoxTimeless = R.get.tokenManager.GetTokenFromScene("TokenBox", R.get.level.currentSceneID);
-        Token tokenArtefactsTimeless = R.get.tokenManager.GetTokenFromScene("TokenArtefacts", R.get.level.currentSceneID);
+        Token tokenBox = R.get.tokenManager.GetTokenFromScene("TokenBox", R.get.level.currentSceneID);
+        Token tokenArtefacts = R.get.tokenManager.GetTokenFromScene("TokenArtefacts", R.get.level.currentSceneID);
 
         // The box is active on plan 1 while TokenBox is still locked, or at level state 5 until
         // TokenArtefacts is unlocked. Both tokens must exist in the current scene.
-        bool okCassieTalkPostMeet = parentLevelType.levelState == 5 && tokenArtefactsTimeless.unlocked == false;
-        bool cassieActivateCondition = tokenBoxTimeless.unlocked == false || okCassieTalkPostMeet;
-        if (currentPlanID == 1 && cassieActivateCondition)
+        bool artefactsStillInBox = parentLevelType.levelState == Level2.BOX_OPENED && tokenArtefacts.unlocked == false;
+        bool shouldActivateCaisse = tokenBox.unlocked == false || artefactsStillInBox;
+        if (currentPlanID == 1 && shouldActivateCaisse)
         {
             dicoInteractions["Caisse"].Activate();
         }

@@ -89,7 +89,7 @@ public class Taina_2 : InteractiveCharacter
 
                     ShowDialogFrom(token + "_Ok", 19);
                     yield return WaitForStep();
-                    parentSceneType.RefreshCassieActivation();
+                    parentSceneType.RefreshCaisseActivation();
                     R.get.save.ContinueSaving("");
                 }
                 else

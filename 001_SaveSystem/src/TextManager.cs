@@ -73,10 +73,10 @@ public class TextManager : MonoBehaviour
 		}
 
 		dicoObjs = new Dictionary<string, ObjectiveData>();
-		foreach (ObjectiveData td in Resources.Load<ObjectivesData>("Objectives").objs)
+		foreach (ObjectiveData od in Resources.Load<ObjectivesData>("Objectives").objs)
 		{
-			if(!dicoObjs.ContainsKey(td.ID))
-				dicoObjs.Add(td.ID, td);
+			if(!dicoObjs.ContainsKey(od.ID))
+				dicoObjs.Add(od.ID, od);
 		}
 	}
 

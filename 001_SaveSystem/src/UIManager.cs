@@ -34,7 +34,7 @@ public class UIManager : SerializedMonoBehaviour
 
     // FOCUS
     private SpriteRenderer backFocus;
-    private UIButton backFocusCol;
+    private UIButton backFocusButton;
     private Transform focusHolder;
     [HideInInspector] public Focus currentFocus;
     
@@ -170,12 +170,12 @@ public class UIManager : SerializedMonoBehaviour
         listGlobalTokens = new List<Token>();
         listCharTokens = new List<Token>();
 
-        var tempFocus = transform.Find("Focus");
-        focusHolder = tempFocus.Find("FocusHolder");
-        backFocus = tempFocus.Find("Background").GetComponent<SpriteRenderer>();
-        backFocusCol = tempFocus.Find("Background").GetComponent<UIButton>();
-        backFocusCol.Init();
-        backFocusCol.Deactivate();
+        var focusRoot = transform.Find("Focus");
+        focusHolder = focusRoot.Find("FocusHolder");
+        backFocus = focusRoot.Find("Background").GetComponent<SpriteRenderer>();
+        backFocusButton = focusRoot.Find("Background").GetComponent<UIButton>();
+        backFocusButton.Init();
+        backFocusButton.Deactivate();
 
         baseTopRightPosition = buttonScene.transform.localPosition;
         baseButtonRotatePosition = buttonRotateRight.transform.localPosition;
@@ -588,8 +588,8 @@ public class UIManager : SerializedMonoBehaviour
 
     private IEnumerator AnimShowFocus(bool canQuit = false)
     {
-        backFocusCol.noClick = false;
-        backFocusCol.Activate();
+        backFocusButton.noClick = false;
+        backFocusButton.Activate();
         backFocus.enabled = true;
         U.SetAlpha(backFocus, 0);
         backFocus.DOFade(0.5f, 0.25f).SetEase(Ease.OutQuad);
@@ -603,7 +603,7 @@ public class UIManager : SerializedMonoBehaviour
 
     public void HideInstantFocus()
     {
-        backFocusCol.Deactivate();
+        backFocusButton.Deactivate();
         backFocus.enabled = false;
         U.SetAlpha(backFocus, 0);
         onFocus = false;
@@ -647,7 +647,7 @@ public class UIManager : SerializedMonoBehaviour
         yield return new WaitForSeconds(0.2f);
         if (currentFocus == focus)
         {
-            backFocusCol.Deactivate();
+            backFocusButton.Deactivate();
             backFocus.enabled = false;
             onFocus = false;
         }
@@ -1228,9 +1228,9 @@ public class UIManager : SerializedMonoBehaviour
             return;
         }
         
-        foreach (var perso in R.get.level.currentScene.dicoInteractions)
+        foreach (var interaction in R.get.level.currentScene.dicoInteractions)
         {
-            perso.Value.notif.SetInvisible();
+            interaction.Value.notif.SetInvisible();
         }
         
         if (coroutineTimerNotifObjects != null)

@@ -52,10 +52,10 @@ public class UISliderCursor : MonoBehaviour, IShowableSlow, IHideable,IHideableI
             R.get.interactionManager.HasClickedOnSomething();
         }
 
-        Vector3 adjusted = uiCamera.ScreenToWorldPoint(Input.mousePosition);
+        Vector3 pointerWorldPos = uiCamera.ScreenToWorldPoint(Input.mousePosition);
         // Keeping the grab offset stops the handle from jumping so its centre sits under the
         // pointer.
-        pointerOffset = transform.position - adjusted;
+        pointerOffset = transform.position - pointerWorldPos;
 
         holdingSlider = true;
 

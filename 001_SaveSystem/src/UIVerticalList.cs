@@ -12,16 +12,16 @@ public class UIVerticalList : MonoBehaviour, IShowable, IShowableSlow, IHideable
     private List<Transform> activeChildList;
     void OnEnable()
     {
-        RepositionateChilds();
+        RepositionChildren();
     }
 
 
     public void Init()
     {
-        RepositionateChilds();
+        RepositionChildren();
     }
 
-    void RepositionateChilds()
+    void RepositionChildren()
     {
         activeChildList = GetActiveChildList();
         int totalElements = activeChildList.Count;

@@ -16,16 +16,16 @@ public class sphereMaskPosition : MonoBehaviour
     // Update is called once per frame
     private void LateUpdate()
     {
-        int l = sphereTransforms.Count;
-        int k = mats.Count;
+        int sphereCount = sphereTransforms.Count;
+        int materialCount = mats.Count;
 
         // Property names are 1-based: transform 0 writes sphereMaskPosition1. A null transform is
         // skipped but keeps its number.
-        for(int i = 1; i <= l; i++)
+        for(int i = 1; i <= sphereCount; i++)
         {
             if(sphereTransforms[i - 1] != null)
             {
-                for (int j = 0; j < k; j++)
+                for (int j = 0; j < materialCount; j++)
                 {
                     if (mats[j] != null)
                     {

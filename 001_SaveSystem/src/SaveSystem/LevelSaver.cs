@@ -14,17 +14,17 @@ namespace SaveSystem
         /// Keyed by level ID 1 to 6; a lastPlayedLevel outside that range throws when indexed in
         /// SaveLevel.
         /// </summary>
-        private Dictionary<int, Action<SaveManager.GameState>> saveLevelScpecificsActions;
+        private Dictionary<int, Action<SaveManager.GameState>> saveLevelSpecificsActions;
 
         public LevelSaver()
         {
-            saveLevelScpecificsActions = new Dictionary<int, Action<SaveManager.GameState>>();
-            saveLevelScpecificsActions.Add(1, SaveLevel1Specifics);
-            saveLevelScpecificsActions.Add(2, SaveLevel2Specifics);
-            saveLevelScpecificsActions.Add(3, SaveLevel3Specifics);
-            saveLevelScpecificsActions.Add(4, SaveLevel4Specifics);
-            saveLevelScpecificsActions.Add(5, SaveLevel5Specifics);
-            saveLevelScpecificsActions.Add(6, SaveLevel6Specifics);
+            saveLevelSpecificsActions = new Dictionary<int, Action<SaveManager.GameState>>();
+            saveLevelSpecificsActions.Add(1, SaveLevel1Specifics);
+            saveLevelSpecificsActions.Add(2, SaveLevel2Specifics);
+            saveLevelSpecificsActions.Add(3, SaveLevel3Specifics);
+            saveLevelSpecificsActions.Add(4, SaveLevel4Specifics);
+            saveLevelSpecificsActions.Add(5, SaveLevel5Specifics);
+            saveLevelSpecificsActions.Add(6, SaveLevel6Specifics);
         }
 
         /// <summary>
@@ -34,7 +34,7 @@ namespace SaveSystem
         public void SaveLevel(SaveManager.GameState gameState)
         {
             // Level Framework variables
-            saveLevelScpecificsActions[gameState.lastPlayedLevel].Invoke(gameState);
+            saveLevelSpecificsActions[gameState.lastPlayedLevel].Invoke(gameState);
 
             // Level actors
             gameState.GetLastPlayedLevelState().chars = R.get.level.GetLevelCharStates();
