@@ -10,7 +10,6 @@ public class Billboard : MonoBehaviour
             R.get.cameraManager.cameraMain.transform.rotation * Vector3.up);
 
         // Round-trips the rotation through Euler angles.
-        var eulerAngles = transform.rotation.eulerAngles;
-        transform.rotation = Quaternion.Euler(eulerAngles);
+        transform.rotation = Quaternion.Euler(transform.rotation.eulerAngles);
     }
 }

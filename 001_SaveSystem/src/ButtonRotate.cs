@@ -17,8 +17,7 @@ public class ButtonRotate : UIButton
     public override void Init()
     {
         base.Init();
-        var s = transform.GetComponentsInChildren<ButtonRotateStroke>();
-        strokes = new List<ButtonRotateStroke>(s);
+        strokes = new List<ButtonRotateStroke>(transform.GetComponentsInChildren<ButtonRotateStroke>());
 
         foreach (var stroke in strokes)
         {

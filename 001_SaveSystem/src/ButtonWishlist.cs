@@ -64,7 +64,6 @@ public class ButtonWishlist : ScaleButton
             texts[0].transform.localPosition.z);
 
         // The collider is 90 % of the sprite, so clicks near the rounded edges miss.
-        var newSize = sprites[0].size * 0.9f;
-        col.size = newSize;
+        col.size = sprites[0].size * 0.9f;
     }
 }

@@ -123,9 +123,9 @@ public class CircleMind : MonoBehaviour
 
         // Example with 3 rings and baseRadius 10: radius 15, ringSpacing 15 / 3 * 0.975 = 4.875, so ring
         // IDs 0, 1, 2 get 15, 10.125 and 5.25.
-        float temp = (float)radius / (float)circleCount;
-        temp *= 0.975f;
-        radius -= (circleID * temp);
+        float ringSpacing = radius / circleCount;
+        ringSpacing *= 0.975f;
+        radius -= (circleID * ringSpacing);
 
         StartCoroutine(AnimSetup(character, listTokensBase));
     }
@@ -174,7 +174,7 @@ public class CircleMind : MonoBehaviour
 
         // With no tokens this divides by zero, but the loop below does not run, so the result is
         // unused.
-        float stepCircle = 360f / (float)listTokens.Count;
+        float stepCircle = 360f / listTokens.Count;
 
         for (int i = 0; i < listTokens.Count; i++)
         {
@@ -182,9 +182,8 @@ public class CircleMind : MonoBehaviour
 
             float x = Mathf.Cos(Mathf.Deg2Rad * angle) * radius;
             float y = Mathf.Sin(Mathf.Deg2Rad * angle) * radius;
-            float z = 0;
 
-            listTokens[i].transform.localPosition = new Vector3(x, y, z);
+            listTokens[i].transform.localPosition = new Vector3(x, y, 0);
         }
 
         // The tokens are shown only after the character's seen-check has finished.
@@ -424,7 +423,7 @@ public class CircleMind : MonoBehaviour
         {
             // When the ring is not dragged, it keeps spinning in the last drag direction at
             // currentRotateSpeed.
-            emptyRotate.transform.Rotate(Vector3.forward * Time.deltaTime * currentRotateSpeed * (float)sensRotation, Space.Self);
+            emptyRotate.transform.Rotate(Vector3.forward * Time.deltaTime * currentRotateSpeed * sensRotation, Space.Self);
         }
 
         // The visible ring follows the hidden target rotation smoothly; the factor is clamped so

@@ -25,9 +25,7 @@ public class Constellation : MonoBehaviour
 
         // Requires child objects named Dots, Links and ImageBack; Find returns null when a name
         // differs, and the call then throws.
-        DotObjective[] dotsScene = transform.Find("Dots").GetComponentsInChildren<DotObjective>();
-
-        dots.AddRange(dotsScene);
+        dots.AddRange(transform.Find("Dots").GetComponentsInChildren<DotObjective>());
 
         foreach (DotObjective dot in dots)        
         {            
@@ -36,9 +34,7 @@ public class Constellation : MonoBehaviour
 
         links = new List<LinkObjective>();
 
-        LinkObjective[] linksScene = transform.Find("Links").GetComponentsInChildren<LinkObjective>();
-
-        links.AddRange(linksScene);
+        links.AddRange(transform.Find("Links").GetComponentsInChildren<LinkObjective>());
 
         foreach (LinkObjective link in links)
         {

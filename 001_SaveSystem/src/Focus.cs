@@ -52,18 +52,15 @@ public class Focus : MonoBehaviour
         listSprites = new List<SpriteRenderer>();
         // Includes inactive children is not requested, so only sprites on active objects at Init
         // time are managed.
-        var renderers = cont.GetComponentsInChildren<SpriteRenderer>();
-        listSprites.AddRange(renderers);
+        listSprites.AddRange(cont.GetComponentsInChildren<SpriteRenderer>());
 
         // Get our text
         listTexts = new List<TextMeshPro>();
-        var texts = cont.GetComponentsInChildren<TextMeshPro>();
-        listTexts.AddRange(texts);
+        listTexts.AddRange(cont.GetComponentsInChildren<TextMeshPro>());
 
         // Get Actions
         listActions = new List<ActionFocus>();
-        var actions = cont.GetComponentsInChildren<ActionFocus>();
-        listActions.AddRange(actions);
+        listActions.AddRange(cont.GetComponentsInChildren<ActionFocus>());
         foreach (var action in listActions)
         {
             // Init runs before Setup so each action is ready before it is bound to this focus.

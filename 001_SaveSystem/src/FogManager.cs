@@ -217,9 +217,7 @@ public class FogManager : MonoBehaviour
         int sphereMatCount = listMaterials.Count;
 
         // Loop index is 1-based to mirror the shader property names; every list access uses i - 1.
-        int start = 1;
-
-        for (int i = start, c = sphereCount; i <= c; i++)
+        for (int i = 1; i <= sphereCount; i++)
         {
             for (int j = 0; j < sphereMatCount; j++)
             {

@@ -71,7 +71,7 @@ public class HUDButton : MonoBehaviour {
         if(!noClick) {
             OnClick();
         }
-        if((int)R.get.state == (int)GameState.LEVEL) {
+        if(R.get.state == GameState.LEVEL) {
             R.get.interactionManager.HasClickedOnSomething();
         }
     }

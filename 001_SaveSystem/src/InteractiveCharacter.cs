@@ -168,8 +168,7 @@ public class InteractiveCharacter : InteractiveObject
         
 
         listRenderers = new List<Renderer>();
-        Renderer[] renderers = transform.GetComponentsInChildren<Renderer>();
-        listRenderers.AddRange(renderers);
+        listRenderers.AddRange(transform.GetComponentsInChildren<Renderer>());
         
         headAnchor = transform.GetChild(0).Find("skeleton/belly/belly 1/chest/neck 1/head_bone/Bone010");
 

@@ -52,8 +52,7 @@ public class Level : SerializedMonoBehaviour
         }
 
         listScenes = new List<Scene>();
-        Scene[] listS = this.transform.GetComponentsInChildren<Scene>();
-        listScenes.AddRange(listS);
+        listScenes.AddRange(this.transform.GetComponentsInChildren<Scene>());
         for(int i = 0; i < listScenes.Count; i++)
         {
             listScenes[i].ID = i;

@@ -45,9 +45,7 @@ public class Map : MonoBehaviour
 
 		//Get all filigrane spritesrenderers
 		listSprites = new List<SpriteRenderer>();
-		SpriteRenderer[] listSpritesTemp = filigrane.GetComponentsInChildren<SpriteRenderer>();
-
-		listSprites.AddRange(listSpritesTemp);
+		listSprites.AddRange(filigrane.GetComponentsInChildren<SpriteRenderer>());
 
 		//Get all filigrane spritesrenderers positions
 		listBasePos = new List<Vector3>();
@@ -67,8 +65,7 @@ public class Map : MonoBehaviour
 
 		//Get all gradients spritesrenderers
 		listGradients = new List<SpriteRenderer>();
-		SpriteRenderer[] listGradientsTemp = transform.Find("Gradients").GetComponentsInChildren<SpriteRenderer>();
-		listGradients.AddRange(listGradientsTemp);
+		listGradients.AddRange(transform.Find("Gradients").GetComponentsInChildren<SpriteRenderer>());
 
 
 		Reset();

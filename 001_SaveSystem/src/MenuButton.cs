@@ -133,13 +133,12 @@ public class MenuButton : UIButton {
 		// bounds.
 		text.enabled = true;
 		text.ForceMeshUpdate();
-		textWidth = ((Vector3)text.GetRenderedValues(false)).x;
-		float height = ((Vector3)text.GetRenderedValues(false)).y;
+		textWidth = text.GetRenderedValues(false).x;
+		float height = text.GetRenderedValues(false).y;
 		// Background is the rendered text size plus a margin, e.g. text 3.0 x 0.5 gives 4.15 x
 		// 0.6; the collider is then 90% of that, 3.735 x 0.54.
 		background.size = new Vector3(textWidth + 1.15f, height + 0.1f);
-		Vector3 size = background.size * 0.9f;
-		col.size = size;
+		col.size = background.size * 0.9f;
 	}
 
 	/// <summary>

@@ -210,8 +210,7 @@ public class MindMode : MonoBehaviour {
         // then 0.75 wider, so text 2 wide gives a 2.75 backing.
         persoName.ForceMeshUpdate();
         persoName.GetRenderedValues();
-        float w = persoName.GetRenderedValues().x;
-        cartelName.size = new Vector3(w + 0.75f, cartelName.size.y);
+        cartelName.size = new Vector3(persoName.GetRenderedValues().x + 0.75f, cartelName.size.y);
 
         cartelName.enabled = true; cartelName.DOFade(1f, 0.15f).SetEase(Ease.OutQuad);
         persoName.enabled = true; persoName.DOFade(1f, 0.15f).SetEase(Ease.OutQuad);

@@ -2,8 +2,7 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// Standard replies. shouldExit is never set to true, so EndActionToken is always reached unless
-/// CheckPath returns true.
+/// Standard replies. EndActionToken is always reached unless CheckPath returns true.
 /// </summary>
 public class Officier_4 : InteractiveCharacter
 {
@@ -14,7 +13,6 @@ public class Officier_4 : InteractiveCharacter
 
     public override IEnumerator ResolveTokenCoroutine(string token)
     {
-        bool shouldExit = false;
         yield return new WaitForSeconds(0.01f);
 
         if (token == "TokenTent")
@@ -40,7 +38,7 @@ public class Officier_4 : InteractiveCharacter
             yield return WaitForStep();
         }
 
-        if (!shouldExit) EndActionToken();
+        EndActionToken();
 
     }
 }

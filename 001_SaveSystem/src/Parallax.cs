@@ -26,8 +26,7 @@ public class Parallax : MonoBehaviour
         listSprites = new List<SpriteRenderer>();
         // Base positions are read once here; offsets are always applied from them, not from the
         // current position.
-        SpriteRenderer[] list = filigrane.GetComponentsInChildren<SpriteRenderer>();
-        listSprites.AddRange(list);
+        listSprites.AddRange(filigrane.GetComponentsInChildren<SpriteRenderer>());
 
         listBasePos = new List<Vector3>();
         for (int i = 0; i < listSprites.Count; i++)

@@ -310,9 +310,7 @@ public class PeterSceneLevel4 : Scene
     {
         // Finds every Petro_4 under this scene, including those not listed in the interaction
         // dictionary.
-        Petro_4[] all = transform.GetComponentsInChildren<Petro_4>();
-
-        foreach (Petro_4 petro in all)
+        foreach (Petro_4 petro in transform.GetComponentsInChildren<Petro_4>())
         {
             petro.Deactivate();
         }
@@ -321,8 +319,7 @@ public class PeterSceneLevel4 : Scene
     public void ShowSymbolGlow()
     {
         // Needs a UI focus that has a Cont/Glow child with a SpriteRenderer.
-        GameObject go = R.get.ui.currentFocus.transform.Find("Cont/Glow").gameObject;
-        SpriteRenderer sr = go.GetComponent<SpriteRenderer>();
+        SpriteRenderer sr = R.get.ui.currentFocus.transform.Find("Cont/Glow").GetComponent<SpriteRenderer>();
 
         sr.enabled = true;
         // Fades in over 1 s, then the delayed tween fades out over 0.5 s, for about 1.5 s in

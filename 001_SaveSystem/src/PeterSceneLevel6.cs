@@ -42,10 +42,10 @@ public class PeterSceneLevel6 : Scene
         terrainDestroyed = transform.Find("Objects/Terrain_destroyed").gameObject;
         backpack = transform.Find("Objects/Backpack").gameObject;
 
-        holderPeterCamera = transform.Find("Objects/HolderPeterCamera").transform;
+        holderPeterCamera = transform.Find("Objects/HolderPeterCamera");
 
-        holderPeterDestroyed = transform.Find("Objects/HolderPeterDestroyed").transform;
-        holderNunaDestroyed = transform.Find("Objects/HolderNunaDestroyed").transform;
+        holderPeterDestroyed = transform.Find("Objects/HolderPeterDestroyed");
+        holderNunaDestroyed = transform.Find("Objects/HolderNunaDestroyed");
 
         cameraPeter.SetActive(false);
         flare.SetActive(false);

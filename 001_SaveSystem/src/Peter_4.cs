@@ -255,7 +255,6 @@ public class Peter_4 : InteractiveCharacter
     public override IEnumerator ResolveFocusCoroutine(string idActionFocus)
     {
         bool hasQuit = false;
-        Vector2 mousePos = Input.mousePosition;
         yield return new WaitForSeconds(0.01f);
 
         // The okSign check means repeated clicks on "Sign" during one focus play the glow and

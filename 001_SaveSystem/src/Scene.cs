@@ -112,16 +112,14 @@ public class Scene : SerializedMonoBehaviour {
 
         // get sceneObjects
         listSceneObjects = new List<SceneObject>();
-        SceneObject[] tmpSceneObjects = objectsParent.GetComponentsInChildren<SceneObject>();
-        foreach (SceneObject so in tmpSceneObjects) {
+        foreach (SceneObject so in objectsParent.GetComponentsInChildren<SceneObject>()) {
             listSceneObjects.Add(so);
             so.Init(this);
         }
 
         //get simple interactions
-        InteractiveSimple[] tmpInteractions2 = objectsParent.GetComponentsInChildren<InteractiveSimple>();
         dicoInteractionsSimple = new Dictionary<string, InteractiveSimple>();
-        foreach (InteractiveSimple item in tmpInteractions2) {
+        foreach (InteractiveSimple item in objectsParent.GetComponentsInChildren<InteractiveSimple>()) {
             // Keyed by GameObject name, so with two objects of the same name the last one found
             // wins.
             dicoInteractionsSimple[item.name] = item;
@@ -129,9 +127,8 @@ public class Scene : SerializedMonoBehaviour {
 
         //get interactions
         listInteractions = new List<InteractiveObject>();
-        InteractiveObject[] tmpInteractions = objectsParent.GetComponentsInChildren<InteractiveObject>();
         dicoInteractions = new Dictionary<string, InteractiveObject>();
-        foreach (InteractiveObject item in tmpInteractions) {
+        foreach (InteractiveObject item in objectsParent.GetComponentsInChildren<InteractiveObject>()) {
             listInteractions.Add(item);
             dicoInteractions[item.name] = item;
         }
@@ -160,10 +157,9 @@ public class Scene : SerializedMonoBehaviour {
             dicoFocus[item.name] = item;
         }
         //get lights
-        Light[] tmpLights = objectsParent.GetComponentsInChildren<Light>();
         listLights = new List<Light>();
         listLightsIntensity = new List<float>();
-        listLights.AddRange(tmpLights);
+        listLights.AddRange(objectsParent.GetComponentsInChildren<Light>());
         foreach (Light item in listLights) {
             // The authored intensities are saved here so ShowLights can restore them after
             // HideLights or HideInstantLights has set them to zero.
@@ -293,14 +289,14 @@ public class Scene : SerializedMonoBehaviour {
         if (R.get.level.ID == 6) {
             R.get.audio.FadeIn(currentMusicName, 1);
             if (ID == 0) {
-                R.get.audio.PlayMuted((R.get.level.listScenes[1] as Scene).currentMusicName);
-                R.get.audio.PlayMuted((R.get.level.listScenes[2] as Scene).currentMusicName);
+                R.get.audio.PlayMuted(R.get.level.listScenes[1].currentMusicName);
+                R.get.audio.PlayMuted(R.get.level.listScenes[2].currentMusicName);
             } else if (ID == 1) {
-                R.get.audio.PlayMuted((R.get.level.listScenes[0] as Scene).currentMusicName);
-                R.get.audio.PlayMuted((R.get.level.listScenes[2] as Scene).currentMusicName);
+                R.get.audio.PlayMuted(R.get.level.listScenes[0].currentMusicName);
+                R.get.audio.PlayMuted(R.get.level.listScenes[2].currentMusicName);
             } else if (ID == 2) {
-                R.get.audio.PlayMuted((R.get.level.listScenes[0] as Scene).currentMusicName);
-                R.get.audio.PlayMuted((R.get.level.listScenes[1] as Scene).currentMusicName);
+                R.get.audio.PlayMuted(R.get.level.listScenes[0].currentMusicName);
+                R.get.audio.PlayMuted(R.get.level.listScenes[1].currentMusicName);
             }
         } else {
             R.get.audio.FadeIn(currentMusicName, 1);
@@ -529,9 +525,9 @@ public class Scene : SerializedMonoBehaviour {
             R.get.audio.FadeOutAndPause(currentMusicName);
         }
         else {
-            R.get.audio.FadeOutAndPause((R.get.level.listScenes[0] as Scene).currentMusicName);
-            R.get.audio.FadeOutAndPause((R.get.level.listScenes[1] as Scene).currentMusicName);
-            R.get.audio.FadeOutAndPause((R.get.level.listScenes[2] as Scene).currentMusicName);
+            R.get.audio.FadeOutAndPause(R.get.level.listScenes[0].currentMusicName);
+            R.get.audio.FadeOutAndPause(R.get.level.listScenes[1].currentMusicName);
+            R.get.audio.FadeOutAndPause(R.get.level.listScenes[2].currentMusicName);
         }
 
         // The dolly and plans are detached so they stay in world place while the root shrinks onto
@@ -691,8 +687,7 @@ public class Scene : SerializedMonoBehaviour {
             string intName = listInteractions[i].name;
             if (!interactiveObjectStates.TryFind(x => x.objectName == intName, out SaveSystem.InteractiveObjectState state)) { Debug.LogWarning("Can't SetInteractiveObjectsState(). Didn't found state for " + intName + " in interactiveObjectStates list."); continue; }
 
-            bool active = state.active;
-            if (active == true) {
+            if (state.active) {
                 listInteractions[i].Activate();
             } else {
                 listInteractions[i].Deactivate();

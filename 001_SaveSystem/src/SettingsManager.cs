@@ -91,8 +91,7 @@ public class SettingsManager : MonoBehaviour
         settingsValues.musicVolume = 0.8f;
         settingsValues.voiceVolume = 0.8f;
         Resolution best = allAvailableResolutions.OrderByDescending(v => v.width * v.height).First();
-        int bestId = allAvailableResolutions.ToList().IndexOf(best);
-        settingsValues.resolutionId = bestId;
+        settingsValues.resolutionId = allAvailableResolutions.ToList().IndexOf(best);
         settingsValues.display = 1;
         settingsValues.help = 1;
         settingsValues.quality = QualitySettings.GetQualityLevel();

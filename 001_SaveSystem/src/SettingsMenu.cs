@@ -200,8 +200,7 @@ public class SettingsMenu : MonoBehaviour, IShowableSlow, IHideable, IHideableIn
         });
         // Quality ids are indexes into QualitySettings.names, so the combo box order is the
         // quality level.
-        string[] names = QualitySettings.names;
-        qualityComboBox.Init(names, R.get.settings.settingsValues.quality);
+        qualityComboBox.Init(QualitySettings.names, R.get.settings.settingsValues.quality);
         qualityComboBox.OnValueChange.AddListener(delegate (int value) {
             R.get.settings.SetAndApplyQuality(value);
         });

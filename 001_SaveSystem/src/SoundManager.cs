@@ -75,8 +75,6 @@ public class SoundManager : SerializedMonoBehaviour
         {
             foreach (SoundAsset soundAsset in listSounds)
 			{
-				SoundAsset s = soundAsset;
-				
 				AudioSource audioSource = gameObject.AddComponent<AudioSource>();
 				audioSource.clip = soundAsset.clip;
 				audioSource.playOnAwake = false;

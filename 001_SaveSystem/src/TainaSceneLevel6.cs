@@ -174,7 +174,7 @@ public class TainaSceneLevel6 : Scene
                 
                 //Campfire
                 campfire.SetActive(true);
-                if (!(parentLevel as Level6).okSammyFire)
+                if (!parentLevelType.okSammyFire)
                 {
                     fire.gameObject.SetActive(false);
                     halo.gameObject.SetActive(false);

@@ -162,8 +162,6 @@ public class Taina_2 : InteractiveCharacter
     {
         bool hasQuit = false;
 
-        Vector3 p = Input.mousePosition;
-
         yield return new WaitForSeconds(0.01f);
 
         if(idActionFocus == "Symbol")

@@ -349,7 +349,6 @@ public class Taina_3 : InteractiveCharacter
  public override System.Collections.IEnumerator ResolveFocusCoroutine(string idActionFocus)
  {
   var hasQuit = false;
-  var mousePos = Input.mousePosition;
 
   yield return new WaitForSeconds(0.01f);
 

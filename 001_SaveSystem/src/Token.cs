@@ -104,8 +104,7 @@ public class Token : MonoBehaviour
         listShards.Add(false);
         listShards.Add(false);
         listShardMasks = new List<SpriteMask>();
-        var spritesMasks = transform.GetComponentsInChildren<SpriteMask>();
-        listShardMasks.AddRange(spritesMasks);
+        listShardMasks.AddRange(transform.GetComponentsInChildren<SpriteMask>());
 
         lineID = "";
 
@@ -513,8 +512,7 @@ public class Token : MonoBehaviour
 
     public void SetOnLayer(string layer)
     {
-        Transform[] ts = gameObject.GetComponentsInChildren<Transform>(true);
-        foreach (Transform t in ts) t.gameObject.layer = LayerMask.NameToLayer(layer);
+        foreach (Transform t in gameObject.GetComponentsInChildren<Transform>(true)) t.gameObject.layer = LayerMask.NameToLayer(layer);
     }
 
     private void Update()
@@ -552,8 +550,7 @@ public class Token : MonoBehaviour
         // The mesh is rebuilt first so that GetRenderedValues measures the text just assigned, not
         // the previous text.
         textName.ForceMeshUpdate();
-        var textInfo = textName.GetRenderedValues();
-        float textWidth = textInfo.x;
+        float textWidth = textName.GetRenderedValues().x;
         // The cartel is 0.75 units wider than the text. Example: text that is 2.5 wide gives a
         // cartel 3.25 wide. The height is kept.
         cartelName.size = new Vector3(textWidth + 0.75f, cartelName.size.y);

@@ -28,9 +28,8 @@ public class TokenManager : MonoBehaviour
     {
         // Thoughts are added as loaded, not instantiated, so their state changes land on the
         // loaded objects themselves.
-        Token[] tokensP = Resources.LoadAll<Token>("Tokens/Level" + R.get.level.ID.ToString() + "/Pensees");
         listPensees = new List<Token>();
-        listPensees.AddRange(tokensP);
+        listPensees.AddRange(Resources.LoadAll<Token>("Tokens/Level" + R.get.level.ID.ToString() + "/Pensees"));
 
         dicoTokens = new Dictionary<string, Token>();
         foreach (Token t in listPensees)

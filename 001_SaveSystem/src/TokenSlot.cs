@@ -22,9 +22,8 @@ public class TokenSlot : MonoBehaviour
     {
         background = transform.Find("Background").GetComponent<SpriteRenderer>();
 
-        Token[] tokensTemp = GetComponentsInChildren<Token>();
         tokens = new List<Token>();
-        tokens.AddRange(tokensTemp);
+        tokens.AddRange(GetComponentsInChildren<Token>());
 
         foreach (Token t in tokens)
         {

@@ -198,9 +198,6 @@ public class UIManager : SerializedMonoBehaviour
     {
         while (true)
         {
-            var framesCounter = 0;
-            var disabledObjects = 0;
-            
             for (int i = 0; i < allSpriteRenderers.Length; i++)
             {
                 SpriteRenderer spriteRenderer = allSpriteRenderers[i];
@@ -208,12 +205,10 @@ public class UIManager : SerializedMonoBehaviour
                 if (spriteRenderer.enabled && U.GetAlpha(spriteRenderer) == 0 && !DOTween.IsTweening(spriteRenderer, true))
                 {
                     spriteRenderer.enabled = false;
-                    disabledObjects++;
                 }
 
                 if (i % invisibleChecksPerFrame == 0)
                 {
-                    framesCounter++;
                     yield return null;
                 }
             }
@@ -225,12 +220,10 @@ public class UIManager : SerializedMonoBehaviour
                 if (tmpText.enabled && tmpText.alpha == 0 && !DOTween.IsTweening(tmpText, true))
                 {
                     tmpText.enabled = false;
-                    disabledObjects++;
                 }
 
                 if (i % invisibleChecksPerFrame == 0)
                 {
-                    framesCounter++;
                     yield return null;
                 }
             }

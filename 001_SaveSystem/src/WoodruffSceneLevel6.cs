@@ -244,7 +244,7 @@ public class WoodruffSceneLevel6 : Scene
                 dicoCharacters["Woodruff"].transform.localRotation = Quaternion.identity;
                 // Once the destroyed intro has been seen, Woodruff keeps his default animation
                 // instead of lying dead.
-                if(!(parentLevel as Level6).okIntroWoodruffDestroyed)
+                if(!parentLevelType.okIntroWoodruffDestroyed)
                     dicoCharacters["Woodruff"].SetCurrentAnim("Dead");
                 dicoCharacters["Woodruff"].EmptyHands();
 

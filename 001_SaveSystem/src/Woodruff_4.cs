@@ -12,10 +12,6 @@ public class Woodruff_4 : InteractiveCharacter
 
     public override IEnumerator ResolveTokenCoroutine(string token)
     {
-        // shouldExit is never set to true here, so EndActionToken always runs when the switch
-        // completes.
-        bool shouldExit = false;
-
         yield return new UnityEngine.WaitForSeconds(0.01f);
 
         switch (token)
@@ -60,6 +56,6 @@ public class Woodruff_4 : InteractiveCharacter
                 break;
         }
 
-        if (!shouldExit) EndActionToken();
+        EndActionToken();
     }
 }
