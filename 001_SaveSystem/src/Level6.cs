@@ -418,7 +418,7 @@ public class Level6 : Level
 
     public void GoToEndingScene(int lastScene)
     {
-        // 6 equals ENDING; SetState ignores it if the level is already at or past it.
+        // SetState ignores it if the level is already at or past ENDING.
         SetState(ENDING);
 
         // These tokens are locked for scene ID 3, Anirniq.

@@ -577,9 +577,9 @@ public class MainMenu : MonoBehaviour
         titleChapterSelection.enabled = true;
         titleChapterSelection.alpha = 0;
         titleChapterSelection.DOFade(1, 0.25f).SetEase(Ease.OutSine);
-        // The highest played level decides which chapters are unlocked. Chapter k unlocks when highestPlayedLevel
-        // is at least k. Path k-1, the link into chapter k, shows only then. For example, highestPlayedLevel 3
-        // unlocks chapters 1 to 3 and shows paths 1 and 2.
+        // The highest played level decides which chapters are unlocked. Chapter k unlocks when
+        // highestPlayedLevel is at least k. Path k-1, the link into chapter k, shows only then. For
+        // example, highestPlayedLevel 3 unlocks chapters 1 to 3 and shows paths 1 and 2.
         int highestPlayedLevel = R.get.save.GetHighestPlayedLevel();
         yield return new WaitForSeconds(0.15f);
         // Chapter 1 is always unlocked, even when no level has been played.
